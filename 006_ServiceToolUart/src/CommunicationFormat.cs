@@ -1,0 +1,11 @@
+namespace ServiceToolUart
+{
+    /// <summary>
+    /// Serial is zero and so is the default communication format.
+    /// </summary>
+    public enum CommunicationFormat
+    {
+        Serial,
+        Parallel,
+    }
+}

@@ -1,0 +1,7 @@
+namespace ServiceToolUart.Controller
+{
+    public interface IUpdateNotifier
+    {
+        event EventHandler<HistoriesUpdatedEventArgs> HistoriesUpdated;
+    }
+}

@@ -1,0 +1,14 @@
+namespace ServiceToolUart.File
+{
+    /// <summary>
+    /// DDFileのファイルヘッダを表すクラス
+    /// </summary>
+    public class DdCustomFileHeader : AbstractFileHeader
+    {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public DdCustomFileHeader() { }
+
+    }
+}

@@ -1,0 +1,13 @@
+global using System;
+global using System.Buffers;
+global using System.Collections;
+global using System.ComponentModel;
+global using System.Diagnostics;
+global using System.Diagnostics.CodeAnalysis;
+global using System.Globalization;
+global using System.Runtime.CompilerServices;
+global using System.Runtime.InteropServices;
+global using System.Threading;
+global using System.Text;
+global using System.Text.RegularExpressions;
+global using r = System.Text.RegularExpressions;

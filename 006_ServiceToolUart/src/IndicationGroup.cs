@@ -1,0 +1,15 @@
+namespace ServiceToolUart
+{
+    /// <summary>
+    /// Groups combine as flags, e.g. Diagram | Graph = 0b0101.
+    /// </summary>
+    [Flags]
+    public enum IndicationGroup
+    {
+        None = 0b0000,
+        Diagram = 0b0001,
+        Grid = 0b0010,
+        Graph = 0b0100,
+        Information = 0b1000,
+    }
+}

@@ -1,0 +1,7 @@
+namespace ServiceToolUart.Measurement
+{
+    public interface IPreserver
+    {
+        event EventHandler<PreservedEventArgs> Preserved;
+    }
+}

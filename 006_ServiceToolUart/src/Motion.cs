@@ -1,0 +1,20 @@
+namespace ServiceToolUart
+{
+    /// <summary>
+    /// Other is pinned at 100; members added after Slide continue from 10.
+    /// </summary>
+    public enum Motion
+    {
+        None,
+        Change,
+        Rotate,
+        Visible,
+        Move,
+        ForeColor,
+        BackColor,
+        FillColor,
+        LineColor,
+        Slide,
+        Other = 100,
+    }
+}

@@ -1,0 +1,12 @@
+namespace ServiceToolUart
+{
+    /// <summary>
+    /// FastLine is zero, so an unset series type is FastLine.
+    /// </summary>
+    public enum SeriesType
+    {
+        FastLine,
+        Bar,
+        Area,
+    }
+}

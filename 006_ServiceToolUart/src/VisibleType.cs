@@ -1,0 +1,14 @@
+namespace ServiceToolUart
+{
+    /// <summary>
+    /// Normal is zero, so an unset visibility is Normal.
+    /// </summary>
+    public enum VisibleType
+    {
+        Normal,
+        User,
+        Engineer,
+        AllwaysHidden,
+    }
+
+}

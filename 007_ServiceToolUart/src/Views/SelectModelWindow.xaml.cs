@@ -1,0 +1,20 @@
+using System.Windows;
+using ServiceToolUart.Activation;
+
+namespace ServiceToolUart.Views
+{
+    /// <summary>
+    /// SelectModelWindow.xaml の相互作用ロジック
+    /// </summary>
+    public partial class SelectModelWindow : Window
+    {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public SelectModelWindow()
+        {
+            // Loads the XAML layout; nothing else is initialised in this constructor.
+            InitializeComponent();
+        }
+    }
+}
