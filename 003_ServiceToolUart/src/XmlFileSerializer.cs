@@ -20,7 +20,7 @@ internal class XmlFileSerializer<T>
   public T Deserialize(string path)
   {
     T result;
-    if (File.Exists(path))
+    if (System.IO.File.Exists(path))
     {
       // ReadWrite sharing lets the file be read while another process still has it open for
       // writing.

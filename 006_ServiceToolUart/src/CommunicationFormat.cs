@@ -7,5 +7,7 @@ namespace ServiceToolUart
     {
         Serial,
         Parallel,
+        ToProcessorBoard,
+        Packet,
     }
 }

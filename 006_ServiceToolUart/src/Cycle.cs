@@ -10,5 +10,6 @@ namespace ServiceToolUart
         SixHour = 6,
         TwelveHour = 12,
         OneDay = 24,
+        Second_1,
     }
 }

@@ -12,5 +12,6 @@ namespace ServiceToolUart
         LocalPreparation,
         InputFunction,
         OutputFunction,
+        OutdoorOnline,
     }
 }

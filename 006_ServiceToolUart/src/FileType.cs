@@ -15,5 +15,6 @@ namespace ServiceToolUart
         Source,
         Hws,
         SWRT2k,
+        NoRecord,
     }
 }

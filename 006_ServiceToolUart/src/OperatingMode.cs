@@ -7,5 +7,6 @@ namespace ServiceToolUart
     {
         Record,
         History,
+        Online,
     }
 }

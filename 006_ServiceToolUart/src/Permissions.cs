@@ -10,5 +10,6 @@ namespace ServiceToolUart
         QA,
         All,
         PreModel,
+        HideHideMode = 8,
     }
 }

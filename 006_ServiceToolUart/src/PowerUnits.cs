@@ -8,5 +8,6 @@ namespace ServiceToolUart
         Horsepower, // HP
         Ton,        // RT
         KBtu,       // kBtu/h
+        kW,
     }
 }

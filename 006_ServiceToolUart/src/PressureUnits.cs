@@ -12,5 +12,6 @@ namespace ServiceToolUart
         Torr,
         At,
         MPa,
+        DefaultUnit = At,
     }
 }

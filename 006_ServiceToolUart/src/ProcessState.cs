@@ -10,5 +10,6 @@ namespace ServiceToolUart
         Cancel,
         Error,
         Completed,
+        Start,
     }
 }

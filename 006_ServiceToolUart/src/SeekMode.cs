@@ -7,6 +7,7 @@ namespace ServiceToolUart
     {
         Begin,
         DataStart,
-        End
+        End,
+        Current,
     }
 }

@@ -9,6 +9,7 @@ namespace ServiceToolUart
         User,
         Engineer,
         AllwaysHidden,
+        Both,
     }
 
 }

@@ -372,12 +372,246 @@ namespace ServiceToolUart.Properties {
         }
         
         /// <summary>
+        ///   チェックコード のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CodeListWindow_CheckCode {
+            get {
+                return ResourceManager.GetString("CodeListWindow_CheckCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ● のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CodeListWindow_IPDUCheckMark {
+            get {
+                return ResourceManager.GetString("CodeListWindow_IPDUCheckMark", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   結合に失敗しました。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CombineDialog_CombineErrorMessage {
+            get {
+                return ResourceManager.GetString("CombineDialog_CombineErrorMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   結合が完了しました。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CombineDialog_CompletedMessage {
+            get {
+                return ResourceManager.GetString("CombineDialog_CompletedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   結合を開始します。よろしいですか？ のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CombineDialog_ConfirmMessage {
+            get {
+                return ResourceManager.GetString("CombineDialog_ConfirmMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   結合ファイル作成先 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CombineDialog_FileGroupBox {
+            get {
+                return ResourceManager.GetString("CombineDialog_FileGroupBox", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   結合するファイルが選択されていません。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CombineDialog_NotSelectedMessage {
+            get {
+                return ResourceManager.GetString("CombineDialog_NotSelectedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   結合ファイルの作成先が指定されていません。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CombineDialog_NotSpecifiedMessage {
+            get {
+                return ResourceManager.GetString("CombineDialog_NotSpecifiedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   データ結合 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CombineDialogTitle {
+            get {
+                return ResourceManager.GetString("CombineDialogTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   圧縮が完了しました。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CompressDialog_CompletedMessage {
+            get {
+                return ResourceManager.GetString("CompressDialog_CompletedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   圧縮処理でエラーが発生しました。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CompressDialog_CompressErrorMessage {
+            get {
+                return ResourceManager.GetString("CompressDialog_CompressErrorMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   圧縮を開始します。よろしいですか？ のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CompressDialog_ConfirmMessage {
+            get {
+                return ResourceManager.GetString("CompressDialog_ConfirmMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   圧縮ファイル作成先 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CompressDialog_FileGroupBox {
+            get {
+                return ResourceManager.GetString("CompressDialog_FileGroupBox", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   分割サイズは2GB以下で指定してください。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CompressDialog_FileSizeOverMessage {
+            get {
+                return ResourceManager.GetString("CompressDialog_FileSizeOverMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   圧縮するファイルが選択されていません。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CompressDialog_NotSelectedMessage {
+            get {
+                return ResourceManager.GetString("CompressDialog_NotSelectedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   圧縮ファイルの作成先が指定されていません。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CompressDialog_NotSpecifiedMessage {
+            get {
+                return ResourceManager.GetString("CompressDialog_NotSpecifiedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   データ圧縮 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CompressDialogTitle {
+            get {
+                return ResourceManager.GetString("CompressDialogTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   System.Drawing.Bitmap 型のローカライズされたリソースを検索します。
         /// </summary>
         internal static System.Drawing.Bitmap Copy16 {
             get {
                 object obj = ResourceManager.GetObject("Copy16", resourceCulture);
                 return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   CSV出力を開始します。よろしいですか？ のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CsvOutputDialog_Confirm {
+            get {
+                return ResourceManager.GetString("CsvOutputDialog_Confirm", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   CSV出力が完了しました。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string CsvProgressWinsdow_CompletedMessage {
+            get {
+                return ResourceManager.GetString("CsvProgressWinsdow_CompletedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   構成情報ファイル (*.info)|*.info のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string DataFilesFilter_CollectData {
+            get {
+                return ResourceManager.GetString("DataFilesFilter_CollectData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   CSVファイル (*.csv)|*.csv のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string DataFilesFilter_CollectDataCSV {
+            get {
+                return ResourceManager.GetString("DataFilesFilter_CollectDataCSV", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   データファイル ({0})|{0} のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string DataFilesFilter_ddw {
+            get {
+                return ResourceManager.GetString("DataFilesFilter_ddw", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   データファイル ({0};*.dat)|{0};*.dat のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string DataFilesFilter_ddwdat {
+            get {
+                return ResourceManager.GetString("DataFilesFilter_ddwdat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   EEPROMダンプファイル (*.*)|*.* のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string DataFilesFilter_EEPROM {
+            get {
+                return ResourceManager.GetString("DataFilesFilter_EEPROM", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   CSVファイル (*.csv)|*.csv のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string DataFilesFilter_EEPROMCSV {
+            get {
+                return ResourceManager.GetString("DataFilesFilter_EEPROMCSV", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ZIPファイル (*.zip)|*.zip のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string DataFilesFilter_Zip {
+            get {
+                return ResourceManager.GetString("DataFilesFilter_Zip", resourceCulture);
             }
         }
         
@@ -446,6 +680,357 @@ namespace ServiceToolUart.Properties {
         }
         
         /// <summary>
+        ///   ファイル情報の更新に失敗しました。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EditRecordDialog_Message {
+            get {
+                return ResourceManager.GetString("EditRecordDialog_Message", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   記録データの編集 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EditRecordDialogTitle {
+            get {
+                return ResourceManager.GetString("EditRecordDialogTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   異常回数 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromInformationDialog_Tab_ErrorCount {
+            get {
+                return ResourceManager.GetString("EepromInformationDialog_Tab_ErrorCount", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   最新通知履歴 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromInformationDialog_Tab_LatestNoticeHistory {
+            get {
+                return ResourceManager.GetString("EepromInformationDialog_Tab_LatestNoticeHistory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   運転履歴情報 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromInformationDialog_Tab_OperationHistoryInformation {
+            get {
+                return ResourceManager.GetString("EepromInformationDialog_Tab_OperationHistoryInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   室外機異常履歴 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromInformationDialog_Tab_OutdoorErrorHistory {
+            get {
+                return ResourceManager.GetString("EepromInformationDialog_Tab_OutdoorErrorHistory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   システム情報 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromInformationDialog_Tab_SystemInformation {
+            get {
+                return ResourceManager.GetString("EepromInformationDialog_Tab_SystemInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   通信速度優先モードでデータを取得します。取得中は運転データを更新しません。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromInformationDialog_Tool_InformationHighSpeed {
+            get {
+                return ResourceManager.GetString("EepromInformationDialog_Tool_InformationHighSpeed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   標準モードでデータを取得します。取得には時間がかかる場合があります。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromInformationDialog_Tool_InformationStandard {
+            get {
+                return ResourceManager.GetString("EepromInformationDialog_Tool_InformationStandard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   EEPROM情報 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromInformationDialogTitle {
+            get {
+                return ResourceManager.GetString("EepromInformationDialogTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   EEPROM のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromProgressDialog_EEPROM {
+            get {
+                return ResourceManager.GetString("EepromProgressDialog_EEPROM", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   製品情報 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromProgressDialog_Product {
+            get {
+                return ResourceManager.GetString("EepromProgressDialog_Product", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   {0}を受信中です... ({1}/{2}) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromProgressDialog_ReceivingMessage {
+            get {
+                return ResourceManager.GetString("EepromProgressDialog_ReceivingMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   {0}の取得を開始しています... のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromProgressDialog_RunningMessage {
+            get {
+                return ResourceManager.GetString("EepromProgressDialog_RunningMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   タイムアウトしました。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromProgressDialog_TimeoutMessage {
+            get {
+                return ResourceManager.GetString("EepromProgressDialog_TimeoutMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   {0}取得 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string EepromProgressDialogTitle {
+            get {
+                return ResourceManager.GetString("EepromProgressDialogTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   バージョン {0} のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string FormatVersion {
+            get {
+                return ResourceManager.GetString("FormatVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   能力(HP) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphIndoorItemDialog_HP {
+            get {
+                return ResourceManager.GetString("GraphIndoorItemDialog_HP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   能力(kBtu) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphIndoorItemDialog_kBtu {
+            get {
+                return ResourceManager.GetString("GraphIndoorItemDialog_kBtu", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   能力(Ton) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphIndoorItemDialog_Ton {
+            get {
+                return ResourceManager.GetString("GraphIndoorItemDialog_Ton", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   室内機グラフ のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphIndoorItemDialogTitle {
+            get {
+                return ResourceManager.GetString("GraphIndoorItemDialogTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   グラフ のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphLegend_GraphNo {
+            get {
+                return ResourceManager.GetString("GraphLegend_GraphNo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   フォロワー のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphOutdoorItemDialog_Follower {
+            get {
+                return ResourceManager.GetString("GraphOutdoorItemDialog_Follower", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ヘッダー のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphOutdoorItemDialog_Header {
+            get {
+                return ResourceManager.GetString("GraphOutdoorItemDialog_Header", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   室外機グラフ のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphOutdoorItemDialogTitle {
+            get {
+                return ResourceManager.GetString("GraphOutdoorItemDialogTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   横軸の分割数は1～10で指定してください。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphSettingDialog_Error_Haxis {
+            get {
+                return ResourceManager.GetString("GraphSettingDialog_Error_Haxis", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   横軸の最小値は最大値より小さくしてください。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphSettingDialog_Error_HMinMax {
+            get {
+                return ResourceManager.GetString("GraphSettingDialog_Error_HMinMax", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   開始レコードNo.は終了レコードNo.より小さくしてください。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphSettingDialog_Error_RecordNo {
+            get {
+                return ResourceManager.GetString("GraphSettingDialog_Error_RecordNo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   縦軸の分割数は1～8で指定してください。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphSettingDialog_Error_Vaxis {
+            get {
+                return ResourceManager.GetString("GraphSettingDialog_Error_Vaxis", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   縦軸の最小値は最大値より小さくしてください。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphSettingDialog_Error_VMinMax {
+            get {
+                return ResourceManager.GetString("GraphSettingDialog_Error_VMinMax", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   分 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphSettingDialog_Horizontall_Minute {
+            get {
+                return ResourceManager.GetString("GraphSettingDialog_Horizontall_Minute", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   秒 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphSettingDialog_Horizontall_Second {
+            get {
+                return ResourceManager.GetString("GraphSettingDialog_Horizontall_Second", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   最大値 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphValueSearchDialog_Maximum {
+            get {
+                return ResourceManager.GetString("GraphValueSearchDialog_Maximum", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   最小値 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string GraphValueSearchDialog_Minimum {
+            get {
+                return ResourceManager.GetString("GraphValueSearchDialog_Minimum", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   履歴 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string HistoryWindowTitle {
+            get {
+                return ResourceManager.GetString("HistoryWindowTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   能力(HP) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string IndoorDataListWindow_HP {
+            get {
+                return ResourceManager.GetString("IndoorDataListWindow_HP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   能力(kBtu) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string IndoorDataListWindow_kBtu {
+            get {
+                return ResourceManager.GetString("IndoorDataListWindow_kBtu", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   能力(Ton) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string IndoorDataListWindow_Ton {
+            get {
+                return ResourceManager.GetString("IndoorDataListWindow_Ton", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   情報 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string InformationMessage {
+            get {
+                return ResourceManager.GetString("InformationMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   日付 のようにローカライズされた文字列を検索します。
         /// </summary>
         internal static string InformationWindow_Date {
@@ -482,6 +1067,186 @@ namespace ServiceToolUart.Properties {
         }
         
         /// <summary>
+        ///   {0} を閉じます。よろしいですか？ のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindow_ConfirmLoad {
+            get {
+                return ResourceManager.GetString("MasterWindow_ConfirmLoad", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   {0} への記録を停止します。よろしいですか？ のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindow_ConfirmSave {
+            get {
+                return ResourceManager.GetString("MasterWindow_ConfirmSave", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   言語の変更はアプリケーションの再起動後に反映されます。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindow_LanguageMessage {
+            get {
+                return ResourceManager.GetString("MasterWindow_LanguageMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   kg/cm2G のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_At {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_At", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ℃ のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_Celsius {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_Celsius", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ℉ のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_Fahrenhait {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_Fahrenhait", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   HP のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_HP {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_HP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   kBtu のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_KBtu {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_KBtu", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   kg のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_Kg {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_Kg", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   lbs のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_Lbs {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_Lbs", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   MPa のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_MPa {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_MPa", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   オフライン のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_OffLine {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_OffLine", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   オンライン のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_OnLine {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_OnLine", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Psi のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_Psi {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_Psi", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   参照中: {0} のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_Referings {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_Referings", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   保存中: {0} のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_Saving {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_Saving", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ton のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MasterWindowMenu_Message_Ton {
+            get {
+                return ResourceManager.GetString("MasterWindowMenu_Message_Ton", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ライセンス認証済み のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MenuWindow_Licensed {
+            get {
+                return ResourceManager.GetString("MenuWindow_Licensed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   この地域では利用が承認されていません のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MenuWindow_NotApprovedAppRegion {
+            get {
+                return ResourceManager.GetString("MenuWindow_NotApprovedAppRegion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ライセンス未認証 (残り {0} 日) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MenuWindow_NotLicensed {
+            get {
+                return ResourceManager.GetString("MenuWindow_NotLicensed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   アップデートファイルが見つかりませんでした のようにローカライズされた文字列を検索します。
         /// </summary>
         internal static string Message_NotFount {
@@ -496,6 +1261,42 @@ namespace ServiceToolUart.Properties {
         internal static string Message_ValidationFileName {
             get {
                 return ResourceManager.GetString("Message_ValidationFileName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   記録データを開く のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string OpenRecordDialogTitle {
+            get {
+                return ResourceManager.GetString("OpenRecordDialogTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   印刷 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string PrintingImageDialogTitle {
+            get {
+                return ResourceManager.GetString("PrintingImageDialogTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   製品情報を取得します。よろしいですか？ のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string ProductInformationDialog_ConfirmMessage {
+            get {
+                return ResourceManager.GetString("ProductInformationDialog_ConfirmMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   製品情報 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string ProductInformationDialogTitle {
+            get {
+                return ResourceManager.GetString("ProductInformationDialogTitle", resourceCulture);
             }
         }
         
@@ -626,6 +1427,374 @@ namespace ServiceToolUart.Properties {
         }
         
         /// <summary>
+        ///   記録データがありません。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string RecordDataDialog_NotStoredMessage {
+            get {
+                return ResourceManager.GetString("RecordDataDialog_NotStoredMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ファイルの読み込みに失敗しました。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string RecordDataDialog_ReadingFailedMessage {
+            get {
+                return ResourceManager.GetString("RecordDataDialog_ReadingFailedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ファイルを選択してください。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string RecordDataDialog_StatusBar {
+            get {
+                return ResourceManager.GetString("RecordDataDialog_StatusBar", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   保存するファイルを指定してください。 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string SaveRecordDialog_StatusBar {
+            get {
+                return ResourceManager.GetString("SaveRecordDialog_StatusBar", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   記録データの保存 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string SaveRecordDialogTitle {
+            get {
+                return ResourceManager.GetString("SaveRecordDialogTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ServiceToolUart のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string SoftwareTitle {
+            get {
+                return ResourceManager.GetString("SoftwareTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   合計能力(HP) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string SystemDiagramOverviewTitleTotalHP {
+            get {
+                return ResourceManager.GetString("SystemDiagramOverviewTitleTotalHP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   合計能力(kBtu) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string SystemDiagramOverviewTitleTotalkBtu {
+            get {
+                return ResourceManager.GetString("SystemDiagramOverviewTitleTotalkBtu", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   合計能力(Ton) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string SystemDiagramOverviewTitleTotalTon {
+            get {
+                return ResourceManager.GetString("SystemDiagramOverviewTitleTotalTon", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   アドレス: {0}
+        ///機種: {1}
+        ///製造番号: {2}
+        ///チェックコード: {3}
+        ///通知コード: {4} のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string SystemOverviewToolTipFormatIndoor {
+            get {
+                return ResourceManager.GetString("SystemOverviewToolTipFormatIndoor", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   室外機 {0}
+        ///機種: {1}
+        ///製造番号: {2}
+        ///チェックコード: {3}
+        ///通知コード: {4} のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string SystemOverviewToolTipFormatOutdoor {
+            get {
+                return ResourceManager.GetString("SystemOverviewToolTipFormatOutdoor", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   受信 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabCommunicationHistoryDialog_Receive {
+            get {
+                return ResourceManager.GetString("TabCommunicationHistoryDialog_Receive", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   送信 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabCommunicationHistoryDialog_Transmit {
+            get {
+                return ResourceManager.GetString("TabCommunicationHistoryDialog_Transmit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   最新異常履歴(室内機) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabLatestErrorDialog_IndoorErrorHistory {
+            get {
+                return ResourceManager.GetString("TabLatestErrorDialog_IndoorErrorHistory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   最新異常履歴(室外機) のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabLatestErrorDialog_OutdoorErrorHistory {
+            get {
+                return ResourceManager.GetString("TabLatestErrorDialog_OutdoorErrorHistory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   1回前 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabOutdoorMultiDialog_1timebefore {
+            get {
+                return ResourceManager.GetString("TabOutdoorMultiDialog_1timebefore", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   2回前 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabOutdoorMultiDialog_2timebefore {
+            get {
+                return ResourceManager.GetString("TabOutdoorMultiDialog_2timebefore", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   3回前 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabOutdoorMultiDialog_3timebefore {
+            get {
+                return ResourceManager.GetString("TabOutdoorMultiDialog_3timebefore", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   4回前 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabOutdoorMultiDialog_4timebefore {
+            get {
+                return ResourceManager.GetString("TabOutdoorMultiDialog_4timebefore", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   5回前 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabOutdoorMultiDialog_5timebefore {
+            get {
+                return ResourceManager.GetString("TabOutdoorMultiDialog_5timebefore", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   6回前 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabOutdoorMultiDialog_6timebefore {
+            get {
+                return ResourceManager.GetString("TabOutdoorMultiDialog_6timebefore", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   7回前 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabOutdoorMultiDialog_7timebefore {
+            get {
+                return ResourceManager.GetString("TabOutdoorMultiDialog_7timebefore", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   8回前 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabOutdoorMultiDialog_8timebefore {
+            get {
+                return ResourceManager.GetString("TabOutdoorMultiDialog_8timebefore", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   9回前 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabOutdoorMultiDialog_9timebefore {
+            get {
+                return ResourceManager.GetString("TabOutdoorMultiDialog_9timebefore", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   最新 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TabOutdoorMultiDialog_Latest {
+            get {
+                return ResourceManager.GetString("TabOutdoorMultiDialog_Latest", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   風量 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_AIRSPEED {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_AIRSPEED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   自動 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_AUTO {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_AUTO", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   冷房 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_COOL {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_COOL", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ドライ のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_DRY {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_DRY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   送風 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_FAN {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_FAN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   暖房 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_HEAT {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_HEAT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   強 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_HIGH {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_HIGH", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   弱 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_LOW {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_LOW", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   中 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_MIDDLE {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_MIDDLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   モード のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_MODE {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_MODE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   なし のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_NONE {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_NONE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   停止 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_OFF {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_OFF", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   運転 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_ON {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_ON", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   試運転 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TestOperationWindow_TEST {
+            get {
+                return ResourceManager.GetString("TestOperationWindow_TEST", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   .ddw のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string Text_ExtensionDDW {
+            get {
+                return ResourceManager.GetString("Text_ExtensionDDW", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   キャンセル のようにローカライズされた文字列を検索します。
         /// </summary>
         internal static string TextCancel {
@@ -644,11 +1813,47 @@ namespace ServiceToolUart.Properties {
         }
         
         /// <summary>
+        ///   フォロワー のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TextFollower {
+            get {
+                return ResourceManager.GetString("TextFollower", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ヘッダー のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TextHeader {
+            get {
+                return ResourceManager.GetString("TextHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   OK のようにローカライズされた文字列を検索します。
         /// </summary>
         internal static string TextOK {
             get {
                 return ResourceManager.GetString("TextOK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   参照 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TextReference {
+            get {
+                return ResourceManager.GetString("TextReference", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   更新 のようにローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string TextRenewal {
+            get {
+                return ResourceManager.GetString("TextRenewal", resourceCulture);
             }
         }
         

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using Livet;
-using Livet.Commands;
 using Livet.Messaging;
 using Livet.Messaging.Windows;
 using ServiceTool.WebActivation;

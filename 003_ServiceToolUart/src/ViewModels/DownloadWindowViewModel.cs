@@ -2,7 +2,6 @@ using System;
 using System.Reactive.Linq;
 using System.Windows;
 using Livet;
-using Livet.Commands;
 using Livet.Messaging;
 using Livet.Messaging.Windows;
 using ServiceTool.WebActivation;

@@ -2,7 +2,6 @@ using System.Net.NetworkInformation;
 using Livet;
 using ServiceTool.WebActivation;
 using ServiceTool.WebActivation.Models;
-using Livet.Commands;
 using Livet.Messaging;
 using System.Reactive;
 using System.Reactive.Linq;

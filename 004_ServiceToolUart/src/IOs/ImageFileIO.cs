@@ -10,7 +10,7 @@ namespace ServiceToolUart.IOs
         private static readonly Dictionary<string, BitmapImage> Cache = new Dictionary<string, BitmapImage>();
         public static BitmapImage GetImageSource(string filePath)
         {
-            var newPath = File.Exists(AppUtils.GetAppFilePath(filePath)) ? AppUtils.GetAppFilePath(filePath) : filePath;
+            var newPath = System.IO.File.Exists(AppUtils.GetAppFilePath(filePath)) ? AppUtils.GetAppFilePath(filePath) : filePath;
 
             if (Cache.TryGetValue(newPath, out BitmapImage cachedImage))
             {
@@ -18,7 +18,7 @@ namespace ServiceToolUart.IOs
             }
 
             var bitmapImage = new BitmapImage();
-            if (File.Exists(newPath))
+            if (System.IO.File.Exists(newPath))
             {
                 bitmapImage.BeginInit();
                 // OnLoad reads the whole file during EndInit, so the file is not held open

@@ -1,5 +1,6 @@
 using ServiceToolUart.Entity;
 using ServiceToolUart.File;
+using JetBrains.Annotations;
 
 namespace ServiceToolUart.Controller;
 

@@ -1,6 +1,5 @@
 using ICSharpCode.SharpZipLib.Zip;
-using ServiceToolUart.IO.Compress;
-using ServiceToolUart.Validation;
+using JetBrains.Annotations;
 
 namespace ServiceToolUart.Controller;
 

@@ -1,7 +1,6 @@
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
 using ServiceToolUart.Extensions;
-using ServiceToolUart.IO;
 using ServiceToolUart.Common.Utils;
 using ICSharpCode.SharpZipLib.Zip;
 using System;

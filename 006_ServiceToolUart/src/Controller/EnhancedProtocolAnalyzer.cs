@@ -381,7 +381,7 @@ public class EnhancedProtocolAnalyzer : ProtocolAnalyzer
         LoadCapacityGroup();
         // A serial two-fan group reports the special count 101 rather than a real fan count; with
         // no group the count is 0.
-        return _capacityGroup?.Extensions.HasFlag(CapacityExtension.Serial2Fan) == true ? 101 : _capacityGroup?.FanCount ?? 0;
+        return _capacityGroup?.Extensions?.HasFlag(CapacityExtension.Serial2Fan) == true ? 101 : _capacityGroup?.FanCount ?? 0;
     }
 
     [Invoke("renewal_value")]
@@ -406,7 +406,7 @@ public class EnhancedProtocolAnalyzer : ProtocolAnalyzer
     private object GetSavingRefrigerant(object[] args)
     {
         LoadCapacityGroup();
-        return _capacityGroup?.Extensions.HasFlag(CapacityExtension.SavingRefrigerant) == true ? 1 : 0;
+        return _capacityGroup?.Extensions?.HasFlag(CapacityExtension.SavingRefrigerant) == true ? 1 : 0;
     }
 
     [Invoke("temperature_fixedpoint")]

@@ -1,4 +1,3 @@
-using ServiceToolUart.Utility;
 
 namespace ServiceToolUart.Entity;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using ServiceToolUart.Resources;
-using static ServiceToolUart.Properties.Strings;
 
 namespace ServiceToolUart.Entity;
 

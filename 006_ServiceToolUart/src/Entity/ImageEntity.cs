@@ -5,8 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows;
 using ServiceToolUart.Extensions;
-using ServiceToolUart.Resources;
-using static ServiceToolUart.Properties.Strings;
 
 namespace ServiceToolUart.Entity;
 

@@ -1,4 +1,3 @@
-using ServiceToolUart.Resources;
 
 namespace ServiceToolUart.Entity;
 

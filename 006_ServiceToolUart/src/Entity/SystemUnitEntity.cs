@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using ServiceToolUart.Resources;
 
 namespace ServiceToolUart.Entity;
 

@@ -1,7 +1,6 @@
 using System.Data;
 using ServiceToolUart.Extensions;
 using ServiceToolUart.Manager;
-using ServiceToolUart.Utilities;
 
 namespace ServiceToolUart.Entity
 {

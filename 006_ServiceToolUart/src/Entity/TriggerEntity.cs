@@ -1,4 +1,3 @@
-using ServiceToolUart.Helpers;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 

@@ -1,5 +1,4 @@
 using ServiceToolUart.Extensions;
-using ServiceToolUart.Utilities;
 using System.Globalization;
 
 namespace ServiceToolUart.Entity

@@ -214,7 +214,7 @@ namespace ServiceToolUart.File
             // システムタイプ
             var temp1 = new byte[1];
             rsize += Read(temp1);
-            ddHeader.SystemType = temp1[0];
+            ddHeader.SystemType = (SystemType)temp1[0];
 
             // データ区分
             Seek(1, SeekOrigin.Current);

@@ -1,4 +1,3 @@
-using ServiceToolUart.Common.Constants;
 using ServiceToolUart.Controller;
 using ServiceToolUart.Entity;
 using ServiceToolUart.Extensions;

@@ -54,7 +54,7 @@ public class DisplayManager
         }
         else
         {
-            stream = new MemoryStream(File.ReadAllBytes(filePath));
+            stream = new MemoryStream(System.IO.File.ReadAllBytes(filePath));
         }
 
         // The same stream is searched again for each display number, so it must be seekable and

@@ -11,5 +11,9 @@ namespace ServiceToolUart.Manager
         /// Predicate overload; treat a null result as no match, as with the keyword overload.
         /// </summary>
         ServiceToolUart.Entity.CommandEntity GetCommand(Predicate<ServiceToolUart.Entity.CommandEntity> predicate);
+        /// <summary>
+        /// 既定のコマンド定義ファイルを読み込む
+        /// </summary>
+        void Load();
     }
 }

@@ -6,7 +6,7 @@ namespace ServiceToolUart.Manager
     public interface ICsvManager
     {
         public event ConvertController.ConvertStateChangedEventHandler ConvertStateChanged;
-        public event ProgressChangedEventHandler ProgressChanged;
+        public event ServiceToolUart.Controller.AbstractController.ProgressChangedEventHandler ProgressChanged;
 
         /// <summary>
         /// Output returns void; state and progress arrive through the two events.

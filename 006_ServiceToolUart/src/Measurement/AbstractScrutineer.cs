@@ -150,7 +150,7 @@ public abstract class AbstractScrutineer
     {
         // Stop waits with no limit for the loop to see the flag, so an Analyze call that never
         // returns blocks Stop forever.
-        if (_thread == null || _thread.ThreadState.HasNotFlag(ThreadState.Running)) return;
+        if (_thread == null || _thread.ThreadState.HasNotFlag(System.Threading.ThreadState.Running)) return;
         _isStoped = true;
         _thread.Join(-1);
     }

@@ -24,7 +24,7 @@ public class GlobalTimer
             _isStoped = true;
 
             if (_synchronizingCollection.Count == 0) return;
-            foreach (var synchronizing in _synchronizingCollection)
+            foreach (SynchronizingEntity synchronizing in _synchronizingCollection)
             {
                 var synchronizingObject = synchronizing.SynchronizingObject;
                 var eventHandler = synchronizing.EventHandler;

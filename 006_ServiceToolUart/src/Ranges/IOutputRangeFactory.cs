@@ -13,5 +13,8 @@ public interface IOutputRangeFactory
     /// <param name="basePath">基本にする出力ファイル名。</param>
     /// <param name="maxCount">出力ファイル当たりのレコード数。</param>
     /// <returns>出力ファイルのファイル名と処理する範囲。</returns>
+    /// <remarks>
+    /// The result is an IEnumerable and may be deferred, so copy it before enumerating twice.
+    /// </remarks>
     IEnumerable<OutputRange> Create(string basePath, int maxCount);
 }

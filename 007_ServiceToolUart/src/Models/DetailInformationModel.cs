@@ -5,14 +5,11 @@ namespace ServiceToolUart.Models
     using System.Collections.ObjectModel;
     using System.Linq;
     using System.Windows.Threading;
-    using Infragistics.Collections;
     using Livet;
     using Reactive.Bindings;
     using Reactive.Bindings.Extensions;
-    using ServiceToolUart.Activation;
     using ServiceToolUart.Entity;
     using ServiceToolUart.Extensions;
-    using ServiceToolUart.Messaging;
 
     public class DetailInformationModel : NotificationObject, IDisposable
     {

@@ -5,8 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Infragistics.Controls.Charts;
-using Infragistics.Controls.Grids;
-using Infragistics.Controls.Menus;
 using Livet;
 using Reactive.Bindings;
 using ServiceToolUart.Common.Utils;

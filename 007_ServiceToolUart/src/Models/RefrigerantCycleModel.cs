@@ -11,7 +11,6 @@ using Livet;
 using ServiceToolUart.Common.Utils;
 using ServiceToolUart.Extensions;
 using ServiceToolUart.ViewModels;
-using ServiceToolUart.Common.Repositories;
 using ServiceToolUart.Entity;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 

@@ -11,8 +11,6 @@ using Livet;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
 
-using ServiceToolUart.Domain;
-using ServiceToolUart.Infrastructure;
 
 namespace ServiceToolUart.Models
 {

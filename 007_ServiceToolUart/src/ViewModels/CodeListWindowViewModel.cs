@@ -10,18 +10,14 @@ using Livet;
 using Livet.Messaging;
 using Livet.Messaging.IO;
 using Livet.Messaging.Windows;
-using Prism.Regions;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
 using ServiceToolUart.Common.Utils;
 using ServiceToolUart.Entity;
 using ServiceToolUart.Models;
 using ServiceToolUart.Extensions;
-using ServiceToolUart.Presenters;
 using ServiceToolUart.Properties;
 using Unity;
-using ServiceToolUart.Activation;
-using ServiceToolUart.drivers;
 
 namespace ServiceToolUart.ViewModels {
 	/// <summary>

@@ -1,5 +1,4 @@
 using Livet;
-using Livet.Collections;
 using Livet.Messaging;
 using Livet.Messaging.IO;
 using Reactive.Bindings;

@@ -7,7 +7,6 @@ using Livet;
 using ServiceToolUart.Controller;
 using ServiceToolUart.Controllers;
 using ServiceToolUart.Extensions;
-using ServiceToolUart.IO;
 
 namespace ServiceToolUart.ViewModels
 {

@@ -6,7 +6,6 @@ using System.Windows;
 using Livet;
 using Livet.Messaging;
 using Livet.Messaging.Windows;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Reactive.Bindings;
 using ServiceToolUart.Common.Utils;
 using ServiceToolUart.Controller;

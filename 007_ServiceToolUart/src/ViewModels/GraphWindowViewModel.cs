@@ -1,5 +1,5 @@
+using Livet;
 using Infragistics.Controls.Charts;
-using Livet.EventListeners.WeakEvents;
 using Livet.Messaging;
 using Reactive.Bindings;
 using ServiceToolUart.Controller;

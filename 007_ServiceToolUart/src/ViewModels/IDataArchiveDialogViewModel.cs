@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Reactive.Bindings;
-using ServiceToolUart.Common.Util;
-using ServiceToolUart.Common.ViewModels;
-using ServiceToolUart.Domain.Interfaces;
 using ServiceToolUart.Models;
 using Livet;
 using Livet.Messaging.IO;

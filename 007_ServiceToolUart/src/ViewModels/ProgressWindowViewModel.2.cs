@@ -1,5 +1,4 @@
 using System.Windows;
-using ServiceToolUart.Common.Extensions;
 using Livet;
 using Livet.Messaging.Windows;
 using ServiceToolUart.Controller;

@@ -1,9 +1,7 @@
 using Reactive.Bindings;
-using ServiceToolUart.Domain.Interfaces;
 using ServiceToolUart.Models;
 using System;
 using System.Reactive.Disposables;
-using Prism.Events;
 using Reactive.Bindings.Extensions;
 
 namespace ServiceToolUart.ViewModels

@@ -1,5 +1,4 @@
 using System.Windows;
-using Microsoft.WindowsAPICodePack.Dialogs;
 
 namespace ServiceToolUart.Views
 {

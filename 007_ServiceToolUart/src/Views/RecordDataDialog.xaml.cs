@@ -1,4 +1,3 @@
-using Microsoft.WindowsAPICodePack.Dialogs;
 using System.Windows;
 
 namespace ServiceToolUart.Views

@@ -1,5 +1,4 @@
 using System.Windows;
-using ServiceToolUart.Activation;
 
 namespace ServiceToolUart.Views
 {

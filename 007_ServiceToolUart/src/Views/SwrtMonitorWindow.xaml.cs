@@ -2,10 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Prism.Mvvm;
 using Unity;
-using ServiceToolUart.Trace;
 using ServiceToolUart.Models;
-using ServiceToolUart.Context;
-using ServiceToolUart.Activation;
 using ServiceToolUart.Common.Utils;
 
 namespace ServiceToolUart.Views {

@@ -1,14 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using ServiceTool.Context;
 using ServiceToolUart.ViewModels;
 using Unity;
 using ServiceToolUart.Common.Utils;
 using ServiceToolUart.Extensions;
 using Infragistics.Controls.Charts;
 using ServiceToolUart.Entity;
-using ServiceToolUart.Context;
 using ServiceToolUart.Properties;
 
 namespace ServiceToolUart.Views {

@@ -4,16 +4,11 @@ using System.Reflection.Metadata;
 using ServiceToolUart.ViewModels;
 using ServiceToolUart.Entity;
 using ServiceToolUart.Models;
-using ServiceToolUart.Activation;
 using ServiceToolUart.Views;
 using ServiceToolUart.Common.Utils;
 using Unity;
-using Prism.Modularity;
 using Livet.Messaging.Windows;
-using ToastNotifications.Lifetime;
-using ToastNotifications.Position;
 using ServiceToolUart.Extensions;
-using ServiceToolUart.Context;
 
 namespace ServiceToolUart.Views {
 	/// <summary>

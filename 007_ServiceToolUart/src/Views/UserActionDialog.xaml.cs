@@ -1,9 +1,6 @@
 using System.Windows;
-using ServiceTool.Context;
 using Unity;
 using ServiceToolUart.Common.Utils;
-using ServiceToolUart.Presenters;
-using ServiceToolUart.Context;
 
 namespace ServiceToolUart.Views {
     /// <summary>

@@ -1,8 +1,5 @@
 using Prism.Ioc;
-using ServiceTool.Context;
-using ServiceToolUart.Context;
 using ServiceToolUart.Extensions;
-using ServiceToolUart.Presenters;
 using ServiceToolUart.ViewModels;
 using System.Windows;
 using System.Windows.Controls;

@@ -201,6 +201,12 @@ public class AppUtils
     }
 
     /// <summary>
+    /// アップデート用セットアップファイルのパス
+    /// </summary>
+    /// <returns>ユーザーローカルデータフォルダのsetup.exe。終了時に消去されるテンポラリフォルダには置かない。</returns>
+    public static string GetAppUpdateSetupPath() => Path.Combine(GetAppLocalDataPath(), "setup.exe");
+
+    /// <summary>
     /// テンポラリフォルダパス
     /// </summary>
     /// <returns></returns>
@@ -277,10 +283,10 @@ public class AppUtils
     /// </summary>
     /// <typeparam name="T">アセンブリカスタム属性型</typeparam>
     /// <returns>アセンブリ情報カスタム属性から情報を取得</returns>
-    private static T? GetCustomAttribute<T>() where T : Attribute
+    private static T? GetCustomAttribute<T>() where T : System.Attribute
     {
         // Null when the attribute is absent; the callers turn that into an empty string.
-        return (T?)Attribute.GetCustomAttribute(GetAvailableAssembly(), typeof(T));
+        return (T?)System.Attribute.GetCustomAttribute(GetAvailableAssembly(), typeof(T));
     }
 
     /// <summary>

@@ -20,7 +20,7 @@ namespace ServiceToolUart.Common.Utils {
             var serializer = new XmlSerializer(typeof(T));
 
             object obj = null;
-            if(File.Exists(path)) {
+            if(System.IO.File.Exists(path)) {
                 using(var stream = new FileStream(path, FileMode.Open, FileAccess.Read)) {
                     try {
                         obj = serializer.Deserialize(stream);
@@ -78,17 +78,17 @@ namespace ServiceToolUart.Common.Utils {
                     // written.
                     doc.Save(tempName);
 
-                    if(File.Exists(path)) {
+                    if(System.IO.File.Exists(path)) {
                         // File.Replace swaps the temp file in over the existing one and can fail
                         // for a short time while the target is held open, so it is tried 3 times.
                         // The wait is picked once, 400 to 599 ms, and stays the same for every
                         // retry.
-                        RetryUtility.Retry(() => File.Replace(tempName, path, null), 3, RandomUtility.Random(400, 600));
+                        RetryUtility.Retry(() => System.IO.File.Replace(tempName, path, null), 3, RandomUtility.Random(400, 600));
                     }
                     else {
                         // Move is used only when there is no target yet, because File.Replace
                         // needs the destination to exist.
-                        File.Move(tempName, path);
+                        System.IO.File.Move(tempName, path);
                     }
                 }
             }

@@ -31,7 +31,7 @@ namespace ServiceToolUart.Common.Utils {
             if(checkExist) {
                 // With checkExist the localized file is tried first, and the base path is returned
                 // when that file does not exist.
-                if(!File.Exists(ConvertToLocalizePath(fullPath))) {
+                if(!System.IO.File.Exists(ConvertToLocalizePath(fullPath))) {
                     return fullPath;
                 }
             }

@@ -1,4 +1,3 @@
-using ServiceToolUart.Core.Configuration;
 using ServiceToolUart.Entity;
 using ServiceToolUart.Measurement;
 using System;
@@ -79,8 +78,7 @@ public class EepromCollector : AbstractCollector
     /// </summary>
     public override void Execute()
     {
-        // Cancel and timeout end as Canceled and any other exception as InternalError; nothing is
-        // rethrown.
+        // Cancel and timeout end as Cancel and any other exception as Error; nothing is rethrown.
         try
         {
             // キャンセルフラグ解除
@@ -88,11 +86,10 @@ public class EepromCollector : AbstractCollector
 
             // コントローラー待機
             OnProgressChange(1);
-            OnProcessStateChange(ProcessState.Waiting);
+            OnProcessStateChange(ProcessState.Start);
             var cycles = WaitCycleFrames();
 
-            // If _uart is not a QueuingController, this cast throws and the run ends as
-            // InternalError.
+            // If _uart is not a QueuingController, this cast throws and the run ends as Error.
             var preserver = new SendDataPreserver(SerialSetting.CommunicationFormat, ((QueuingController)_uart).SendDataQueue, _scrutineer.BufferPool);
             var bytes = new List<byte>();
 
@@ -137,12 +134,12 @@ public class EepromCollector : AbstractCollector
         catch (Exception e) when (e is System.Threading.ThreadAbortException or OperationCanceledException)
         {
             // キャンセル
-            OnProcessStateChange(ProcessState.Canceled);
+            OnProcessStateChange(ProcessState.Cancel);
         }
         catch (Exception e)
         {
             // 異常
-            OnProcessStateChange(ProcessState.InternalError, e);
+            OnProcessStateChange(ProcessState.Error, e);
         }
     }
 

@@ -88,7 +88,7 @@ namespace ServiceToolUart.Controller
                 // 処理進捗を1%に更新
                 OnProgressChange(1);
                 // 処理結果を開始に更新
-                OnProcessStateChange(ProcessState.Running);
+                OnProcessStateChange(ProcessState.Start);
                 // サイクルデータ受信
                 var cycleDatas = WaitCycleFrames();
                 // 送信データ
@@ -140,16 +140,16 @@ namespace ServiceToolUart.Controller
             }
             catch (Exception e) when (e is ThreadAbortException or OperationCanceledException)
             {
-                // Cancellation is reported as Stop, with no exception attached.
-                OnProcessStateChange(ProcessState.Stop);
+                // Cancellation is reported as Cancel, with no exception attached.
+                OnProcessStateChange(ProcessState.Cancel);
             }
             catch (Exception e) when (e is TimeoutException)
             {
-                OnProcessStateChange(ProcessState.Failure, e);
+                OnProcessStateChange(ProcessState.Error, e);
             }
             catch (Exception e)
             {
-                OnProcessStateChange(ProcessState.Failure, e);
+                OnProcessStateChange(ProcessState.Error, e);
             }
         }
 

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using ServiceToolUart.Common.Interfaces;
 using ServiceToolUart.Common.Utils;
 using ServiceToolUart.Entity;
 using Path = System.IO.Path;
@@ -36,7 +35,7 @@ public sealed class ApplicationParameter
         PressureUnit = PressureUnits.DefaultUnit;
         TemperatureUnit = TemperatureUnits.Celsius;
         CapacityUnit = PowerUnits.kW;
-        WeightUnit = GravityUnits.kg;
+        WeightUnit = GravityUnits.Kg;
     }
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
-using ServiceToolUart.Common.Interfaces;
 using ServiceToolUart.Common.Utils;
 using ServiceToolUart.Controller;
 using ServiceToolUart.Documents;
@@ -21,7 +20,7 @@ namespace ServiceToolUart.Models;
 /// </summary>
 public sealed class Parameter : IParameter
 {
-    public EquipmentCollection Equipments { get; set; } = [];
+    public EquipmentCollection Equipments { get; set; } = new();
 
     // RecordController
     public RecordController Recorder { get; set; }
@@ -32,7 +31,7 @@ public sealed class Parameter : IParameter
     public PressureUnits PressureUnit { get; set; } = PressureUnits.DefaultUnit;
     public TemperatureUnits TemperatureUnit { get; set; } = TemperatureUnits.Celsius;
     public PowerUnits CapacityUnit { get; set; } = PowerUnits.kW;
-    public GravityUnits WeightUnit { get; set; } = GravityUnits.kg;
+    public GravityUnits WeightUnit { get; set; } = GravityUnits.Kg;
 
     public IndicationCollection Indications { get; set; }
 
@@ -41,7 +40,7 @@ public sealed class Parameter : IParameter
     /// <summary>
     /// Starts at -1 meaning no frame selected; ClearStatus resets it to the same value.
     /// </summary>
-    public ReactiveProperty<int> RecordNo { get; set; } = Observable.Return(-1).ToReactiveProperty(ReactivePropertyMode.RaiseLatestValueOnSubscribe);
+    public ReactiveProperty<int> RecordNo { get; set; } = Observable.Return(-1).ToReactiveProperty(mode: ReactivePropertyMode.RaiseLatestValueOnSubscribe);
     public ReactivePropertySlim<bool> IsBusy { get; set; } = new(false);
 
     // Value

@@ -45,7 +45,7 @@ public class FileUtils
         // can still create that name between this check and the caller's own write.
         var i = 1;
         var no = StringUtils.ToAlphabet(i);
-        while (File.Exists(folder.Replace("%no%", no)))
+        while (System.IO.File.Exists(folder.Replace("%no%", no)))
         {
             i++;
             no = StringUtils.ToAlphabet(i);
@@ -144,7 +144,7 @@ public class FileUtils
         do
         {
             result = CreateFileName(sourceFileName, suffix, extension, i++);
-        } while (File.Exists(result));
+        } while (System.IO.File.Exists(result));
         return result;
     }
 

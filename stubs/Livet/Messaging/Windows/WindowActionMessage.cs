@@ -1,0 +1,34 @@
+// Stand-in for Livet's WindowActionMessage: asks the view to close (minimize, ...) its window.
+namespace Livet.Messaging.Windows;
+
+/// <summary>What WindowInteractionMessageAction does to the window.</summary>
+public enum WindowAction
+{
+    /// <summary>Close it.</summary>
+    Close,
+
+    /// <summary>Maximize it.</summary>
+    Maximize,
+
+    /// <summary>Minimize it.</summary>
+    Minimize,
+
+    /// <summary>Restore it to its normal size.</summary>
+    Normal,
+
+    /// <summary>Bring it to the front.</summary>
+    Active,
+}
+
+/// <summary>Asks the view to do <see cref="Action"/> to its window.</summary>
+public class WindowActionMessage : InteractionMessage
+{
+    /// <summary>A message for <paramref name="action"/>.</summary>
+    public WindowActionMessage(WindowAction action, string messageKey) : base(messageKey)
+    {
+        Action = action;
+    }
+
+    /// <summary>The action.</summary>
+    public WindowAction Action { get; set; }
+}

@@ -1,0 +1,44 @@
+// Stand-in for the web licence client's reader of the older, encrypted user file. It always
+// refuses: the file is encrypted by the licence library, and this stand-in decodes nothing and
+// reads nothing; it hands back an empty record.
+namespace ServiceTool.WebActivation.Models;
+
+/// <summary>The user record of the older licence.</summary>
+public class LegacyUserInformation
+{
+    /// <summary>The company.</summary>
+    public string Sales { get; set; } = string.Empty;
+
+    /// <summary>The e-mail address.</summary>
+    public string MailAddress { get; set; } = string.Empty;
+
+    /// <summary>The division.</summary>
+    public string Section { get; set; } = string.Empty;
+
+    /// <summary>The job.</summary>
+    public string Title { get; set; } = string.Empty;
+
+    /// <summary>The telephone number.</summary>
+    public string Telephone { get; set; } = string.Empty;
+
+    /// <summary>The full name, two parts split by a space.</summary>
+    public string UserName { get; set; } = string.Empty;
+
+    /// <summary>The country.</summary>
+    public string Country { get; set; } = string.Empty;
+
+    /// <summary>An empty record: the encrypted file at <paramref name="path"/> is not read.</summary>
+    public static LegacyUserInformation Decryption(string path) => new();
+
+    /// <summary>The first name: the first part of <see cref="UserName"/> where <paramref name="isTopFirstName"/>, else the second.</summary>
+    public string GetFirstName(bool isTopFirstName) => NamePart(isTopFirstName ? 0 : 1);
+
+    /// <summary>The last name: the second part of <see cref="UserName"/> where <paramref name="isTopFirstName"/>, else the first.</summary>
+    public string GetLastName(bool isTopFirstName) => NamePart(isTopFirstName ? 1 : 0);
+
+    private string NamePart(int index)
+    {
+        var parts = UserName.Split(' ', 2, StringSplitOptions.TrimEntries);
+        return index < parts.Length ? parts[index] : string.Empty;
+    }
+}
