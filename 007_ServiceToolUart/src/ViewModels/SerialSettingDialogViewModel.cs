@@ -11,7 +11,7 @@ namespace ServiceToolUart.ViewModels
         /// -1 means no port is selected.
         /// </summary>
         public ReactiveProperty<int> PortNoIndex { get; set; } = new(-1);
-        public ReactiveProperty<Cycle> UpdateCycle { get; set; } = new(Cycle.Cycle24);
+        public ReactiveProperty<Cycle> UpdateCycle { get; set; } = new(Cycle.OneDay);
         public KeyValuePair<int, string>[] PortsDataSource { get; } = SerialUtils.GetPortsWithDeviceName();
 
         /// <summary>
