@@ -44,6 +44,66 @@ namespace ServiceToolUart.Extensions
         /// </summary>
         /// <param name="self">ViewModel</param>
         /// <param name="ex">例外</param>
+        /// <param name="visibleException">利用者に表示する場合はtrue、トレースのみの場合はfalse</param>
+        public static void RaiseExceptionMessage(this ViewModel self, Exception ex, bool visibleException, string messageKey = "InformationMessage")
+        {
+            if (ex == null)
+            {
+                return;
+            }
+
+            if (visibleException)
+            {
+                self.RaiseExceptionMessage(ex, messageKey);
+            }
+            else
+            {
+                Tracer.Write(ex);
+            }
+        }
+
+        /// <summary>
+        /// 確認メッセージ通知(エラー)
+        /// </summary>
+        /// <param name="self">ViewModel</param>
+        /// <param name="ex">例外</param>
+        public static void RaiseExceptionConfirmationMessage(this ViewModel self, Exception ex, string messageKey)
+        {
+            if (ex == null)
+            {
+                return;
+            }
+
+            Tracer.Write(ex);
+            var message = new ConfirmationMessage(
+                ex.Message,
+                AppUtils.GetProductName(),
+                MessageBoxImage.Error,
+                MessageBoxButton.OK,
+                messageKey);
+            self.Messenger.Raise(message);
+        }
+
+        /// <summary>
+        /// メッセージ通知(情報)
+        /// </summary>
+        /// <param name="self">ViewModel</param>
+        /// <param name="text">メッセージ</param>
+        public static void RaiseInformationMessage(this ViewModel self, string text, string messageKey = "InformationMessage")
+        {
+            var message = new InformationMessage(
+                text,
+                AppUtils.GetProductName(),
+                MessageBoxImage.Information,
+                messageKey);
+            self.Messenger.Raise(message);
+        }
+
+        /// <summary>
+        /// メッセージ通知(エラー)
+        /// </summary>
+        /// <param name="self">ViewModel</param>
+        /// <param name="ex">例外</param>
         public static void RaiseApplicationExceptionMessage(this ViewModel self, Exception ex, string messageKey = "InformationMessage", bool canCheckNullException = true)
         {
             if (canCheckNullException && ex == null)
