@@ -100,10 +100,10 @@ namespace ServiceToolUart.Models
             // if nothing was ever set.
             switch (Parameter.WeightUnit)
             {
-                case GravityUnits.Kilograms:
+                case GravityUnits.Kg:
                     WeightUnitStatus.Value = Properties.Resources.MasterWindowMenu_Message_Kg;
                     break;
-                case GravityUnits.Pounds:
+                case GravityUnits.Lbs:
                     WeightUnitStatus.Value = Properties.Resources.MasterWindowMenu_Message_Lbs;
                     break;
                 default:
@@ -235,10 +235,10 @@ namespace ServiceToolUart.Models
             // An unlisted pressure unit leaves the previous text unchanged.
             switch (pressureUnits)
             {
-                case PressureUnits.PSI:
+                case PressureUnits.Psi:
                     PressureUnitStatus.Value = Properties.Resources.MasterWindowMenu_Message_Psi;
                     break;
-                case PressureUnits.at:
+                case PressureUnits.At:
                     PressureUnitStatus.Value = Properties.Resources.MasterWindowMenu_Message_At;
                     break;
                 case PressureUnits.MPa:
@@ -260,7 +260,7 @@ namespace ServiceToolUart.Models
                 case TemperatureUnits.Celsius:
                     TemperatureUnitStatus.Value = Properties.Resources.MasterWindowMenu_Message_Celsius;
                     break;
-                case TemperatureUnits.Fahrenhait:
+                case TemperatureUnits.Fahrenheit:
                     TemperatureUnitStatus.Value = Properties.Resources.MasterWindowMenu_Message_Fahrenhait;
                     break;
                 default:
@@ -275,9 +275,9 @@ namespace ServiceToolUart.Models
         {
             CapacityUnitStatus.Value = powerUnits switch
             {
-                PowerUnits.HorsePower => Properties.Resources.MasterWindowMenu_Message_HP,
+                PowerUnits.Horsepower => Properties.Resources.MasterWindowMenu_Message_HP,
                 PowerUnits.Ton => Properties.Resources.MasterWindowMenu_Message_Ton,
-                PowerUnits.KBTU => Properties.Resources.MasterWindowMenu_Message_KBtu,
+                PowerUnits.KBtu => Properties.Resources.MasterWindowMenu_Message_KBtu,
                 _ => (string?)Properties.Resources.MasterWindowMenu_Message_HP,
             };
         }
