@@ -14,5 +14,6 @@ namespace ServiceToolUart
         Temperature     = 0b0001_0000,
         Power           = 0b0010_0000,
         HotWater        = 0b0100_0000,
+        FanoutTemperature = 0b1000_0000,
     }
 }

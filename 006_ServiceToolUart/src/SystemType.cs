@@ -10,5 +10,6 @@ namespace ServiceToolUart
         Custom = 0x20,      // オーダーメイド
         Estia = 0x21,       // エスティア
         TimeIntervalPointCycle,
+        Indoor,
     }
 }

@@ -136,13 +136,13 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
     public ReactivePropertySlim<bool?> LanguageRadioButtonValue { get; set; } = new ReactivePropertySlim<bool?>(true, mode: ReactivePropertyMode.DistinctUntilChanged);
 
     /// <value>圧力単位のラジオボタン指定値</value>
-    public ReactivePropertySlim<PressureUnits> PressureRadioButtonValue { get; set; } = new ReactivePropertySlim<PressureUnits>(PressureUnits.Kpag, mode: ReactivePropertyMode.DistinctUntilChanged);
+    public ReactivePropertySlim<PressureUnits> PressureRadioButtonValue { get; set; } = new ReactivePropertySlim<PressureUnits>(PressureUnits.DefaultUnit, mode: ReactivePropertyMode.DistinctUntilChanged);
 
     /// <value>温度単位のラジオボタン指定値</value>
     public ReactivePropertySlim<TemperatureUnits> TemperatureRadioButtonValue { get; set; } = new ReactivePropertySlim<TemperatureUnits>(TemperatureUnits.Celsius, mode: ReactivePropertyMode.DistinctUntilChanged);
 
     /// <value>冷却能力のラジオボタン指定値</value>
-    public ReactivePropertySlim<PowerUnits> CapacityRadioButtonValue { get; set; } = new ReactivePropertySlim<PowerUnits>(PowerUnits.Kw, mode: ReactivePropertyMode.DistinctUntilChanged);
+    public ReactivePropertySlim<PowerUnits> CapacityRadioButtonValue { get; set; } = new ReactivePropertySlim<PowerUnits>(PowerUnits.kW, mode: ReactivePropertyMode.DistinctUntilChanged);
 
     /// <value>ユーザー情報が有効かどうか</value>
     public static bool EnabledUserInformation => WebLicenseActivator.EnabledUserInformation;
@@ -160,10 +160,10 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
     public ReadOnlyReactivePropertySlim<bool> EnableSaveMenu => Observable.CombineLatest(Parameter.IsBusy, IsConnectable, (x, y) => !x && y).ToReadOnlyReactivePropertySlim(mode: ReactivePropertyMode.None)!.AddTo(CompositeDisposable);
 
     /// <value>csv保存メニュを許可するのかどうか</value>
-    public ReadOnlyReactivePropertySlim<bool> EnableMenuCSV => Observable.CombineLatest(Parameter.IsBusy, Parameter.RecordSetting, (x, y) => !x && y.OperatingMode == OperatingMode.Record && y.FileName.IsNotEmpty()).ToReadOnlyReactivePropertySlim(mode: ReactivePropertyMode.DistinctUntilChanged)!.AddTo(CompositeDisposable);
+    public ReadOnlyReactivePropertySlim<bool> EnableMenuCSV => Observable.CombineLatest(Parameter.IsBusy, Parameter.RecordSetting, (x, y) => !x && y.OperatingMode == OperatingMode.History && y.FileName.IsNotEmpty()).ToReadOnlyReactivePropertySlim(mode: ReactivePropertyMode.DistinctUntilChanged)!.AddTo(CompositeDisposable);
 
     /// <value>操作タブ以外を許可するのかどうか</value>
-    public ReadOnlyReactivePropertySlim<bool> EnableTheMenuActionTab => Observable.CombineLatest(Parameter.IsBusy, Parameter.RecordSetting, (x, y) => !x && y.OperatingMode == OperatingMode.Action).ToReadOnlyReactivePropertySlim(mode: ReactivePropertyMode.DistinctUntilChanged)!.AddTo(CompositeDisposable);
+    public ReadOnlyReactivePropertySlim<bool> EnableTheMenuActionTab => Observable.CombineLatest(Parameter.IsBusy, Parameter.RecordSetting, (x, y) => !x && y.OperatingMode == OperatingMode.Record).ToReadOnlyReactivePropertySlim(mode: ReactivePropertyMode.DistinctUntilChanged)!.AddTo(CompositeDisposable);
 
     /// <summary>
     /// 初期化メソッド
@@ -203,7 +203,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
                 break;
         }
 
-        ChangeOperationMode(OperatingMode.Action);
+        ChangeOperationMode(OperatingMode.Record);
         // This controller only probes the port; it is disposed after the dialog loop, and Start
         // creates the long-lived one.
         using (var controller = new UartController(Parameter.SerialSetting.Value!))
@@ -225,7 +225,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
                         {
                             Parameter.SerialSetting.Value!.PortNo = settingViewModel.Response.Key;
                             Parameter.RecordSetting.Value!.Cycle = settingViewModel.UpdateCycle.Value;
-                            // Mode stays Action, so InitializeTask starts live communication.
+                            // Mode stays Record, so InitializeTask starts live communication.
                             IsConnectable.Value = controller.IsConnectable;
                             if (IsConnectable.Value)
                             {
@@ -238,16 +238,16 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
 
                     case UserAction.History:
                         isContinue = false;
-                        ChangeOperationMode(OperatingMode.Record);
+                        ChangeOperationMode(OperatingMode.History);
                         InitializeTask();
                         break;
 
-                    // Cancel closes the window; switching to Record mode keeps Start from opening
+                    // Cancel closes the window; switching to History mode keeps Start from opening
                     // the port if anything runs later.
                     default:
                         isContinue = false;
                         Messenger.Raise(new WindowActionMessage(WindowAction.Close, "WindowMessageAction"));
-                        ChangeOperationMode(OperatingMode.Record);
+                        ChangeOperationMode(OperatingMode.History);
                         break;
                 }
             }
@@ -275,7 +275,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
                 {
                     return;
                 }
-                if (Parameter.Recorder.RecordState == RecordState.Progress)
+                if (Parameter.Recorder.RecordState == RecordState.Running)
                 {
                     Parameter.Recorder.Stop();
                     Parameter.RecordSetting.Value!.FileName = string.Empty;
@@ -289,7 +289,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
                 {
                     return;
                 }
-                if (Parameter.Recorder.RecordState == RecordState.Progress)
+                if (Parameter.Recorder.RecordState == RecordState.Running)
                 {
                     Parameter.Recorder.Stop();
                     Parameter.RecordSetting.Value!.FileName = string.Empty;
@@ -327,14 +327,14 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
             else if (menu == RecordMenu.Load && ((OpenRecordDialogViewModel)viewModel!).CanExecute)
             {
                 // Live communication is stopped before the file is opened, and the view buffer
-                // switches to Record mode so frames come from the file.
+                // switches to History mode so frames come from the file.
                 Stop();
-                ChangeOperationMode(OperatingMode.Record);
+                ChangeOperationMode(OperatingMode.History);
                 Parameter.IsBusy.Value = true;
                 Task.Run(() =>
                 {
                     var stream = new FileStreamFactory();
-                    Parameter.Recorder.ViewBuffer.Mode = OperatingMode.Record;
+                    Parameter.Recorder.ViewBuffer.Mode = OperatingMode.History;
                     Parameter.Recorder.ViewBuffer.Format = Parameter.SerialSetting.Value!.CommunicationFormat;
                     Parameter.Recorder.ViewBuffer.Stream = (DataFileStream)stream.GetFileStream(
                         Parameter.RecordSetting.Value!.FileType,
@@ -421,7 +421,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
             }
             else if (Parameter.IsOperationHistory && string.IsNullOrEmpty(Parameter.RecordSetting.Value.FileName))
             {
-                ChangeOperationMode(OperatingMode.Action);
+                ChangeOperationMode(OperatingMode.Record);
                 Start();
             }
             Status.ChangeStatusStrip(Parameter, IsConnectable.Value);
@@ -748,11 +748,11 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
         Parameter.IsBusy.Value = true;
         Task.Run(() =>
         {
-            Parameter.Animation.Load(isCompressorWaveAotuReverse: true);
+            Parameter.Animation.Load();
             var connectedEquipment = Parameter.GetConnectedEquipment();
             string path = LocalizeUtil.ConvertToLocalizePath(AppUtils.GetAppFilePath(connectedEquipment.Indication));
             var manager = new IndicationManager();
-            Parameter.Indications = manager.Read(path, isCache: true);
+            Parameter.Indications = manager.Read(path);
             Parameter.Analyzer = InitializeAnalyzer(Parameter);
             InitializeRadioButton();
             Status.ChangeStatusStrip(Parameter, IsConnectable.Value);
@@ -911,7 +911,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
         }
         // The thread is interrupted only when its state includes Running; if it is not, Interrupt
         // is not called.
-        if (threadDraw?.ThreadState.HasFlag(ThreadState.Running) == true)
+        if (threadDraw?.ThreadState.HasFlag(System.Threading.ThreadState.Running) == true)
         {
             threadDraw.Interrupt();
         }
@@ -1043,12 +1043,12 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
         _ = Task.Run(() =>
         {
             // The restart gives recording a new scrutineer and buffer pool; outside record mode,
-            // status is cleared and the mode is set to Action so Start opens the port.
+            // status is cleared and the mode is set to Record so Start opens the port.
             Stop();
             if (!Parameter.IsOperationRecord)
             {
                 Parameter.ClearStatus();
-                Parameter.RecordSetting.Value!.OperatingMode = OperatingMode.Action;
+                Parameter.RecordSetting.Value!.OperatingMode = OperatingMode.Record;
             }
             Start();
             // The project holds exactly one system unit, the current one.
@@ -1081,7 +1081,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
         string message = "";
         // An active recording gets the save warning; an open file that is not being recorded gets
         // the load warning; with neither, no confirmation is needed.
-        if (Parameter.Recorder.RecordState == RecordState.Progress)
+        if (Parameter.Recorder.RecordState == RecordState.Running)
         {
             message = L10n.Localize("MasterWindow_ConfirmSave").AsFormat(Parameter.RecordSetting.Value!.FileName);
         }
@@ -1246,7 +1246,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
         void CompleteProductInformation()
         {
             HasSpecificNotice.Value = false;
-            if (prevState == RecordState.Progress)
+            if (prevState == RecordState.Running)
             {
                 Parameter.Recorder.Start();
             }
