@@ -19,7 +19,7 @@ public sealed class ViewBuffer
     /// <summary>
     /// 動作モードを取得・設定。
     /// </summary>
-    public OperatingMode Mode { get; set; }
+    public OperatingMode Mode { get; set; } = OperatingMode.Online;
 
     public CommunicationFormat Format { get; set; }
 
