@@ -6,7 +6,8 @@ namespace Livet.Behaviors.Messaging;
 
 /// <summary>
 /// Opens a new <see cref="WindowType"/> for a TransitionMessage, with the message's view model
-/// (when it has one) as DataContext; Modal shows it with ShowDialog, so Raise returns after it closed.
+/// (when it has one) as DataContext; Modal shows it with ShowDialog, so Raise returns after it closed;
+/// NewOrActive brings forward a window of that type that is already open.
 /// </summary>
 public class TransitionInteractionMessageAction : InteractionMessageAction<FrameworkElement>
 {
@@ -31,7 +32,7 @@ public class TransitionInteractionMessageAction : InteractionMessageAction<Frame
         set => SetValue(WindowTypeProperty, value);
     }
 
-    /// <summary>Normal (Show) or Modal (ShowDialog).</summary>
+    /// <summary>Normal (Show), Modal (ShowDialog) or NewOrActive (Show, or activate the open one).</summary>
     public TransitionMode Mode
     {
         get => (TransitionMode)GetValue(ModeProperty);
@@ -52,7 +53,25 @@ public class TransitionInteractionMessageAction : InteractionMessageAction<Frame
         {
             return;
         }
-        var window = (Window)Activator.CreateInstance(WindowType)!;
+        var window = Mode == TransitionMode.NewOrActive
+            ? Application.Current.Windows.OfType<Window>().FirstOrDefault(w => w.GetType() == WindowType)
+            : null;
+        if (window is not null)
+        {
+            // Already open: a view model that comes with the message replaces the old one, and
+            // an owned window gets this trigger's window as owner again.
+            if (transition.TransitionViewModel is { } current)
+            {
+                window.DataContext = current;
+            }
+            if (IsOwned)
+            {
+                window.Owner = Window.GetWindow(AssociatedObject);
+            }
+            window.Activate();
+            return;
+        }
+        window = (Window)Activator.CreateInstance(WindowType)!;
         if (transition.TransitionViewModel is { } viewModel)
         {
             window.DataContext = viewModel;

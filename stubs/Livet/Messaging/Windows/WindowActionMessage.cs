@@ -23,6 +23,11 @@ public enum WindowAction
 /// <summary>Asks the view to do <see cref="Action"/> to its window.</summary>
 public class WindowActionMessage : InteractionMessage
 {
+    /// <summary>A window action with no key (a message written in XAML).</summary>
+    public WindowActionMessage()
+    {
+    }
+
     /// <summary>A message for <paramref name="action"/>.</summary>
     public WindowActionMessage(WindowAction action, string messageKey) : base(messageKey)
     {
