@@ -57,7 +57,7 @@ namespace ServiceToolUart.Models
 
         private string SelectedDirectory { get; set; }
 
-        private FileType CombineFileType => FileType.DataCombine;
+        private FileType CombineFileType => FileType.DD5;
 
         private int CombineFileVersion => 0;
 

@@ -301,14 +301,14 @@ namespace ServiceToolUart.ViewModels
             if (IsCompressChecked.Value)
             {
                 // 自由入力配列配列にない場合
-                if (SelectedSplitSetting.Value.Key == SplitSetting.ParameterPrivate
+                if (SelectedSplitSetting.Value.Key == SplitSetting.None
                     || !SelectedSplitSetting.Value.Value.Equals(ComboboxText.Value))
                 {
                     // 自由入力値に非数値はNG
                     if (!long.TryParse(ComboboxText.Value, out _))
                     {
-                        // A value counts as custom input when the private-parameter entry is
-                        // selected or the text no longer matches the selected entry. Only custom
+                        // A value counts as custom input when no entry is selected (None)
+                        // or the text no longer matches the selected entry. Only custom
                         // input is parsed; predefined entries are not checked.
                         throw new ApplicationException(this.NotNumericValueMessage);
                     }
@@ -337,7 +337,7 @@ namespace ServiceToolUart.ViewModels
             if(compress)
             {
                 // 自由入力は文字列をByteに変換
-                if (SelectedSplitSetting.Value.Key == SplitSetting.ParameterPrivate
+                if (SelectedSplitSetting.Value.Key == SplitSetting.None
                     || !SelectedSplitSetting.Value.Value.Equals(ComboboxText.Value))
                 {
                     // This repeats the condition in Check, so Parse cannot throw here as long as
@@ -399,7 +399,7 @@ namespace ServiceToolUart.ViewModels
                         Tracer.TraceWrite(e.Exception);
                         Messenger.Raise(new InformationMessage(this.CompressErrorMessage, this.Title, "InformationMessage"));
                         break;
-                    case ProcessState.Finish:
+                    case ProcessState.Completed:
                         Messenger.Raise(new InformationMessage(this.CompletedMessage, this.Title, "InformationMessage"));
                         break;
                     default:

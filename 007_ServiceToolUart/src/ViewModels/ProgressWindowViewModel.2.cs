@@ -5,6 +5,7 @@ using ServiceToolUart.Controller;
 using ServiceToolUart;
 using System.Windows.Threading;
 using System.Threading.Tasks;
+using ProgressChangedEventArgs = ServiceToolUart.Controller.ProgressChangedEventArgs;
 
 namespace ServiceToolUart.ViewModels
 {
@@ -19,7 +20,7 @@ namespace ServiceToolUart.ViewModels
             // ignored.
             switch (e.State)
             {
-                case ProcessState.CommunicationFinished:
+                case ProcessState.Completed:
                     // Blocks the event-raising thread for one second. The close is then marshalled
                     // onto the UI dispatcher, because the event may arrive from another thread.
                     Task.Delay(1000).Wait();
@@ -28,14 +29,14 @@ namespace ServiceToolUart.ViewModels
                         this.Messenger.Raise(new WindowActionMessage(WindowAction.Close, @"WindowMessageAction"));
                     });
                     break;
-                case ProcessState.CommunicationFailure:
+                case ProcessState.Error:
                     Task.Delay(1000).Wait();
                     Application.Current.Dispatcher.Invoke(() =>
                     {
                         this.Messenger.Raise(new WindowActionMessage(WindowAction.Close, @"WindowMessageAction"));
                     });
                     break;
-                case ProcessState.CommunicationCanceled:
+                case ProcessState.Cancel:
                     Task.Delay(1000).Wait();
                     Application.Current.Dispatcher.Invoke(() =>
                     {
