@@ -129,7 +129,7 @@ namespace ServiceToolUart.ViewModels
         /// <summary>
         /// 作成するファイルタイプ
         /// </summary>
-        private FileType CombineFileType => FileType.Dat_Combine;
+        private FileType CombineFileType => FileType.DD5;
         /// <summary>
         /// 作成するファイルバージョン
         /// </summary>
