@@ -9,6 +9,7 @@ namespace ServiceToolUart
         Auto,           // オート
         High,           // 強風
         Middle,         // 中風
-        Low             // 弱風
+        Low,            // 弱風
+        Off
     }
 }

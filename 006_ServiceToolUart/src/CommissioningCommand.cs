@@ -14,5 +14,11 @@ namespace ServiceToolUart
         AllTest = 6,
         ModeChange = 7,
         SettingChange = 8,
+        CoolingMode = AllCool,
+        HeatingMode = AllHeat,
+        FanMode = AllFan,
+        PowerONDrive = AllOn,
+        PowerOFFDrive = AllOff,
+        TestDrive = AllTest,
     }
 }

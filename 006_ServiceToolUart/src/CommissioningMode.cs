@@ -10,5 +10,6 @@ namespace ServiceToolUart
         Heat,
         Dry,
         Fan,
+        Cooling = Cool,
     }
 }

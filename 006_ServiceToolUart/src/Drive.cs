@@ -6,6 +6,8 @@ namespace ServiceToolUart
     public enum Drive
     {
         Off = 0,
-        On = 1
+        On = 1,
+        ON = On,
+        OFF = Off
     }
 }

@@ -16,5 +16,6 @@ namespace ServiceToolUart
         LineColor,
         Slide,
         Other = 100,
+        BackgroundColor = BackColor,
     }
 }
