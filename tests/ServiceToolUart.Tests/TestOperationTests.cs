@@ -1,0 +1,88 @@
+using System.Diagnostics;
+using System.IO.Ports;
+using System.Xml.Linq;
+using ServiceToolUart.Controller;
+using ServiceToolUart.Entity;
+using ServiceToolUart.Manager;
+using Xunit;
+
+namespace ServiceToolUart.Tests;
+
+/// <summary>
+/// Test operation (the view model's button path, WPF-free part): CommissioningEngine builds from the
+/// shipped commissioning file, CommandTransfer queues, the UartController writes to the device.
+/// </summary>
+public sealed class TestOperationTests : IDisposable
+{
+    readonly string _dir = Directory.CreateTempSubdirectory().FullName;
+    readonly Process _socat;
+    readonly string _port;
+    readonly Queue<byte[]> _queue = new();
+    readonly UartController _uart;
+    readonly SerialPort _device;
+    readonly CommissioningEngine _engine = new((ConnectableEquipmentEntity)new EquipmentManager().Read().GetEquipment(EquipmentType.Indoor, 1)!);
+
+    public TestOperationTests()
+    {
+        // The controller names its port COM<n>; on Linux that is a path relative to the working directory.
+        var no = Random.Shared.Next(10000, 99999);
+        var port = _port = Path.Combine(Environment.CurrentDirectory, $"COM{no}");
+        var device = Path.Combine(_dir, "device");
+        _socat = Process.Start("socat", $"pty,raw,echo=0,link={port} pty,raw,echo=0,link={device}");
+        for (var i = 0; i < 50 && !(System.IO.File.Exists(port) && System.IO.File.Exists(device)); i++) Thread.Sleep(100);
+        _uart = new UartController(new SerialSetting { PortNo = no, ReadTimeout = 100 }) { ReceivedDataQueue = new(), SendDataQueue = _queue };
+        _uart.Start();
+        _device = new SerialPort(device) { ReadTimeout = 3000 };
+        _device.Open();
+    }
+
+    public void Dispose()
+    {
+        _device.Dispose();
+        _uart.Stop();
+        _socat.Kill();
+        _socat.WaitForExit(3000);
+        System.IO.File.Delete(_port);
+        Directory.Delete(_dir, true);
+    }
+
+    // The message that the shipped file gives the command, as bytes.
+    static byte[] Message(string command) => Convert.FromHexString(XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Data/Multi/Commissioning.xml"))
+        .Descendants("CommissioningCommandEntity").Single(e => (string?)e.Element("Command") == command).Element("Message")!.Value);
+
+    byte[] Receive(int count)
+    {
+        var buffer = new byte[count];
+        for (var read = 0; read < count;) read += _device.Read(buffer, read, count - read);
+        return buffer;
+    }
+
+    [Fact]
+    public void ModeDriveAndUnitCommandsReachTheDeviceAsTheFileDefines()
+    {
+        var transfer = new CommandTransfer(_queue);
+
+        transfer.TransferData(_engine.CreateSendData(CommissioningCommand.CoolingMode));
+        transfer.TransferData(_engine.CreateSendData(CommissioningCommand.PowerONDrive));
+        transfer.TransferData(_engine.CreateSendData(2, CommissioningButtonAction.Test, CommissioningMode.Heat));
+
+        // Each frame: the file's message, then a check byte making the bytes after the first sum to 0.
+        byte[][] expected = [Message("AllCool"), Message("AllOn"), [.. Message("ModeChange"), 0x02, 0x32]];
+        foreach (var message in expected)
+        {
+            var frame = Receive(message.Length + 1);
+            Assert.Equal(message, frame[..^1]);
+            Assert.Equal(0, frame.Skip(1).Sum(b => b) % 256);
+        }
+    }
+
+    [Fact]
+    public void CommandTheFileLacksIsRefused()
+    {
+        var transfer = new CommandTransfer(_queue);
+        _engine.CreateSendData(CommissioningCommand.CoolingMode);
+
+        Assert.ThrowsAny<Exception>(() => transfer.TransferData(_engine.CreateSendData(CommissioningCommand.None)));
+        Assert.Empty(_queue);
+    }
+}
