@@ -75,14 +75,39 @@ public sealed class TestOperationTests : IDisposable
             Assert.Equal(0, frame.Skip(1).Sum(b => b) % 256);
         }
     }
+}
 
+/// <summary>
+/// Test operation, without the port: a command the commissioning file lacks, and the unit state read back.
+/// </summary>
+public class TestOperationDataTests
+{
     [Fact]
     public void CommandTheFileLacksIsRefused()
     {
-        var transfer = new CommandTransfer(_queue);
-        _engine.CreateSendData(CommissioningCommand.CoolingMode);
+        var queue = new Queue<byte[]>();
+        var engine = new CommissioningEngine((ConnectableEquipmentEntity)new EquipmentManager().Read().GetEquipment(EquipmentType.Indoor, 1)!);
+        engine.CreateSendData(CommissioningCommand.CoolingMode);
 
-        Assert.ThrowsAny<Exception>(() => transfer.TransferData(_engine.CreateSendData(CommissioningCommand.None)));
-        Assert.Empty(_queue);
+        Assert.ThrowsAny<Exception>(() => new CommandTransfer(queue).TransferData(engine.CreateSendData(CommissioningCommand.None)));
+        Assert.Empty(queue);
+    }
+
+    // The window reads each unit's state through the analyzer, by the shipped TestOperation items.
+    [Fact]
+    public void UnitStateIsReadAsTheTestOperationItemsDefine()
+    {
+        var status = new UnitStatusEntity();
+        status.SetIndoorValue(0, "RunningMode", "AutoHeat");
+        status.SetIndoorValue(0, "Drive", 1);
+        var commands = new CommandManager();
+        commands.Load();
+        var analyzer = new EnhancedProtocolAnalyzer(commands, new DefaultsEntity(), new SystemUnitEntity(), status, null) { DrawingBuffer = new DrawingBuffer(FileType.DD5, CommunicationFormat.Serial) };
+        var items = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Data/Multi/Indication.xml")).Descendants("IndicationItem")
+            .Where(i => (string?)i.Element("Group") == "TestOperation").ToDictionary(i => (string)i.Element("Name")!);
+        object Value(string name) => analyzer.Analyze((string)items[name].Element("Address")!, (string)items[name].Element("Type")!, items[name].Descendants("string").Select(e => e.Value).ToList())[0];
+
+        Assert.Equal(CommissioningMode.Heat, (CommissioningMode)Convert.ToInt32(Value("mode")));
+        Assert.Equal(Drive.On, (Drive)Convert.ToInt32(Value("drive")));
     }
 }
