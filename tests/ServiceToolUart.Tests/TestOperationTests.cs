@@ -31,15 +31,24 @@ public sealed class TestOperationTests : IDisposable
         _socat = Process.Start("socat", $"pty,raw,echo=0,link={port} pty,raw,echo=0,link={device}");
         for (var i = 0; i < 50 && !(System.IO.File.Exists(port) && System.IO.File.Exists(device)); i++) Thread.Sleep(100);
         _uart = new UartController(new SerialSetting { PortNo = no, ReadTimeout = 100 }) { ReceivedDataQueue = new(), SendDataQueue = _queue };
-        _uart.Start();
         _device = new SerialPort(device) { ReadTimeout = 3000 };
-        _device.Open();
+        try
+        {
+            _uart.Start();
+            _device.Open();
+        }
+        catch
+        {
+            Dispose();
+            throw;
+        }
     }
 
     public void Dispose()
     {
         _device.Dispose();
         _uart.Stop();
+        _uart.Dispose();
         _socat.Kill();
         _socat.WaitForExit(3000);
         System.IO.File.Delete(_port);
