@@ -31,7 +31,7 @@ public class TransitionInteractionMessageAction : InteractionMessageAction<Frame
         set => SetValue(WindowTypeProperty, value);
     }
 
-    /// <summary>Normal (Show) or Modal (ShowDialog).</summary>
+    /// <summary>Normal (Show), Modal (ShowDialog) or NewOrActive (bring an open one forward).</summary>
     public TransitionMode Mode
     {
         get => (TransitionMode)GetValue(ModeProperty);
@@ -50,6 +50,12 @@ public class TransitionInteractionMessageAction : InteractionMessageAction<Frame
     {
         if (message is not TransitionMessage transition || WindowType is null)
         {
+            return;
+        }
+        if (Mode == TransitionMode.NewOrActive
+            && Application.Current.Windows.OfType<Window>().FirstOrDefault(x => x.GetType() == WindowType) is { } open)
+        {
+            open.Activate();
             return;
         }
         var window = (Window)Activator.CreateInstance(WindowType)!;

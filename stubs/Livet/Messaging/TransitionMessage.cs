@@ -29,4 +29,7 @@ public enum TransitionMode
 
     /// <summary>ShowDialog: Raise returns after the window closed.</summary>
     Modal,
+
+    /// <summary>Bring an open window of the type forward; open a new one (Show) when none is open.</summary>
+    NewOrActive,
 }
