@@ -346,7 +346,7 @@ public class ActivationDialogViewModel : Livet.ViewModel
     try
     {
       // A missing file is reported as not found, ahead of any attempt to read it.
-      if (!File.Exists(this.LicenseFilePath.Value))
+      if (!System.IO.File.Exists(this.LicenseFilePath.Value))
       {
         throw new FileNotFoundException(string.Format(L10n.Localize("Message_NotFount"), this.LicenseFilePath.Value));
       }

@@ -13,6 +13,9 @@ using System.Buffers;
 using System.Text;
 namespace ServiceToolUart.ViewModels
 {
+    // The update client's own states; ServiceToolUart.ProcessState would otherwise take the name.
+    using ProcessState = ServiceTool.WebActivation.ProcessState;
+
     /// <summary>
     /// DownloadProgressWindowのViewModelです
     /// </summary>

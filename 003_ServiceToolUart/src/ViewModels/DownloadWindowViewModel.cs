@@ -11,6 +11,9 @@ using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
 namespace ServiceToolUart.ViewModels
 {
+    // The update client's own states; ServiceToolUart.ProcessState would otherwise take the name.
+    using ProcessState = ServiceTool.WebActivation.ProcessState;
+
     /// <summary>
     /// DownloadWindowのViewModelです
     /// </summary>

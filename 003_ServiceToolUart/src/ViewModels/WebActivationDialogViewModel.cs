@@ -222,7 +222,7 @@ namespace ServiceToolUart.ViewModels
 				UserJob.Value = CurrentUser.Add2;
 				UserPhone.Value = CurrentUser.Telephone;
 			}
-			else if (File.Exists(LegacyUserInfoPath))
+			else if (System.IO.File.Exists(LegacyUserInfoPath))
 			{
 				// Region is not set from the legacy data, so the user must still pick it before
 				// the register button enables.
