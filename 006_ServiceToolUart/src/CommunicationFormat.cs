@@ -9,5 +9,6 @@ namespace ServiceToolUart
         Parallel,
         ToProcessorBoard,
         Packet,
+        None,
     }
 }
