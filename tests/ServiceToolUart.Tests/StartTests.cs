@@ -1,11 +1,15 @@
-using ServiceToolUart;
+using ServiceTool.WebActivation.Models;
+using ServiceToolUart.Common.Utils;
 using ServiceToolUart.Manager;
+using ServiceToolUart.Models;
+using ServiceToolUart.ViewModels;
 using Xunit;
 
 namespace ServiceToolUart.Tests;
 
 /// <summary>
-/// The start's own logic: the shipped equipment and model lists.
+/// The start's own logic: the shipped equipment and model lists, the parameters kept from one run
+/// to the next, and the registration and proxy forms.
 /// </summary>
 public class StartTests
 {
@@ -18,5 +22,88 @@ public class StartTests
         Assert.Equal(2, equipments.GetEquipmentCollection(EquipmentType.Indoor).Count);
         Assert.Equal(2, models.GetColumList(0).Count);
         Assert.All(models.GetColumList(0), m => Assert.NotNull(equipments.GetEquipment(EquipmentType.Indoor, int.Parse(m.Type))));
+    }
+
+    // App.Application_Exit writes the parameters and App.CreateShell loads them for the next run
+    // (Parameter itself holds WPF-typed indication items, so the file's own object is used). The
+    // file goes under LocalApplicationData, in the folder of the test host's product.
+    [Fact]
+    public void ParametersWrittenAtExitComeBackAtStart()
+    {
+        var path = Path.Combine(AppUtils.GetAppLocalDataPath(), AppUtils.GetAppSetting("parameter"));
+        var exiting = new ApplicationParameter { Language = "ja", PressureUnit = PressureUnits.Psi, TemperatureUnit = TemperatureUnits.Fahrenheit, CapacityUnit = PowerUnits.Ton, WeightUnit = GravityUnits.Lbs };
+        exiting.SerialSetting.BaudRate = 19200;
+        exiting.SerialSetting.CommunicationFormat = CommunicationFormat.Parallel;
+        exiting.RecordSetting.FrameCount = 60;
+        exiting.RecordSetting.FileName = "record.ddw";
+        try
+        {
+            exiting.Write();
+            var loaded = new ApplicationParameter();
+            loaded.Load();
+
+            Assert.Equal(("ja", PressureUnits.Psi, TemperatureUnits.Fahrenheit, PowerUnits.Ton, GravityUnits.Lbs),
+                (loaded.Language, loaded.PressureUnit, loaded.TemperatureUnit, loaded.CapacityUnit, loaded.WeightUnit));
+            Assert.Equal((19200, CommunicationFormat.Parallel), (loaded.SerialSetting.BaudRate, loaded.SerialSetting.CommunicationFormat));
+            Assert.Equal((60, ""), (loaded.RecordSetting.FrameCount, loaded.RecordSetting.FileName));
+
+            // A blank saved language is taken from the initial parameters; the rest is kept.
+            exiting.Language = " ";
+            exiting.Write();
+            loaded.Load();
+            Assert.Equal(("en", PowerUnits.Ton), (loaded.Language, loaded.CapacityUnit));
+        }
+        finally
+        {
+            System.IO.File.Delete(path);
+        }
+    }
+
+    // Sending itself ends in an InformationMessage (MessageBoxImage is a WPF type), so only the
+    // checks that enable the send button are followed here.
+    [Fact]
+    public void RegistrationFormEnablesSendOnlyWhenComplete()
+    {
+        var form = new WebActivationDialogViewModel();
+        foreach (var field in new[] { form.UserRegion, form.UserCountry, form.UserCompany, form.UserFirstName, form.UserLastName, form.UserPhone })
+        {
+            field.Value = "x";
+        }
+        form.UserEmail.Value = form.UserConfirmEmail.Value = "user@example.invalid";
+        Assert.True(form.CanSaveLicense.Value);
+
+        form.UserConfirmEmail.Value = "other@example.invalid";
+        Assert.False(form.CanSaveLicense.Value);
+        form.UserConfirmEmail.Value = form.UserEmail.Value;
+
+        form.UserPhone.Value = " ";
+        Assert.False(form.CanSaveLicense.Value);
+        form.UserPhone.Value = "x";
+
+        // The check FileNameCharValidationRule makes, and the character it names.
+        form.UserLastName.Value = "a/b";
+        Assert.False(form.CanSaveLicense.Value);
+        Assert.True(StringUtils.HasInvalidFileNameChar(form.UserLastName.Value, out var invalid));
+        Assert.Equal('/', invalid);
+    }
+
+    [Fact]
+    public void ProxySettingsEnteredComeBackAsTheSettingToSave()
+    {
+        var dialog = new ProxyServerSettingDialogViewModel(new ProxySetting());
+        dialog.UseProxy.Value = true;
+        dialog.SetManually.Value = true;
+        dialog.Address.Value = "localhost";
+        dialog.Port.Value = "8080";
+        dialog.UseAuthorizationSetting.Value = true;
+        dialog.UserID.Value = "user";
+        dialog.Password.Value = "secret";
+
+        dialog.OKCommand();
+
+        Assert.True(dialog.CanRegistration);
+        var setting = dialog.ProxySetting;
+        Assert.Equal((true, ProxySettingType.SetManually, "localhost", "8080", true, "user", "secret"),
+            (setting.UseProxySetting, setting.UseType, setting.Address, setting.Port, setting.UseAuthorizationSetting, setting.UserID, setting.Password));
     }
 }
