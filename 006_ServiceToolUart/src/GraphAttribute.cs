@@ -14,5 +14,12 @@ namespace ServiceToolUart
         Temperature     = 0b0001_0000,
         Power           = 0b0010_0000,
         HotWater        = 0b0100_0000,
+        Normal          = None,
+        RangeSelectable = RangeChangable,
+        PressureAxis    = Pressure,
+        TemperatureAxis = Temperature,
+        AllHotWater     = HotWater,
+        Exclusive       = 0b1000_0000,
+        History         = 0b1_0000_0000,
     }
 }

@@ -15,6 +15,9 @@ namespace ServiceToolUart
         FillColor,
         LineColor,
         Slide,
+        CheckVisible,
+        Show,
+        Visibility,
         Other = 100,
     }
 }

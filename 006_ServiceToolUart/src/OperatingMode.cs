@@ -8,5 +8,7 @@ namespace ServiceToolUart
         Record,
         History,
         Online,
+        Graph = Record,
+        Immediate = Record,
     }
 }

@@ -9,5 +9,7 @@ namespace ServiceToolUart
         Ton,        // RT
         KBtu,       // kBtu/h
         kW,
+        TenRTON = Horsepower,
+        kBtu = KBtu,
     }
 }

@@ -8,5 +8,8 @@ namespace ServiceToolUart
         FastLine,
         Bar,
         Area,
+        LineSeries = FastLine,
+        BarSeries = Bar,
+        AreaSeries = Area,
     }
 }

@@ -10,6 +10,10 @@ namespace ServiceToolUart
         Engineer,
         AllwaysHidden,
         Both,
+        Visible = Both,
+        Assignment = Both,
+        AlwaysHide = AllwaysHidden,
+        Hide = AllwaysHidden,
     }
 
 }

@@ -32,4 +32,13 @@ public static class ArrayExtensions
     /// <param name="start">開始インデックス。</param>
     /// <param name="count">要素数。</param>
     public static T[] Range<T>(this ReadOnlySpan<T> source, int start, int count) => source.Slice(start, count).ToArray();
+
+    /// <summary>
+    /// 配列の先頭から指定数の要素を、コピー先配列の指定位置へコピーします。
+    /// </summary>
+    /// <param name="source">コピー元の配列。</param>
+    /// <param name="destination">コピー先の配列。</param>
+    /// <param name="destinationIndex">コピー先の開始インデックス。</param>
+    /// <param name="count">要素数。</param>
+    public static void SpanCopyTo<T>(this T[] source, T[] destination, int destinationIndex, int count) => source.AsSpan(0, count).CopyTo(destination.AsSpan(destinationIndex));
 }

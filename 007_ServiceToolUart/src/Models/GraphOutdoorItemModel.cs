@@ -52,7 +52,7 @@ namespace ServiceToolUart.Models
                 {
                     // The decoded value selects the animation state, whose CheckVisible motions
                     // decide which keyed items show.
-                    var key = string.Format(x.CompositedFormat, Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter));
+                    var key = string.Format(null, x.CompositedFormat, Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter));
                     var movement = Parameter.Animation.GetMotionCollection(x.Animation, key);
                     if (movement is null)
                         return;

@@ -2,6 +2,7 @@ using Livet;
 using Infragistics.Controls.Charts;
 using Livet.Messaging;
 using Reactive.Bindings;
+using Reactive.Bindings.Extensions;
 using ServiceToolUart.Controller;
 using ServiceToolUart.Entity;
 using ServiceToolUart.Manager;
