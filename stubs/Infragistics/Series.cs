@@ -230,6 +230,28 @@ public class BarSeries : Series
 /// <summary>Horizontal bars stacked from fragments, one value of each item per fragment.</summary>
 public class StackedBarSeries : Series
 {
+    /// <summary>Identifies <see cref="XAxis"/>.</summary>
+    public static readonly DependencyProperty XAxisProperty =
+        DependencyProperty.Register(nameof(XAxis), typeof(NumericXAxis), typeof(StackedBarSeries), new PropertyMetadata(OnAxisChanged));
+
+    /// <summary>Identifies <see cref="YAxis"/>.</summary>
+    public static readonly DependencyProperty YAxisProperty =
+        DependencyProperty.Register(nameof(YAxis), typeof(CategoryYAxis), typeof(StackedBarSeries), new PropertyMetadata(OnAxisChanged));
+
+    /// <summary>The value axis.</summary>
+    public NumericXAxis? XAxis
+    {
+        get => (NumericXAxis?)GetValue(XAxisProperty);
+        set => SetValue(XAxisProperty, value);
+    }
+
+    /// <summary>The category axis.</summary>
+    public CategoryYAxis? YAxis
+    {
+        get => (CategoryYAxis?)GetValue(YAxisProperty);
+        set => SetValue(YAxisProperty, value);
+    }
+
     /// <summary>The fragments, stacked in order.</summary>
     public ObservableCollection<StackedFragmentSeries> Series { get; } = new();
 }

@@ -1,6 +1,8 @@
 // Stand-in for the Infragistics data chart: a plain WPF control that holds its axes, series,
 // legend and interaction settings. It draws nothing of its own.
+using System.Collections;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -13,6 +15,13 @@ public class XamDataChart : Control
     /// <summary>Identifies <see cref="Legend"/>.</summary>
     public static readonly DependencyProperty LegendProperty =
         DependencyProperty.Register(nameof(Legend), typeof(Legend), typeof(XamDataChart));
+
+    /// <summary>A chart whose axes and series are its logical children, so they take its DataContext.</summary>
+    public XamDataChart()
+    {
+        Axes.CollectionChanged += OnChildrenChanged;
+        Series.CollectionChanged += OnChildrenChanged;
+    }
 
     /// <summary>The axes of the chart.</summary>
     public AxisCollection Axes { get; } = new();
@@ -38,6 +47,21 @@ public class XamDataChart : Control
 
     /// <summary>Whether the chart zooms along its vertical axis.</summary>
     public bool IsVerticalZoomEnabled { get; set; }
+
+    /// <inheritdoc />
+    protected override IEnumerator LogicalChildren => Axes.Cast<object>().Concat(Series).GetEnumerator();
+
+    private void OnChildrenChanged(object? sender, NotifyCollectionChangedEventArgs e)
+    {
+        foreach (FrameworkElement child in e.OldItems ?? Array.Empty<object>())
+        {
+            RemoveLogicalChild(child);
+        }
+        foreach (FrameworkElement child in e.NewItems ?? Array.Empty<object>())
+        {
+            AddLogicalChild(child);
+        }
+    }
 }
 
 /// <summary>The series of a chart.</summary>
