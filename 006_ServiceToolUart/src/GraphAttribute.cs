@@ -21,5 +21,6 @@ namespace ServiceToolUart
         AllHotWater     = HotWater,
         Exclusive       = 0b1000_0000,
         History         = 0b1_0000_0000,
+        FanoutTemperature = Compare,
     }
 }
