@@ -19,5 +19,6 @@ namespace ServiceToolUart
         Show,
         Visibility,
         Other = 100,
+        BackgroundColor = BackColor,
     }
 }
