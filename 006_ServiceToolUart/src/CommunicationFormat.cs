@@ -10,5 +10,6 @@ namespace ServiceToolUart
         ToProcessorBoard,
         Packet,
         None,
+        _1K,
     }
 }

@@ -20,5 +20,10 @@ namespace ServiceToolUart
         Visibility,
         Other = 100,
         BackgroundColor = BackColor,
+        Layout = 101,
+        Rotation = Rotate,
+        Flash = 102,
+        線状態の変更 = 103,
+        オブジェクトの表示変更 = 104,
     }
 }

@@ -38,5 +38,6 @@ namespace ServiceToolUart
         Star = 33,      // 星形
         Hexagon = 34,   // 六角形
         Octagon = 35,   // 八角形
+        Label = Text,
     }
 }

@@ -10,6 +10,7 @@ namespace ServiceToolUart
         KBtu,       // kBtu/h
         kW,
         TenRTON = Horsepower,
+        HP = Horsepower,
         kBtu = KBtu,
     }
 }

@@ -14,6 +14,10 @@ namespace ServiceToolUart
         Assignment = Both,
         AlwaysHide = AllwaysHidden,
         Hide = AllwaysHidden,
+        AlwaysVisible = Both,
+        AlwaysCollapsed = AllwaysHidden,
+        VisibleIfPermitted = Engineer,
+        VisibleIfForbidden = User,
     }
 
 }

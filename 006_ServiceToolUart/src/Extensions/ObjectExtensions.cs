@@ -18,4 +18,17 @@ public static class ObjectExtensions
     /// 列挙体のメンバが指定のフラグを持たないかを判定します。
     /// </summary>
     public static bool HasNotFlag<T>(this T self, T flag) where T : struct, Enum => !self.HasFlag(flag);
+
+    /// <summary>
+    /// インスタンスが null でない場合に指定の処理を実行します。
+    /// </summary>
+    /// <param name="self">対象のインスタンス。</param>
+    /// <param name="action">実行する処理。</param>
+    public static void ExistAction<T>(this T? self, Action<T> action) where T : class
+    {
+        if (self is not null)
+        {
+            action(self);
+        }
+    }
 }

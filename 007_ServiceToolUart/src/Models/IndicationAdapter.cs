@@ -36,7 +36,7 @@ namespace ServiceToolUart.Models
     /// </summary>
     public void UpdateValueText(IProtocolAnalyzer protocolAnalyzer)
     => this.ValueText.Value =
-        string.Format(Indication.CompositedFormat, protocolAnalyzer.Analyze(
+        string.Format(null, Indication.CompositedFormat, protocolAnalyzer.Analyze(
         Indication.Address, Indication.Type, Indication.SubParameter));
     /// <summary>
     /// Throws when index is past the end of the analysed result; index 0 takes the first element.

@@ -52,7 +52,7 @@ namespace ServiceToolUart.Models
         .FirstOrDefault((x, key) => x.Order == key, orderNo);
       // An order number with no matching item shows the default text instead of throwing.
       this.ValueText.Value = item is not null
-        ? string.Format(item.CompositedFormat, protocolAnalyzer.Analyze(
+        ? string.Format(null, item.CompositedFormat, protocolAnalyzer.Analyze(
           item.Address, item.Type, item.SubParameter))
         : defaultValue;
     }
@@ -93,7 +93,7 @@ namespace ServiceToolUart.Models
       // The keys are tested against the names of all items, not just the selected one, and any one
       // matching key is enough.
       this.ValueText.Value = item is not null && keys.Any(this.IsNameKeyword)
-        ? string.Format(item.CompositedFormat, protocolAnalyzer.Analyze(
+        ? string.Format(null, item.CompositedFormat, protocolAnalyzer.Analyze(
           item.Address, item.Type, item.SubParameter))
         : defaultValue;
     }

@@ -157,7 +157,7 @@ public class RefrigerantCycleModel : NotificationObject
             // throws.
             if (outdoorConect[x.Indication.Order - 1])
             {
-                string value = string.Format(indication.CompositedFormat, Parameter.Analyzer.Analyze(indication.Address, indication.Type, indication.SubParameter));
+                string value = string.Format(null, indication.CompositedFormat, Parameter.Analyzer.Analyze(indication.Address, indication.Type, indication.SubParameter));
                 // The motion is rebuilt only when the shown text changes, so a running animation
                 // is not restarted every refresh.
                 drawAnimation = !x.ValueText.Value.IsKeyword(value);
@@ -184,7 +184,7 @@ public class RefrigerantCycleModel : NotificationObject
             bool drawAnimation = true;
             if (indoorConect[x.Indication.Order - 1])
             {
-                string value = string.Format(indication.CompositedFormat, Parameter.Analyzer.Analyze(indication.Address, indication.Type, indication.SubParameter));
+                string value = string.Format(null, indication.CompositedFormat, Parameter.Analyzer.Analyze(indication.Address, indication.Type, indication.SubParameter));
                 drawAnimation = !x.ValueText.Value.IsKeyword(value);
                 x.UpdateValueText(value);
             }
@@ -223,7 +223,7 @@ public class RefrigerantCycleModel : NotificationObject
                                     .Select(x =>
                                     {
                                         var indication = x.Indication;
-                                        x.UpdateValueText(string.Format(indication.CompositedFormat, Parameter.Analyzer.Analyze(indication.Address, indication.Type, indication.SubParameter)));
+                                        x.UpdateValueText(string.Format(null, indication.CompositedFormat, Parameter.Analyzer.Analyze(indication.Address, indication.Type, indication.SubParameter)));
                                         if (!string.IsNullOrEmpty(indication.Animation))
                                         {
                                             x.MotionEntities = Parameter.Animation.GetMotionCollection(indication.Animation, x.ValueText.Value);

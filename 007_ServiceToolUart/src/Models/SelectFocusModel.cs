@@ -18,7 +18,7 @@ public class SelectFocusModel : NotificationObject
     public ReactivePropertySlim<double> Height { get; set; } = new ReactivePropertySlim<double>(0);
     public ReactivePropertySlim<double> Width { get; set; } = new ReactivePropertySlim<double>(0);
 
-    public ReactivePropertySlim<Visibility> Visibility { get; set; } = new ReactivePropertySlim<Visibility>(Visibility.Collapsed);
+    public ReactivePropertySlim<Visibility> Visibility { get; set; } = new ReactivePropertySlim<Visibility>(System.Windows.Visibility.Collapsed);
     public ReactivePropertySlim<bool> IsHitTestVisible { get; set; } = new ReactivePropertySlim<bool>(false);
     public ReactivePropertySlim<System.Windows.Media.Brush> BorderBrush { get; set; } = new ReactivePropertySlim<System.Windows.Media.Brush>(System.Windows.Media.Brushes.Black);
     public ReactivePropertySlim<Thickness> BorderThickness { get; set; } = new ReactivePropertySlim<Thickness>(new Thickness(3));

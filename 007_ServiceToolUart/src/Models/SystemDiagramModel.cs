@@ -123,7 +123,7 @@ public sealed class SystemDiagramModel : Livet.NotificationObject
         {
             string fileName = AppUtils.GetAppFilePath(image.Path);
             // An image whose file is missing, or whose key is unknown, keeps its current layout.
-            if (File.Exists(fileName) && SystemImageDictionary.TryGetValue(image.Key, out LayoutImageModel? model))
+            if (System.IO.File.Exists(fileName) && SystemImageDictionary.TryGetValue(image.Key, out LayoutImageModel? model))
             {
                 model.SetLayout(fileName, image.Rectangle);
             }

@@ -80,7 +80,7 @@ namespace ServiceToolUart.ViewModels
                     ControlDatas.Value[x.RowIndex - 1].IsTitleRow.Value = true;
                     // Puts a single space in column 1 so the title row shows as filled rather than
                     // empty.
-                    _ = ControlDatas.Value[x.RowIndex - 1].SetData(" ", 1);
+                    ControlDatas.Value[x.RowIndex - 1].SetData(" ", 1);
                 }
                 return b;
             }).ToArray();
@@ -146,7 +146,7 @@ namespace ServiceToolUart.ViewModels
                 var no = index + 1;
                 if (x.Connect)
                 {
-                    _ = my.OutdoorDatas.Value[0].SetData(no.ToString(), no);
+                    my.OutdoorDatas.Value[0].SetData(no.ToString(), no);
                 }
             }, this);
             // Order is 1-based, so Order 1 reads Outdoors[0]; Order 0 here would index -1 and
@@ -157,7 +157,7 @@ namespace ServiceToolUart.ViewModels
                     // Without a Format the value comes from the unit status by title; with one it
                     // comes from the analyzer.
                     var cy = string.IsNullOrEmpty(x.Format) ? Convert.ToString(my.Parameter.UnitStatus.GetOutdoorValue(x.Order - 1, x.Title)) : string.Format(null, x.CompositedFormat, my.Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter));
-                    _ = my.OutdoorDatas.Value[x.RowIndex - 1].SetData(cy, x.Order);
+                    my.OutdoorDatas.Value[x.RowIndex - 1].SetData(cy, x.Order);
                 }, this);
         }
 
@@ -165,7 +165,7 @@ namespace ServiceToolUart.ViewModels
                 .Iterate((x, my) =>
                 {
                     var cy = string.IsNullOrEmpty(x.Format) ? string.Empty : string.Format(null, x.CompositedFormat, my.Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter));
-                    _ = my.OutdoorSubDatas.Value[x.RowIndex - 1].SetData(cy, x.Order);
+                    my.OutdoorSubDatas.Value[x.RowIndex - 1].SetData(cy, x.Order);
                 }, this);
 
         /// <summary>
@@ -176,7 +176,7 @@ namespace ServiceToolUart.ViewModels
                 .Iterate((x, my) =>
                 {
                     var cy = string.IsNullOrEmpty(x.Format) ? string.Empty : string.Format(null, x.CompositedFormat, my.Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter));
-                    _ = my.ControlDatas.Value[x.RowIndex - 1].SetData(cy, x.Order);
+                    my.ControlDatas.Value[x.RowIndex - 1].SetData(cy, x.Order);
                 }, this);
 
         /// <summary>

@@ -109,7 +109,7 @@ namespace ServiceToolUart.ViewModels
         private KeyValuePair<Window, string>[] GetComboboxItem()
         {
             List<KeyValuePair<Window, string>> list = new List<KeyValuePair<Window, string>>();
-            foreach (Window window in App.Current.Windows)
+            foreach (Window window in Application.Current.Windows)
             {
                 // Skips untitled and hidden windows, and this dialog itself, which is matched by
                 // its title.

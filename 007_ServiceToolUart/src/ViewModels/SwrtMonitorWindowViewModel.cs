@@ -179,7 +179,7 @@ namespace ServiceToolUart.ViewModels
             var filePath = AppUtils.GetAppFilePath(fileName).ConvertToLocalizePath();
             // A missing table or display file is skipped quietly, so the settings stay as they
             // were and drawing may find no screen.
-            if (File.Exists(filePath))
+            if (System.IO.File.Exists(filePath))
             {
                 Analyzer.TableSource = new TableSourceManager().Read(filePath);
             }
@@ -190,7 +190,7 @@ namespace ServiceToolUart.ViewModels
             var fileName = group.GetOrDefault(g => g.Display);
             fileName = fileName.IsNotEmpty(true) ? fileName : Parameter.GetConnectedEquipment()?.Display;
             var filePath = AppUtils.GetAppFilePath(fileName).ConvertToLocalizePath();
-            if (File.Exists(filePath))
+            if (System.IO.File.Exists(filePath))
             {
                 DisplaySettings = new DisplayManager().Read(filePath);
                 Analyzer.SetConverts(DisplaySettings);
