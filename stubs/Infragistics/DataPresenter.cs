@@ -33,11 +33,23 @@ public class XamDataCards : Control
     public static readonly DependencyProperty DataSourceProperty =
         DependencyProperty.Register(nameof(DataSource), typeof(IEnumerable), typeof(XamDataCards));
 
+    /// <summary>Identifies <see cref="ActiveDataItem"/>.</summary>
+    public static readonly DependencyProperty ActiveDataItemProperty =
+        DependencyProperty.Register(nameof(ActiveDataItem), typeof(object), typeof(XamDataCards),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
     /// <summary>The items shown, one per card.</summary>
     public IEnumerable? DataSource
     {
         get => (IEnumerable?)GetValue(DataSourceProperty);
         set => SetValue(DataSourceProperty, value);
+    }
+
+    /// <summary>The item of the active (selected) card; binds two-way by default.</summary>
+    public object? ActiveDataItem
+    {
+        get => GetValue(ActiveDataItemProperty);
+        set => SetValue(ActiveDataItemProperty, value);
     }
 }
 
