@@ -1,0 +1,65 @@
+using System.Text;
+using ServiceToolUart.Common.Utils;
+using ServiceToolUart.Controler;
+using ServiceToolUart.Entity;
+using ServiceToolUart.Manager;
+using Xunit;
+
+namespace ServiceToolUart.Tests;
+
+/// <summary>
+/// The WPF-free logic behind the live views: the SW/RT text screens and the check-code list.
+/// The layout (LayoutManager) is not tested here: its entities carry WPF types
+/// (TextAlignment, Thickness), which do not load on Linux.
+/// </summary>
+public class LiveViewTests
+{
+    static readonly ConnectableEquipmentEntity Equipment = (ConnectableEquipmentEntity)new EquipmentManager().Read().GetEquipment(EquipmentType.Indoor, 1);
+
+    [Fact]
+    public void SwrtScreensShowTheFrameAsTheShippedTableAndDisplayDefineIt()
+    {
+        Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        // As SwrtMonitorWindowViewModel, with the equipment's files (the shipped model's group names none).
+        var displays = new DisplayManager().Read(AppUtils.GetAppFilePath(Equipment.Display));
+        var analyzer = new DisplayAnalyzer(FileType.SWRT, CommunicationFormat.Serial)
+        {
+            TableSource = new TableSourceManager().Read(AppUtils.GetAppFilePath(Equipment.Table)),
+            Endian = Endian.Little,
+        };
+        analyzer.SetConverts(displays);
+        var payload = new byte[24];
+        payload[8] = 0x01;                          // cell 16: power, table T401
+        payload[9] = 0x02;                          // cells 18-19: mode, 8-bit table T802
+        (payload[16], payload[17]) = (0x2C, 0x01);  // cells 32-35: int16 300
+        (payload[18], payload[19]) = (0xCD, 0xAB);  // cells 36-39: hex 16 bit
+        (payload[20], payload[21]) = (0xD2, 0x04);  // cells 40-43: 1234 in hundredths
+        analyzer.DrawingBuffer.Accumulate(new FrameBuffer(new DateTime(2016, 8, 23, 14, 37, 5, 420), [5, 0, .. payload]));
+
+        string[] Screen(DisplaySetting d)
+        {
+            analyzer.DisplayNo = d.No;
+            var skip = false;
+            return d.Format.Select(s => s.Value).Concat(d.Data.Select(s => analyzer.Analyze(s, ref skip))).ToArray();
+        }
+
+        Assert.Equal(["1=OPERATION", "2=SENSOR"], displays.Select(d => d.Title));
+        Assert.Equal(["POWER", "MODE", "TIME", "ON  ", "HEAT "], Screen(displays[0]));
+        var skip = false;
+        Assert.Equal("14:37:05.42", analyzer.Analyze(displays[0].TimeStamp!, ref skip));
+        Assert.Equal(["TEMP", "CODE", "RATE", "   300", "ABCD", " 12.34"], Screen(displays[1]));
+    }
+
+    [Fact]
+    public void CheckCodeListLoadsFromTheLanguagePath()
+    {
+        // As CodeListWindowViewModel.Initialize.
+        var path = LocalizeUtil.ConvertToLanguagePath(AppUtils.GetAppFilePath($"{Equipment.CheckCode}"));
+        var list = new GenericXmlSerializer<CheckCodeCollection>().ReadObject(path);
+
+        Assert.Equal(["", "E01", "", "P01"], list.Select(c => c.Code));
+        Assert.True(list[0].HasTitle);
+        Assert.Equal([3, 2], list[3].Ipdu.Columns.Select(c => c.BitCount));
+        Assert.Equal([1, 2, 4], list[3].Ipdu.Items.Select(i => i.Element));
+    }
+}
