@@ -1,6 +1,8 @@
 using System.Text;
+using System.Xml.Linq;
 using ServiceToolUart.Common.Utils;
 using ServiceToolUart.Controler;
+using ServiceToolUart.Controller;
 using ServiceToolUart.Entity;
 using ServiceToolUart.Manager;
 using Xunit;
@@ -8,13 +10,43 @@ using Xunit;
 namespace ServiceToolUart.Tests;
 
 /// <summary>
-/// The WPF-free logic behind the live views: the SW/RT text screens and the check-code list.
+/// The WPF-free logic behind the live views: the unit values of the overview, the SW/RT text
+/// screens and the check-code list.
 /// The layout (LayoutManager) is not tested here: its entities carry WPF types
 /// (TextAlignment, Thickness), which do not load on Linux.
 /// </summary>
 public class LiveViewTests
 {
     static readonly ConnectableEquipmentEntity Equipment = (ConnectableEquipmentEntity)new EquipmentManager().Read().GetEquipment(EquipmentType.Indoor, 1);
+
+    // The overview cards read each unit's status through the analyzer, by the shipped Overview items
+    // (the first unit's; IndicationAdapter formats them so).
+    [Fact]
+    public void OverviewItemsReadTheUnitStatus()
+    {
+        var status = new UnitStatusEntity();
+        status.SetIndoorValue(0, "Connect", 1);
+        status.SetIndoorValue(0, "OperationMode", "Cooling");
+        status.SetOutdoorValue(0, "ModelName", "MODEL-1");
+        status.SetValue("OutdoorCount", 2);
+        var commands = new CommandManager();
+        commands.Load();
+        var analyzer = new EnhancedProtocolAnalyzer(commands, new DefaultsEntity(), new SystemUnitEntity(), status, null) { DrawingBuffer = new DrawingBuffer(FileType.DD5, CommunicationFormat.Serial) };
+        var items = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Data/Multi/Indication.xml")).Descendants("IndicationEntity")
+            .Single(e => (string?)e.Element("Name") == "Overview").Descendants("IndicationItem");
+        string Text(string title, string name)
+        {
+            var item = items.First(i => (string?)i.Element("Title") == title && (string?)i.Element("Name") == name);
+            var values = analyzer.Analyze((string)item.Element("Address")!, (string)item.Element("Type")!, item.Descendants("string").Select(e => e.Value).ToList());
+            return string.Format(null, CompositeFormat.Parse((string)item.Element("Format")!), values);
+        }
+
+        Assert.True(bool.Parse(Text("Indoor", "IsConnect")));
+        Assert.Equal("Cooling", Text("Indoor", "OperationMode"));
+        Assert.Equal("MODEL-1", Text("Outdoor", "ModelName"));
+        Assert.Equal("2", Text("System", "OutdoorCount"));
+        Assert.Equal("False", Text("Outdoor", "IsFollower"));
+    }
 
     [Fact]
     public void SwrtScreensShowTheFrameAsTheShippedTableAndDisplayDefineIt()
