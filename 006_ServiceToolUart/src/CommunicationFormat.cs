@@ -9,5 +9,7 @@ namespace ServiceToolUart
         Parallel,
         ToProcessorBoard,
         Packet,
+        None,
+        _1K,
     }
 }

@@ -9,5 +9,8 @@ namespace ServiceToolUart
         Ton,        // RT
         KBtu,       // kBtu/h
         kW,
+        TenRTON = Horsepower,
+        HP = Horsepower,
+        kBtu = KBtu,
     }
 }

@@ -6,8 +6,7 @@ namespace Livet.Behaviors.Messaging;
 
 /// <summary>
 /// Opens a new <see cref="WindowType"/> for a TransitionMessage, with the message's view model
-/// (when it has one) as DataContext; Modal shows it with ShowDialog, so Raise returns after it closed;
-/// NewOrActive brings forward a window of that type that is already open.
+/// (when it has one) as DataContext; Modal shows it with ShowDialog, so Raise returns after it closed.
 /// </summary>
 public class TransitionInteractionMessageAction : InteractionMessageAction<FrameworkElement>
 {
@@ -32,7 +31,7 @@ public class TransitionInteractionMessageAction : InteractionMessageAction<Frame
         set => SetValue(WindowTypeProperty, value);
     }
 
-    /// <summary>Normal (Show), Modal (ShowDialog) or NewOrActive (Show, or activate the open one).</summary>
+    /// <summary>Normal (Show), Modal (ShowDialog) or NewOrActive (bring an open one forward).</summary>
     public TransitionMode Mode
     {
         get => (TransitionMode)GetValue(ModeProperty);

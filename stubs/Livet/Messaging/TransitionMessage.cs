@@ -35,6 +35,6 @@ public enum TransitionMode
     /// <summary>ShowDialog: Raise returns after the window closed.</summary>
     Modal,
 
-    /// <summary>Show a new window, or bring forward the open window of that type.</summary>
+    /// <summary>Bring an open window of the type forward; open a new one (Show) when none is open.</summary>
     NewOrActive,
 }
