@@ -16,5 +16,6 @@ namespace ServiceToolUart
         Hws,
         SWRT2k,
         NoRecord,
+        Csv,
     }
 }

@@ -14,5 +14,6 @@ namespace ServiceToolUart
         TwoMinutes = 120 * 1000,
         FiveMinutes = 300 * 1000,
         TenMinutes = 600 * 1000,
+        Ms1 = 1,
     }
 }

@@ -69,7 +69,7 @@ namespace ServiceToolUart.ViewModels
             switch (state)
             {
                 // 出力開始
-                case ProcessState.Processing:
+                case ProcessState.Running:
                     // Only the file name is shown, not the full path.
                     DestinationFile.Value = System.IO.Path.GetFileName(destination);
                     break;

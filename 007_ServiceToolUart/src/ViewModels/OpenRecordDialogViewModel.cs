@@ -139,9 +139,9 @@ public sealed class OpenRecordDialogViewModel : Livet.ViewModel, IRecordDataDial
                 var filePath = path;
                 // A Swrt2 file is converted first and then treated as Swrt from here on. Header,
                 // stream and FileInfo all use the converted path.
-                if (fileType == FileType.Swrt2)
+                if (fileType == FileType.SWRT2k)
                 {
-                    fileType = FileType.Swrt;
+                    fileType = FileType.SWRT;
                     filePath = new SwrtFileConvertController(Parameter.RecordSetting.Value.FileVersion, Parameter.SerialSetting.Value.CommunicationFormat).Convert(filePath);
                 }
                 

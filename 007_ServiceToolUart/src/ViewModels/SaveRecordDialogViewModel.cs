@@ -75,7 +75,7 @@ public sealed class SaveRecordDialogViewModel : Livet.ViewModel, IRecordDataDial
         try
         {
             // The file type is fixed to Swrt no matter which filter or extension was chosen.
-            Parameter.RecordSetting.Value.FileType = FileType.Swrt;
+            Parameter.RecordSetting.Value.FileType = FileType.SWRT;
             Parameter.RecordSetting.Value.FileName = FilePath.Value;
             // The comment entered here is not passed to the record settings. Only the name, type
             // and interval are.
