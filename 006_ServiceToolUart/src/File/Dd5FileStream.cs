@@ -368,9 +368,19 @@ namespace ServiceToolUart.File
             // ヘッダ部終了文字
             writeBuffer.Add(System.Convert.ToByte(HeaderEtx));
 
-            // The header is always written at the start of the file, overwriting what is there.
+            // The header is always written at the start of the file. Records already behind an
+            // earlier header move with it, so a longer or shorter comment keeps them whole.
+            var records = Array.Empty<byte>();
+            if (Length > 0)
+            {
+                Seek(0, SeekMode.DataStart);
+                records = new byte[Length - Position];
+                ReadExactly(records);
+            }
             base.Seek(0, SeekOrigin.Begin);
             Write(writeBuffer.ToArray());
+            Write(records);
+            SetLength(Position);
             base.Seek(0, SeekOrigin.Current);
         }
 

@@ -29,7 +29,7 @@ public class SplitOutputRangeFactory(int splitCount) : IOutputRangeFactory
         {
             // The last chunk is trimmed to the records left. Example: maxCount 25 with split 10
             // gives 0/10, 10/10, 20/5. When maxCount is 0, nothing is yielded.
-            var count = ((startIndex - 1) + _splitCount) > maxCount ? maxCount - startIndex : _splitCount;
+            var count = (startIndex + _splitCount) > maxCount ? maxCount - startIndex : _splitCount;
 
             yield return new OutputRange(destination, startIndex, count);
             // Each later chunk gets the next number in its file name, for example data1 then
