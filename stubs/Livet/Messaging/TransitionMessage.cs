@@ -6,6 +6,11 @@ namespace Livet.Messaging;
 /// <summary>Asks the view for a window transition, optionally with the new window's view model.</summary>
 public class TransitionMessage : InteractionMessage
 {
+    /// <summary>A transition with no key and no view model (a message written in XAML).</summary>
+    public TransitionMessage()
+    {
+    }
+
     /// <summary>A transition with no view model.</summary>
     public TransitionMessage(string? messageKey) : base(messageKey)
     {
