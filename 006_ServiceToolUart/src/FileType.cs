@@ -16,6 +16,7 @@ namespace ServiceToolUart
         Hws,
         SWRT2k,
         NoRecord,
+        Csv,
         Archive,
     }
 }
