@@ -163,7 +163,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
     public ReadOnlyReactivePropertySlim<bool> EnableMenuCSV => Observable.CombineLatest(Parameter.IsBusy, Parameter.RecordSetting, (x, y) => !x && y.OperatingMode == OperatingMode.History && y.FileName.IsNotEmpty()).ToReadOnlyReactivePropertySlim(mode: ReactivePropertyMode.DistinctUntilChanged)!.AddTo(CompositeDisposable);
 
     /// <value>操作タブ以外を許可するのかどうか</value>
-    public ReadOnlyReactivePropertySlim<bool> EnableTheMenuActionTab => Observable.CombineLatest(Parameter.IsBusy, Parameter.RecordSetting, (x, y) => !x && y.OperatingMode == OperatingMode.Record).ToReadOnlyReactivePropertySlim(mode: ReactivePropertyMode.DistinctUntilChanged)!.AddTo(CompositeDisposable);
+    public ReadOnlyReactivePropertySlim<bool> EnableTheMenuActionTab => Observable.CombineLatest(Parameter.IsBusy, Parameter.RecordSetting, (x, y) => !x && y.OperatingMode == OperatingMode.Action).ToReadOnlyReactivePropertySlim(mode: ReactivePropertyMode.DistinctUntilChanged)!.AddTo(CompositeDisposable);
 
     /// <summary>
     /// 初期化メソッド
@@ -203,7 +203,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
                 break;
         }
 
-        ChangeOperationMode(OperatingMode.Record);
+        ChangeOperationMode(OperatingMode.Action);
         // This controller only probes the port; it is disposed after the dialog loop, and Start
         // creates the long-lived one.
         using (var controller = new UartController(Parameter.SerialSetting.Value!))
@@ -225,7 +225,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
                         {
                             Parameter.SerialSetting.Value!.PortNo = settingViewModel.Response.Key;
                             Parameter.RecordSetting.Value!.Cycle = settingViewModel.UpdateCycle.Value;
-                            // Mode stays Record, so InitializeTask starts live communication.
+                            // Mode stays Action, so InitializeTask starts live communication.
                             IsConnectable.Value = controller.IsConnectable;
                             if (IsConnectable.Value)
                             {
@@ -421,7 +421,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
             }
             else if (Parameter.IsOperationHistory && string.IsNullOrEmpty(Parameter.RecordSetting.Value.FileName))
             {
-                ChangeOperationMode(OperatingMode.Record);
+                ChangeOperationMode(OperatingMode.Action);
                 Start();
             }
             Status.ChangeStatusStrip(Parameter, IsConnectable.Value);
@@ -1043,12 +1043,12 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
         _ = Task.Run(() =>
         {
             // The restart gives recording a new scrutineer and buffer pool; outside record mode,
-            // status is cleared and the mode is set to Record so Start opens the port.
+            // status is cleared and the mode is set to Action so Start opens the port.
             Stop();
             if (!Parameter.IsOperationRecord)
             {
                 Parameter.ClearStatus();
-                Parameter.RecordSetting.Value!.OperatingMode = OperatingMode.Record;
+                Parameter.RecordSetting.Value!.OperatingMode = OperatingMode.Action;
             }
             Start();
             // The project holds exactly one system unit, the current one.
