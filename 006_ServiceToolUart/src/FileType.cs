@@ -17,5 +17,6 @@ namespace ServiceToolUart
         SWRT2k,
         NoRecord,
         Csv,
+        Archive,
     }
 }

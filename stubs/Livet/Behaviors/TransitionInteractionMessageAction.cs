@@ -52,13 +52,25 @@ public class TransitionInteractionMessageAction : InteractionMessageAction<Frame
         {
             return;
         }
-        if (Mode == TransitionMode.NewOrActive
-            && Application.Current.Windows.OfType<Window>().FirstOrDefault(x => x.GetType() == WindowType) is { } open)
+        var window = Mode == TransitionMode.NewOrActive
+            ? Application.Current.Windows.OfType<Window>().FirstOrDefault(w => w.GetType() == WindowType)
+            : null;
+        if (window is not null)
         {
-            open.Activate();
+            // Already open: a view model that comes with the message replaces the old one, and
+            // an owned window gets this trigger's window as owner again.
+            if (transition.TransitionViewModel is { } current)
+            {
+                window.DataContext = current;
+            }
+            if (IsOwned)
+            {
+                window.Owner = Window.GetWindow(AssociatedObject);
+            }
+            window.Activate();
             return;
         }
-        var window = (Window)Activator.CreateInstance(WindowType)!;
+        window = (Window)Activator.CreateInstance(WindowType)!;
         if (transition.TransitionViewModel is { } viewModel)
         {
             window.DataContext = viewModel;
