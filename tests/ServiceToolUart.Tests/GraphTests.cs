@@ -49,8 +49,12 @@ public class GraphTests
         {
             DrawingBuffer = new DrawingBuffer(FileType.DD5, CommunicationFormat.Serial),
         };
-        var frame = Enumerable.Range(0, 128).Select(i => (byte)(i == 0 ? 5 : i == 1 ? 0 : i * 7)).ToArray();
-        analyzer.DrawingBuffer.Accumulate(new FrameBuffer(DateTime.Now, frame), false);
+        // Pages 0 to 2, where the series' bytes are.
+        foreach (var page in new[] { 0, 1, 2 })
+        {
+            var frame = Enumerable.Range(0, 128).Select(i => (byte)(i == 0 ? 5 : i == 1 ? page : i * 7 + page)).ToArray();
+            analyzer.DrawingBuffer.Accumulate(new FrameBuffer(DateTime.Now, frame), false);
+        }
 
         var path = Path.Combine(AppContext.BaseDirectory, "Data", "Multi", "Indication.xml");
         var series = XDocument.Load(path).Descendants("IndicationItem").Where(x => (string?)x.Element("Type") == "GraphValue").ToArray();
