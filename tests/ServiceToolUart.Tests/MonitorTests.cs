@@ -90,6 +90,10 @@ public sealed class MonitorTests : IDisposable
         ["SystemComment"] = "Heating", ["StartPriority"] = 1L, ["CommunicationProtocol"] = 1L,
         ["HighPressureRelease"] = "ON", ["DischangeTempRelease"] = "ON", ["INVCurrentRelease"] = "OFF",
         ["HeatsinkOverheatRelease"] = "ON", ["Coolstop_ambienttemplow"] = "ON", ["Connect"] = 1L,
+        ["HasCompressor2"] = "True", ["DefrostGroup"] = 2L, ["OperationMode"] = "Heating", ["IdentificationNo"] = 3L,
+        ["Horsepower"] = 0L, ["Compressor1"] = 18L, ["Compressor2"] = 0L, ["CheckCode"] = "---", ["NoticeCode"] = "---",
+        ["Drive"] = 1L, ["IsNewLeakDetectorModel"] = 0L, ["RunningMode"] = "Cool", ["Type"] = 9L, ["ModelType"] = 0L,
+        ["ModelImage"] = 0L, ["UnknownModel"] = "", ["Required"] = 0L, ["PmvAngle"] = 0L,
     };
 
     [Fact]
@@ -107,8 +111,8 @@ public sealed class MonitorTests : IDisposable
         };
 
         // Page 0 and 1 of one cycle; the nibble addresses of the indication file are 2 per byte.
-        _device.Write(Frame(0, d => { d[0] = 2; d[1] = 1; d[2] = 0b01; d[3] = 2; d[4] = 1; d[5] = 1; d[16] = 1; d[105] = 0b0101; d[106] = 0x10; d[110] = 0x10; }), 0, 130);
-        _device.Write(Frame(1, d => d[32] = 0x10), 0, 130);
+        _device.Write(Frame(0, d => { d[0] = 2; d[1] = 1; d[2] = 0b01; d[3] = 2; d[4] = 1; d[5] = 0x23; d[6] = 0x31; d[16] = 0b011; d[40] = 1; d[64] = 2; d[92] = 0x12; d[105] = 0b0101; d[106] = 0x10; d[110] = 0x10; }), 0, 130);
+        _device.Write(Frame(1, d => { d[32] = 0x10; d[88] = 9; }), 0, 130);
         // Then a page 0 with a wrong check code and one a byte too long: both are dropped.
         var bad = Frame(0, d => d[0] = 3);
         bad[^2]++;
@@ -122,7 +126,8 @@ public sealed class MonitorTests : IDisposable
         var items = XDocument.Load(AppUtils.GetAppFilePath(equipment.Indication)).Descendants("IndicationEntity")
             .Single(e => (string?)e.Element("Section") == "BaseData").Descendants("IndicationItem");
         Assert.All(items, item => Assert.Equal(Expected[(string)item.Element("Name")!], analyzer.Analyze((string)item.Element("Address")!, (string)item.Element("Type")!)[0]));
-        Assert.Equal(Expected.Count, items.Count());
+        // Outdoor and indoor values of one name (OperationMode, Horsepower, the codes) expect the same.
+        Assert.Equal(Expected.Count, items.Select(item => (string)item.Element("Name")!).Distinct().Count());
     }
 
     [Fact]
