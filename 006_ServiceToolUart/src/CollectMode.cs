@@ -1,12 +1,16 @@
 namespace ServiceToolUart
 {
     /// <summary>
-    /// Values are implicit 0 to 2, so reordering renumbers every member.
+    /// Values are implicit 0 to 6, so reordering renumbers every member.
     /// </summary>
     public enum CollectMode
     {
         Eeprom,
         Product,
-        HighSpeedEeprom
+        HighSpeedEeprom,
+        HighSpeed,
+        Error,
+        Signal,
+        Headless,
     }
 }

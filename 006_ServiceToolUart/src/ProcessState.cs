@@ -11,5 +11,7 @@ namespace ServiceToolUart
         Error,
         Completed,
         Start,
+        Timeout,
+        Unsupported,
     }
 }

@@ -78,7 +78,8 @@ public class EepromCollector : AbstractCollector
     /// </summary>
     public override void Execute()
     {
-        // Cancel and timeout end as Cancel and any other exception as Error; nothing is rethrown.
+        // A cancel ends as Cancel, a receive or collect timeout as Timeout and any other exception
+        // as Error; nothing is rethrown.
         try
         {
             // キャンセルフラグ解除
@@ -133,8 +134,8 @@ public class EepromCollector : AbstractCollector
         }
         catch (Exception e) when (e is System.Threading.ThreadAbortException or OperationCanceledException)
         {
-            // キャンセル
-            OnProcessStateChange(ProcessState.Cancel);
+            // キャンセル（Stopによらない場合はタイムアウト）
+            OnProcessStateChange(CancelExecute ? ProcessState.Cancel : ProcessState.Timeout);
         }
         catch (Exception e)
         {

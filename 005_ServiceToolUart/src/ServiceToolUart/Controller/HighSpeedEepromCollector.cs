@@ -140,8 +140,9 @@ namespace ServiceToolUart.Controller
             }
             catch (Exception e) when (e is ThreadAbortException or OperationCanceledException)
             {
-                // Cancellation is reported as Cancel, with no exception attached.
-                OnProcessStateChange(ProcessState.Cancel);
+                // Cancellation is reported as Cancel, and a cycle frame timeout as Timeout, with no
+                // exception attached.
+                OnProcessStateChange(CancelExecute ? ProcessState.Cancel : ProcessState.Timeout);
             }
             catch (Exception e) when (e is TimeoutException)
             {
