@@ -9,5 +9,7 @@ namespace ServiceToolUart
         Parallel,
         ToProcessorBoard,
         Packet,
+        General,
+        Upu,
     }
 }

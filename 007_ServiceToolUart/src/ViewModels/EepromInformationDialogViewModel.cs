@@ -15,7 +15,6 @@ using ServiceToolUart.Controller;
 using ServiceToolUart.Documents;
 using ServiceToolUart.Entity;
 using ServiceToolUart.Extensions;
-using ServiceToolUart.Invoker;
 using ServiceToolUart.Manager;
 using ServiceToolUart.Measurement;
 using ServiceToolUart.Models;
@@ -288,7 +287,7 @@ namespace ServiceToolUart.ViewModels
                 var beforeState = Parameter.Recorder.RecordState;
                 // Recording is paused only if it was running, so that Start is called afterwards
                 // only to resume what this method paused.
-                if (beforeState == RecordState.Recording) Parameter.Recorder.Pause();
+                if (beforeState == RecordState.Running) Parameter.Recorder.Pause();
 
                 var queueSize = Parameter.SerialSetting.Value.ReadQueueLimit;
                 if (collectMode == CollectMode.HighSpeed)
@@ -307,7 +306,7 @@ namespace ServiceToolUart.ViewModels
                 // Recording is resumed and the queue limit restored only after the progress dialog
                 // closes, and only if no exception was thrown. The finally block resets only the
                 // busy flag and the skip flag.
-                if (beforeState == RecordState.Recording) Parameter.Recorder.Start();
+                if (beforeState == RecordState.Running) Parameter.Recorder.Start();
                 Parameter.SerialSetting.Value.ReadQueueLimit = queueSize;
 
                 // ダイアログの応答によって処理を継続する。
@@ -380,7 +379,7 @@ namespace ServiceToolUart.ViewModels
         private void SaveFile(string filePath)
         {
             // 同じファイルが存在していたら削除
-            if (File.Exists(filePath)) File.Delete(filePath);
+            if (System.IO.File.Exists(filePath)) System.IO.File.Delete(filePath);
 
             // 全てのシートに挿入する
             ReadIndication();

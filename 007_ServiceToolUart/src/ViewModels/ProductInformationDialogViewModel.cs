@@ -136,7 +136,7 @@ namespace ServiceToolUart.ViewModels
             // In operation history, the .info file beside the record file takes priority.
             // Otherwise the temp product file is used, but only after a successful previous
             // collection. If neither applies, FilePath stays unset.
-            if (this.Parameter.IsOperationHistory && File.Exists(Path.ChangeExtension(this.Parameter.RecordSetting.Value.FileName, extension: ".info")))
+            if (this.Parameter.IsOperationHistory && System.IO.File.Exists(Path.ChangeExtension(this.Parameter.RecordSetting.Value.FileName, extension: ".info")))
             {
                 FilePath.Value = Path.ChangeExtension(this.Parameter.RecordSetting.Value.FileName, extension: ".info");
             }
@@ -146,7 +146,7 @@ namespace ServiceToolUart.ViewModels
             }
 
             // File.Exists returns false for a null path, so an unset path skips loading.
-            if (File.Exists(FilePath.Value))
+            if (System.IO.File.Exists(FilePath.Value))
             {
                 OpenFile(FilePath.Value);
             }
@@ -246,7 +246,7 @@ namespace ServiceToolUart.ViewModels
                 // Recording is paused during collection and resumed afterwards, but only if it was
                 // running before.
                 var recordStatus = this.Parameter.Recorder.RecordState;
-                if (recordStatus == RecordState.Start)
+                if (recordStatus == RecordState.Running)
                 {
                     this.Parameter.Recorder.Pause();
                 }
@@ -262,7 +262,7 @@ namespace ServiceToolUart.ViewModels
                 var vm = new EepromProgressDialogViewModel(CollectMode.Headless, filePath, this.Parameter, this.Controller, this.Scrutineer, analyzer);
                 this.Messenger.Raise(new TransitionMessage(vm, @"ShowProgressDialog"));
 
-                if (recordStatus == RecordState.Start)
+                if (recordStatus == RecordState.Running)
                 {
                     this.Parameter.Recorder.Start();
                 }
@@ -329,9 +329,9 @@ namespace ServiceToolUart.ViewModels
         {
             // Any existing file is deleted first, because both collections append to it. Outdoor
             // data is written before indoor data.
-            if (File.Exists(filePath))
+            if (System.IO.File.Exists(filePath))
             {
-                File.Delete(filePath);
+                System.IO.File.Delete(filePath);
             }
             outdoorData.AppendData(filePath, OutdoorGroupBoxHeader.Value);
             indoorData.AppendData(filePath, IndoorGroupBoxHeader.Value);

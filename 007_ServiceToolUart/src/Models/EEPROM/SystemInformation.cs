@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace ServiceToolUart.Models.EEPROM
+{
+    /// <summary>
+    /// One row of the system information sheet: two item names, each followed by its value.
+    /// </summary>
+    public class SystemInformation
+    {
+        public string Item1 { get; }
+        public string Value1 { get; }
+        public string Item2 { get; }
+        public string Value2 { get; }
+
+        public SystemInformation() : this([]) { }
+
+        public SystemInformation(List<string> row)
+        {
+            Item1 = row.ElementAtOrDefault(0) ?? string.Empty;
+            Value1 = row.ElementAtOrDefault(1) ?? string.Empty;
+            Item2 = row.ElementAtOrDefault(2) ?? string.Empty;
+            Value2 = row.ElementAtOrDefault(3) ?? string.Empty;
+        }
+    }
+}
