@@ -9,6 +9,8 @@ namespace ServiceToolUart
         Parallel,
         ToProcessorBoard,
         Packet,
+        None,
+        _1K,
         General,
         Upu,
     }

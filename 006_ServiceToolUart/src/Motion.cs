@@ -15,6 +15,15 @@ namespace ServiceToolUart
         FillColor,
         LineColor,
         Slide,
+        CheckVisible,
+        Show,
+        Visibility,
         Other = 100,
+        BackgroundColor = BackColor,
+        Layout = 101,
+        Rotation = Rotate,
+        Flash = 102,
+        線状態の変更 = 103,
+        オブジェクトの表示変更 = 104,
     }
 }

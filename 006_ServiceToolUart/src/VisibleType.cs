@@ -10,6 +10,14 @@ namespace ServiceToolUart
         Engineer,
         AllwaysHidden,
         Both,
+        Visible = Both,
+        Assignment = Both,
+        AlwaysHide = AllwaysHidden,
+        Hide = AllwaysHidden,
+        AlwaysVisible = Both,
+        AlwaysCollapsed = AllwaysHidden,
+        VisibleIfPermitted = Engineer,
+        VisibleIfForbidden = User,
     }
 
 }

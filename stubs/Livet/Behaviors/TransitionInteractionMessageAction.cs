@@ -31,7 +31,7 @@ public class TransitionInteractionMessageAction : InteractionMessageAction<Frame
         set => SetValue(WindowTypeProperty, value);
     }
 
-    /// <summary>Normal (Show) or Modal (ShowDialog).</summary>
+    /// <summary>Normal (Show), Modal (ShowDialog) or NewOrActive (bring an open one forward).</summary>
     public TransitionMode Mode
     {
         get => (TransitionMode)GetValue(ModeProperty);
@@ -52,7 +52,25 @@ public class TransitionInteractionMessageAction : InteractionMessageAction<Frame
         {
             return;
         }
-        var window = (Window)Activator.CreateInstance(WindowType)!;
+        var window = Mode == TransitionMode.NewOrActive
+            ? Application.Current.Windows.OfType<Window>().FirstOrDefault(w => w.GetType() == WindowType)
+            : null;
+        if (window is not null)
+        {
+            // Already open: a view model that comes with the message replaces the old one, and
+            // an owned window gets this trigger's window as owner again.
+            if (transition.TransitionViewModel is { } current)
+            {
+                window.DataContext = current;
+            }
+            if (IsOwned)
+            {
+                window.Owner = Window.GetWindow(AssociatedObject);
+            }
+            window.Activate();
+            return;
+        }
+        window = (Window)Activator.CreateInstance(WindowType)!;
         if (transition.TransitionViewModel is { } viewModel)
         {
             window.DataContext = viewModel;
