@@ -1,6 +1,8 @@
+using System.Xml.Linq;
 using ServiceToolUart.Controller;
 using ServiceToolUart.Documents;
 using ServiceToolUart.Entity;
+using ServiceToolUart.Manager;
 using Xunit;
 
 namespace ServiceToolUart.Tests;
@@ -54,6 +56,22 @@ public sealed class CollectorTests : IDisposable
         Assert.Equal(frames[1][2..], info[(4 * 128)..(4 * 128 + 125)]);
         Assert.Equal(frames[2][2..], info[(5 * 128)..]);
         Assert.Equal([ProcessState.Start], states);
+
+        // What Parameter.SetProductInformation reads from it: the product items of the shipped
+        // file (unit 1 of each section), analysed on the bytes as it loads them.
+        var commands = new CommandManager();
+        commands.Load();
+        var analyzer = new EnhancedProtocolAnalyzer(commands, new DefaultsEntity(), new SystemUnitEntity(), new UnitStatusEntity(), null)
+        {
+            DrawingBuffer = new DrawingBuffer(FileType.DD5, CommunicationFormat.ToProcessorBoard),
+            EepromRecovering = true,
+        };
+        analyzer.DrawingBuffer.Accumulate(new FrameBuffer(DateTime.Now, info), true);
+        var items = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Data/Multi/Product.xml")).Descendants("IndicationEntity")
+            .SelectMany(e => e.Descendants("IndicationItem").Select(i => (Unit: (string)e.Element("Section")! + (string)i.Element("Title")!, Item: i)))
+            .ToDictionary(x => x.Unit, x => x.Item);
+        string Text(string key) => analyzer.Analyze((string)items[key].Element("Address")!, (string)items[key].Element("Type")!)[0].ToString()!;
+        Assert.Equal(["1", "OUT-MODEL", "1", "IN-1"], new[] { Text("OutdoorUnitAddress"), Text("OutdoorModelName"), Text("IndoorUnitAddress"), Text("IndoorModelName") });
     }
 
     [Theory]
