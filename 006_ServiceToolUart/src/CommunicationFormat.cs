@@ -11,5 +11,7 @@ namespace ServiceToolUart
         Packet,
         None,
         _1K,
+        General,
+        Upu,
     }
 }
