@@ -92,7 +92,7 @@ public abstract class CategoryAxisBase : Axis
 public class CategoryXAxis : CategoryAxisBase
 {
     /// <summary>The brush of the tick marks.</summary>
-    public Brush TickStroke { get; set; } = Brushes.Black;
+    public Brush TickStroke { get; } = Brushes.Black;
 
     /// <summary>The length of the tick marks.</summary>
     public double TickLength { get; set; }

@@ -6,7 +6,4 @@ public enum InteractionState
 {
     /// <summary>A drag does nothing.</summary>
     None,
-
-    /// <summary>A drag zooms to the dragged rectangle (the chart's default).</summary>
-    DragZoom,
 }

@@ -11,9 +11,6 @@ namespace Infragistics.Controls.Charts;
 /// <summary>How the points of a series are marked.</summary>
 public enum MarkerType
 {
-    /// <summary>The series chooses (the default).</summary>
-    Automatic,
-
     /// <summary>No markers.</summary>
     None,
 }
@@ -21,9 +18,6 @@ public enum MarkerType
 /// <summary>Whether the outline of a filled series is drawn.</summary>
 public enum SeriesOutlineMode
 {
-    /// <summary>The outline is drawn (the default).</summary>
-    Visible,
-
     /// <summary>No outline.</summary>
     Collapsed,
 }
@@ -31,9 +25,6 @@ public enum SeriesOutlineMode
 /// <summary>The shape of the badge beside a series in the legend.</summary>
 public enum LegendItemBadgeShape
 {
-    /// <summary>The series chooses (the default).</summary>
-    Automatic,
-
     /// <summary>A circle.</summary>
     Circle,
 }

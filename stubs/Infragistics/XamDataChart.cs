@@ -24,7 +24,7 @@ public class XamDataChart : Control
     }
 
     /// <summary>The axes of the chart.</summary>
-    public AxisCollection Axes { get; } = new();
+    public ObservableCollection<Axis> Axes { get; } = new();
 
     /// <summary>The series of the chart, drawn in order.</summary>
     public SeriesCollection Series { get; } = new();
@@ -37,7 +37,7 @@ public class XamDataChart : Control
     }
 
     /// <summary>What a drag on the chart does.</summary>
-    public InteractionState DefaultInteraction { get; set; } = InteractionState.DragZoom;
+    public InteractionState DefaultInteraction { get; set; }
 
     /// <summary>The keys held with a drag to use <see cref="DefaultInteraction"/>.</summary>
     public ModifierKeys DragModifier { get; set; }
@@ -75,9 +75,4 @@ public class SeriesCollection : ObservableCollection<Series>
             Add(item);
         }
     }
-}
-
-/// <summary>The axes of a chart.</summary>
-public class AxisCollection : ObservableCollection<Axis>
-{
 }

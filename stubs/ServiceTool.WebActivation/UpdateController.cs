@@ -47,45 +47,35 @@ public class UpdateController
     }
 }
 
-/// <summary>The stage an update has reached.</summary>
-public class UpdateProcessStateChangedEventArgs(ProcessState state, Exception? exception = null) : EventArgs
+/// <summary>The stage an update has reached; never raised, since no update is offered.</summary>
+public class UpdateProcessStateChangedEventArgs : EventArgs
 {
     /// <summary>The stage reached.</summary>
-    public ProcessState State { get; } = state;
+    public ProcessState State { get; }
 
     /// <summary>Why the update stopped, where it failed.</summary>
-    public Exception? Exception { get; } = exception;
+    public Exception? Exception { get; }
 }
 
-/// <summary>How far the download has gone.</summary>
-public class UpdateProgressChangedEventArgs(int percentage, long fileLength = 0, long fileSize = 0) : EventArgs
+/// <summary>How far the download has gone; never raised, since no update is offered.</summary>
+public class UpdateProgressChangedEventArgs : EventArgs
 {
     /// <summary>The part downloaded, 0 to 100.</summary>
-    public int Percentage { get; } = percentage;
+    public int Percentage { get; }
 
     /// <summary>Whether <see cref="FileLength"/> and <see cref="FileSize"/> are known.</summary>
     public bool HasFileInfo => FileSize > 0;
 
     /// <summary>The bytes downloaded.</summary>
-    public long FileLength { get; } = fileLength;
+    public long FileLength { get; }
 
     /// <summary>The bytes of the whole file.</summary>
-    public long FileSize { get; } = fileSize;
+    public long FileSize { get; }
 }
 
 /// <summary>What an offered update installs.</summary>
 public class UpdateSetupInfo
 {
     /// <summary>The version and size of the setup file; empty where none is offered.</summary>
-    public string FileInfoText { get; set; } = string.Empty;
-}
-
-/// <summary>The file of an offered update.</summary>
-public class FileItem
-{
-    /// <summary>The version of the file; empty where none is offered.</summary>
-    public string version { get; set; } = string.Empty;
-
-    /// <summary>The size of the file in bytes.</summary>
-    public long size { get; set; }
+    public string FileInfoText { get; } = string.Empty;
 }

@@ -48,9 +48,6 @@ public static class WebLicenseActivator
     /// <summary>Empty: no update is offered.</summary>
     public static UpdateSetupInfo UpdateSetupInfo => new();
 
-    /// <summary>Empty: no update file is offered.</summary>
-    public static FileItem FileItem => new();
-
     /// <summary>Keeps nothing of <paramref name="productName"/>.</summary>
     public static void Initialize(string productName)
     {
@@ -76,10 +73,6 @@ public static class WebLicenseActivator
     public static void BeginUpdate()
     {
     }
-
-    /// <summary>Fails without a connection: no update file is offered.</summary>
-    public static Task<HttpResponseMessage> GetUpdateFileResponse()
-        => Task.FromException<HttpResponseMessage>(new InvalidOperationException("No update is offered."));
 
     /// <summary>An empty user without a registration ID; nothing is read.</summary>
     public static WebUserInformation GetUserInformation(bool option) => new();

@@ -20,14 +20,14 @@ public class ConfirmationMessage : ResponsiveInteractionMessage<bool?>
     }
 
     /// <summary>The text.</summary>
-    public string Text { get; set; }
+    public string Text { get; }
 
     /// <summary>The title.</summary>
-    public string Caption { get; set; }
+    public string Caption { get; }
 
     /// <summary>The icon.</summary>
-    public MessageBoxImage Image { get; set; }
+    public MessageBoxImage Image { get; }
 
     /// <summary>The buttons.</summary>
-    public MessageBoxButton Button { get; set; }
+    public MessageBoxButton Button { get; }
 }

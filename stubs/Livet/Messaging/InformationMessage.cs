@@ -21,11 +21,11 @@ public class InformationMessage : InteractionMessage
     }
 
     /// <summary>The text.</summary>
-    public string Text { get; set; }
+    public string Text { get; }
 
     /// <summary>The title.</summary>
-    public string Caption { get; set; }
+    public string Caption { get; }
 
     /// <summary>The icon.</summary>
-    public MessageBoxImage Image { get; set; }
+    public MessageBoxImage Image { get; }
 }

@@ -17,7 +17,7 @@ public class InteractionMessage
     }
 
     /// <summary>The key that selects the triggers.</summary>
-    public string? MessageKey { get; set; }
+    public string? MessageKey { get; }
 }
 
 /// <summary>A message the view answers through <see cref="Response"/>.</summary>

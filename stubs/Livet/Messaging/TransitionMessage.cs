@@ -23,7 +23,7 @@ public class TransitionMessage : InteractionMessage
     }
 
     /// <summary>The view model of the window to open, or null.</summary>
-    public INotifyPropertyChanged? TransitionViewModel { get; set; }
+    public INotifyPropertyChanged? TransitionViewModel { get; }
 }
 
 /// <summary>How TransitionInteractionMessageAction shows the window.</summary>

@@ -61,7 +61,7 @@ public class UserInformation
     public DateTime Created { get; set; }
 
     /// <summary>The activation password of a licence file.</summary>
-    public string? Password { get; set; }
+    public string? Password { get; }
 
     /// <summary>An empty record: the encrypted file at <paramref name="path"/> is not read or decoded.</summary>
     public static UserInformation Decryption(string path, bool option) => new();

@@ -7,25 +7,25 @@ namespace ServiceTool.WebActivation.Models;
 public class LegacyUserInformation
 {
     /// <summary>The company.</summary>
-    public string Sales { get; set; } = string.Empty;
+    public string Sales { get; } = string.Empty;
 
     /// <summary>The e-mail address.</summary>
-    public string MailAddress { get; set; } = string.Empty;
+    public string MailAddress { get; } = string.Empty;
 
     /// <summary>The division.</summary>
-    public string Section { get; set; } = string.Empty;
+    public string Section { get; } = string.Empty;
 
     /// <summary>The job.</summary>
-    public string Title { get; set; } = string.Empty;
+    public string Title { get; } = string.Empty;
 
     /// <summary>The telephone number.</summary>
-    public string Telephone { get; set; } = string.Empty;
+    public string Telephone { get; } = string.Empty;
 
     /// <summary>The full name, two parts split by a space.</summary>
-    public string UserName { get; set; } = string.Empty;
+    public string UserName { get; } = string.Empty;
 
     /// <summary>The country.</summary>
-    public string Country { get; set; } = string.Empty;
+    public string Country { get; } = string.Empty;
 
     /// <summary>An empty record: the encrypted file at <paramref name="path"/> is not read.</summary>
     public static LegacyUserInformation Decryption(string path) => new();

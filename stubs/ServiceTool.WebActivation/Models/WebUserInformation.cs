@@ -9,7 +9,7 @@ public class WebUserInformation
     public string UserName { get; set; } = string.Empty;
 
     /// <summary>The ID given at registration.</summary>
-    public string RegistrationID { get; set; } = string.Empty;
+    public string RegistrationID { get; } = string.Empty;
 
     /// <summary>Whether the user has a registration ID.</summary>
     public bool HasRegistrationID => !string.IsNullOrEmpty(RegistrationID);

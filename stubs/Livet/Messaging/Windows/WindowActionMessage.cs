@@ -1,4 +1,4 @@
-// Stand-in for Livet's WindowActionMessage: asks the view to close (minimize, ...) its window.
+// Stand-in for Livet's WindowActionMessage: asks the view to close its window.
 namespace Livet.Messaging.Windows;
 
 /// <summary>What WindowInteractionMessageAction does to the window.</summary>
@@ -6,18 +6,6 @@ public enum WindowAction
 {
     /// <summary>Close it.</summary>
     Close,
-
-    /// <summary>Maximize it.</summary>
-    Maximize,
-
-    /// <summary>Minimize it.</summary>
-    Minimize,
-
-    /// <summary>Restore it to its normal size.</summary>
-    Normal,
-
-    /// <summary>Bring it to the front.</summary>
-    Active,
 }
 
 /// <summary>Asks the view to do <see cref="Action"/> to its window.</summary>
