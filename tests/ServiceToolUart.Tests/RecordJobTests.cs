@@ -12,7 +12,8 @@ using Xunit;
 namespace ServiceToolUart.Tests;
 
 /// <summary>
-/// The record-file jobs: recording, the comment edit, the SWRT conversion and the CSV export.
+/// The record-file jobs: recording, the replay, the comment edit, the SWRT conversion and the
+/// CSV export.
 /// </summary>
 public sealed class RecordJobTests : IDisposable
 {
@@ -68,6 +69,24 @@ public sealed class RecordJobTests : IDisposable
 
         Assert.Equal(FileType.SWRT, FileTypeRecognizer.Recognize(path));
         AssertFrames(ReadBack(FileType.SWRT, path));
+    }
+
+    // The opened file replays through the recorder's view buffer, where the history window's
+    // records and their times are read.
+    [Fact]
+    public void OpenedRecordReplaysEachFrameAtItsTime()
+    {
+        var recorder = RecordControllerFactory.Create(CommunicationFormat.Serial);
+        recorder.RecordEntity = new RecordEntity { FileType = FileType.SWRT, FileName = Record() };
+        recorder.SerialSetting = new SerialSettingEntity { CommunicationFormat = CommunicationFormat.Serial };
+        recorder.BufferPool = new BufferPool();
+        recorder.IsCompactable = true;
+        recorder.Load();
+
+        var view = recorder.ViewBuffer;
+        Assert.Equal(Frames.Select(f => f.Time), Enumerable.Range(0, view.Count).Select(view.GetHistoryTime));
+        Assert.Equal(TimeSpan.FromSeconds(2), view.GetPassageTimeSpan(2));
+        view.Stream!.Close();
     }
 
     [Fact]
