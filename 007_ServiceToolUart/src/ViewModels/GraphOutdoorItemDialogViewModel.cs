@@ -171,9 +171,6 @@ namespace ServiceToolUart.ViewModels
         public void CheckItem(GraphOutdoor selectedItem)
         {
             if (!canCheck) return;
-            // Only the lead unit's selection is tested, so a follower item reaches
-            // Model.ItemChecked only while SelectedItem also holds a value.
-            if (SelectedItem.Value == null) return;
             if (selectedItem == null) return;
             // The limit of nine applies across the lead unit and all followers together; unticking
             // is still allowed at the limit because an already checked item passes this test.
