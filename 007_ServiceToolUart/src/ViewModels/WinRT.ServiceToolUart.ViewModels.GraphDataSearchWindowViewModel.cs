@@ -19,7 +19,6 @@ public class GraphDataSearchWindowViewModel : global::ServiceToolUart.ViewModels
     {
         Setting = setting;
         base.Parameter = parameter;
-        SetKeyCommand();
         RaisePropertyChanged("Value");
         RaisePropertyChanged("IsOutRange");
     }
