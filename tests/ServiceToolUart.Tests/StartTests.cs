@@ -1,3 +1,4 @@
+using System.Reflection;
 using ServiceTool.WebActivation.Models;
 using ServiceToolUart.Common.Utils;
 using ServiceToolUart.Manager;
@@ -57,6 +58,28 @@ public class StartTests
         {
             System.IO.File.Delete(path);
         }
+    }
+
+    // The menu's language choice is kept as the candidate, which App writes at exit as the language
+    // of the next start.
+    [Fact]
+    public void LanguageChosenInTheMenuIsSavedForTheNextStart()
+    {
+        try
+        {
+            Preference.SetLanguageCandidate(false);
+            Assert.Equal("ja", new ApplicationParameter(DispatchProxy.Create<IParameter, DefaultParameter>()).Language);
+        }
+        finally
+        {
+            Preference.SetLanguageCandidate(true);
+        }
+    }
+
+    public class DefaultParameter : DispatchProxy
+    {
+        protected override object? Invoke(MethodInfo? method, object?[]? args)
+            => method!.ReturnType.IsValueType || method.ReturnType.IsGenericType ? Activator.CreateInstance(method.ReturnType) : null;
     }
 
     // Sending itself ends in an InformationMessage (MessageBoxImage is a WPF type), so only the
