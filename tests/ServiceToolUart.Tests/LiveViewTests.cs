@@ -29,6 +29,7 @@ public class LiveViewTests
         status.SetIndoorValue(0, "OperationMode", "Cooling");
         status.SetOutdoorValue(0, "ModelName", "MODEL-1");
         status.SetValue("OutdoorCount", 2);
+        status.SetSystemControlValues("LineAddress", 3L);
         var commands = new CommandManager();
         commands.Load();
         var analyzer = new EnhancedProtocolAnalyzer(commands, new DefaultsEntity(), new SystemUnitEntity(), status, null) { DrawingBuffer = new DrawingBuffer(FileType.DD5, CommunicationFormat.Serial) };
@@ -45,6 +46,7 @@ public class LiveViewTests
         Assert.Equal("Cooling", Text("Indoor", "OperationMode"));
         Assert.Equal("MODEL-1", Text("Outdoor", "ModelName"));
         Assert.Equal("2", Text("System", "OutdoorCount"));
+        Assert.Equal("3", Text("System", "LineAddress"));
         Assert.Equal("False", Text("Outdoor", "IsFollower"));
     }
 

@@ -94,6 +94,7 @@ public sealed class MonitorTests : IDisposable
         ["Horsepower"] = 0L, ["Compressor1"] = 18L, ["Compressor2"] = 0L, ["CheckCode"] = "---", ["NoticeCode"] = "---",
         ["Drive"] = 1L, ["IsNewLeakDetectorModel"] = 0L, ["RunningMode"] = "Cool", ["Type"] = 9L, ["ModelType"] = 0L,
         ["ModelImage"] = 0L, ["UnknownModel"] = "", ["Required"] = 0L, ["PmvAngle"] = 0L,
+        ["Connected"] = 1L, ["LineAddress"] = 3L, ["OutdoorTotalHP"] = 24L, ["IndoorTotalHP"] = 20L,
     };
 
     [Fact]
@@ -111,7 +112,7 @@ public sealed class MonitorTests : IDisposable
         };
 
         // Page 0 and 1 of one cycle; the nibble addresses of the indication file are 2 per byte.
-        _device.Write(Frame(0, d => { d[0] = 2; d[1] = 1; d[2] = 0b01; d[3] = 2; d[4] = 1; d[5] = 0x23; d[6] = 0x31; d[16] = 0b011; d[40] = 1; d[64] = 2; d[92] = 0x12; d[105] = 0b0101; d[106] = 0x10; d[110] = 0x10; }), 0, 130);
+        _device.Write(Frame(0, d => { d[0] = 2; d[1] = 1; d[2] = 0b01; d[3] = 2; d[4] = 1; d[5] = 0x23; d[6] = 0x31; d[16] = 0b011; d[40] = 1; d[64] = 2; d[92] = 0x12; d[100] = 1; d[101] = 3; d[102] = 24; d[103] = 20; d[105] = 0b0101; d[106] = 0x10; d[110] = 0x10; }), 0, 130);
         _device.Write(Frame(1, d => { d[32] = 0x10; d[88] = 9; }), 0, 130);
         // Then a page 0 with a wrong check code and one a byte too long: both are dropped.
         var bad = Frame(0, d => d[0] = 3);
