@@ -84,9 +84,9 @@ public sealed class CollectorTests : IDisposable
         using var link = new UnitLink();
         var states = new List<ProcessState>();
         var collector = link.Collector(mode);
-        collector.ReceiverTimeout = 1000;
+        collector.ReceiverTimeout = 3000;
         var run = Run(collector, states);
-        await Task.Run(link.SendCyclesUntilRequest);
+        await Task.Run(() => link.SendCyclesUntilRequest(run));
 
         var error = await Assert.ThrowsAnyAsync<Exception>(() => run);
         Assert.Equal([ProcessState.Start, end], states);
@@ -103,7 +103,8 @@ public sealed class CollectorTests : IDisposable
         var states = new List<ProcessState>();
         var collector = link.Collector(mode);
         var run = Run(collector, states);
-        await Task.Delay(300);
+        // Stopped once running: a run clears an earlier stop when it starts.
+        for (var i = 0; i < 100 && !states.Contains(ProcessState.Start); i++) await Task.Delay(100);
         collector.Stop();
 
         await Assert.ThrowsAnyAsync<Exception>(() => run);

@@ -19,9 +19,9 @@ public sealed class EepromCollectionTests : IDisposable
     /// Plays an EEPROM: answers each block request (length bytes, block number from its data)
     /// at once, after the cycle frames; returns the cycle frames sent and the requests seen.
     /// </summary>
-    static (List<byte[]> Cycles, List<int> Blocks) PlayEeprom(UnitLink link, byte[] eeprom, bool highSpeed)
+    static (List<byte[]> Cycles, List<int> Blocks) PlayEeprom(UnitLink link, Task run, byte[] eeprom, bool highSpeed)
     {
-        var cycles = link.SendCyclesUntilRequest();
+        var cycles = link.SendCyclesUntilRequest(run);
         var blocks = new List<int>();
         for (var i = 0; i < (highSpeed ? 1024 : 512); i++)
         {
@@ -55,7 +55,7 @@ public sealed class EepromCollectionTests : IDisposable
         {
             var states = new List<ProcessState>();
             var run = CollectorTests.Run(link.Collector(mode), states);
-            var (cycles, blocks) = await Task.Run(() => PlayEeprom(link, eeprom, mode == CollectMode.HighSpeed));
+            var (cycles, blocks) = await Task.Run(() => PlayEeprom(link, run, eeprom, mode == CollectMode.HighSpeed));
             var data = await run;
 
             Assert.Equal(Enumerable.Range(0, blocks.Count), blocks);

@@ -61,13 +61,14 @@ sealed class UnitLink : IDisposable
     }
 
     /// <summary>
-    /// Sends cycle frames 0 and 1 in turn until a request arrives; returns those sent. Bytes 78-79
-    /// are 0xFF, as no high-speed block is numbered so (its receiver checks only those bytes).
+    /// Sends cycle frames 0 and 1 in turn until a request arrives or the collector's run has
+    /// ended; returns those sent. Bytes 78-79 are 0xFF, as no high-speed block is numbered so (its
+    /// receiver checks only those bytes).
     /// </summary>
-    public List<byte[]> SendCyclesUntilRequest()
+    public List<byte[]> SendCyclesUntilRequest(Task run)
     {
         var sent = new List<byte[]>();
-        for (var i = 0; !HasRequest; i++)
+        for (var i = 0; !HasRequest && !run.IsCompleted; i++)
         {
             sent.Add(Send((byte)(i % 2), (2, [(byte)i, 0x5A]), (78, [0xFF, 0xFF])));
             Thread.Sleep(150);
