@@ -7,9 +7,6 @@ namespace ServiceTool.WebActivation
     {
         /// <summary>Not approved (the default).</summary>
         NotApproved,
-
-        /// <summary>Not approved: the application's region needs approval.</summary>
-        NeedApp,
     }
 }
 
@@ -21,7 +18,7 @@ namespace ServiceTool.WebActivation.Extensions
         /// <summary>Always false: no state of this client is approved.</summary>
         public static bool IsApproved(this ApprovalMessageStatus status) => false;
 
-        /// <summary>Whether <paramref name="status"/> is <see cref="ApprovalMessageStatus.NeedApp"/>.</summary>
-        public static bool IsNeedApp(this ApprovalMessageStatus status) => status == ApprovalMessageStatus.NeedApp;
+        /// <summary>Always false: this client never asks for the application's region to be approved.</summary>
+        public static bool IsNeedApp(this ApprovalMessageStatus status) => false;
     }
 }

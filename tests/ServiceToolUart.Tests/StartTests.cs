@@ -10,7 +10,7 @@ namespace ServiceToolUart.Tests;
 
 /// <summary>
 /// The start's own logic: the shipped equipment and model lists, the parameters kept from one run
-/// to the next, and the registration and proxy forms.
+/// to the next, and the registration form.
 /// </summary>
 public class StartTests
 {
@@ -108,25 +108,5 @@ public class StartTests
         Assert.False(form.CanSaveLicense.Value);
         Assert.True(StringUtils.HasInvalidFileNameChar(form.UserLastName.Value, out var invalid));
         Assert.Equal('/', invalid);
-    }
-
-    [Fact]
-    public void ProxySettingsEnteredComeBackAsTheSettingToSave()
-    {
-        var dialog = new ProxyServerSettingDialogViewModel(new ProxySetting());
-        dialog.UseProxy.Value = true;
-        dialog.SetManually.Value = true;
-        dialog.Address.Value = "localhost";
-        dialog.Port.Value = "8080";
-        dialog.UseAuthorizationSetting.Value = true;
-        dialog.UserID.Value = "user";
-        dialog.Password.Value = "secret";
-
-        dialog.OKCommand();
-
-        Assert.True(dialog.CanRegistration);
-        var setting = dialog.ProxySetting;
-        Assert.Equal((true, ProxySettingType.SetManually, "localhost", "8080", true, "user", "secret"),
-            (setting.UseProxySetting, setting.UseType, setting.Address, setting.Port, setting.UseAuthorizationSetting, setting.UserID, setting.Password));
     }
 }

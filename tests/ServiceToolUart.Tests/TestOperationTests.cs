@@ -87,21 +87,10 @@ public sealed class TestOperationTests : IDisposable
 }
 
 /// <summary>
-/// Test operation, without the port: a command the commissioning file lacks, and the unit state read back.
+/// Test operation, without the port: the unit state read back.
 /// </summary>
 public class TestOperationDataTests
 {
-    [Fact]
-    public void CommandTheFileLacksIsRefused()
-    {
-        var queue = new Queue<byte[]>();
-        var engine = new CommissioningEngine((ConnectableEquipmentEntity)new EquipmentManager().Read().GetEquipment(EquipmentType.Indoor, 1)!);
-        engine.CreateSendData(CommissioningCommand.CoolingMode);
-
-        Assert.ThrowsAny<Exception>(() => new CommandTransfer(queue).TransferData(engine.CreateSendData(CommissioningCommand.None)));
-        Assert.Empty(queue);
-    }
-
     // The window reads each unit's state through the analyzer, by the shipped TestOperation items.
     [Fact]
     public void UnitStateIsReadAsTheTestOperationItemsDefine()

@@ -21,7 +21,7 @@ public class LegacyUserInformation
     /// <summary>The telephone number.</summary>
     public string Telephone { get; } = string.Empty;
 
-    /// <summary>The full name, two parts split by a space.</summary>
+    /// <summary>The full name.</summary>
     public string UserName { get; } = string.Empty;
 
     /// <summary>The country.</summary>
@@ -30,15 +30,9 @@ public class LegacyUserInformation
     /// <summary>An empty record: the encrypted file at <paramref name="path"/> is not read.</summary>
     public static LegacyUserInformation Decryption(string path) => new();
 
-    /// <summary>The first name: the first part of <see cref="UserName"/> where <paramref name="isTopFirstName"/>, else the second.</summary>
-    public string GetFirstName(bool isTopFirstName) => NamePart(isTopFirstName ? 0 : 1);
+    /// <summary>Empty: no name is read.</summary>
+    public string GetFirstName(bool isTopFirstName) => string.Empty;
 
-    /// <summary>The last name: the second part of <see cref="UserName"/> where <paramref name="isTopFirstName"/>, else the first.</summary>
-    public string GetLastName(bool isTopFirstName) => NamePart(isTopFirstName ? 1 : 0);
-
-    private string NamePart(int index)
-    {
-        var parts = UserName.Split(' ', 2, StringSplitOptions.TrimEntries);
-        return index < parts.Length ? parts[index] : string.Empty;
-    }
+    /// <summary>Empty: no name is read.</summary>
+    public string GetLastName(bool isTopFirstName) => string.Empty;
 }

@@ -29,7 +29,7 @@ public class ProductCollector : AbstractCollector
     private const byte FrameCommand = 0x60;
 
     /// <summary>
-    /// プロダクトフレームのコマンド番号(新TCC-LINK)
+    /// プロダクトフレームのコマンド番号(新プロトコル)
     /// </summary>
     private const byte NewFrameCommand = 0xa0;
 
@@ -39,7 +39,7 @@ public class ProductCollector : AbstractCollector
     private const byte StartData = 0x01;
 
     /// <summary>
-    /// 新TCC-LINKの場合はtrue
+    /// 新プロトコルの場合はtrue
     /// </summary>
     private readonly bool _isNewTccLink;
 
@@ -53,7 +53,7 @@ public class ProductCollector : AbstractCollector
     /// </summary>
     /// <param name="uart">通信コントローラー</param>
     /// <param name="scrutineer">受信監視</param>
-    /// <param name="isNewTccLink">新TCC-LINKの場合はtrue</param>
+    /// <param name="isNewTccLink">新プロトコルの場合はtrue</param>
     public ProductCollector(UartController uart, AbstractScrutineer scrutineer, bool isNewTccLink)
         : base(uart, scrutineer)
     {

@@ -27,7 +27,7 @@ public class ProductFinalyCommandSender : AbstractCollector
     private const byte FrameCommand = 0x60;
 
     /// <summary>
-    /// プロダクトフレームのコマンド番号(新TCC-LINK)
+    /// プロダクトフレームのコマンド番号(新プロトコル)
     /// </summary>
     private const byte NewFrameCommand = 0xa0;
 
