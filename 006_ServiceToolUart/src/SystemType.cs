@@ -9,7 +9,6 @@ namespace ServiceToolUart
         Multi = 0x10,       // ビルマル
         Custom = 0x20,      // オーダーメイド
         Estia = 0x21,       // エスティア
-        TimeIntervalPointCycle,
         Indoor,
     }
 }

@@ -42,7 +42,7 @@ public sealed class MonitorTests : IDisposable
         _controller.Start();
         _scrutineer = new ScrutineerFactory().GetScrutineer(_setting.CommunicationFormat, _setting.ScrutineerCapacity);
         _scrutineer.Queue = _controller.ReceivedDataQueue;
-        _scrutineer.RecordEntity = new RecordEntity(FileType.NoRecord, SystemType.TimeIntervalPointCycle, Cycle.Second_1);
+        _scrutineer.RecordEntity = new RecordEntity(FileType.NoRecord, SystemType.Multi, Cycle.Second_1);
         _scrutineer.SerialSetting = _setting;
         _scrutineer.Start();
     }

@@ -55,20 +55,20 @@ public sealed class RecordFileTests : IDisposable
         Assert.Equal(Frame(1)[..16], frames[1].Value[..16].ToArray());
     }
 
+    // A DD4/HWS record is one cycle: its outdoor frames and indoor blocks, each at its command * 128.
     [Theory]
-    [InlineData(FileType.DD4, 8638, 6, 0x08)]
-    [InlineData(FileType.Hws, 638, 1, 0x00)]
-    public void Dd4RecordIsWalkedAsItsFrames(FileType type, int length, int count, int lastCommand)
+    [InlineData(FileType.DD4, 8638, 8 * 128 + 2, 0x77)]
+    [InlineData(FileType.Hws, 638, 4 * 128 + 2, 4)]
+    public void Dd4RecordIsWalkedAsOneCycle(FileType type, int length, int lastBlock, int lastByte)
     {
-        var path = Write(type, ".rec", new FrameBuffer(T0, Record(length)));
+        var path = Write(type, ".rec", new FrameBuffer(T0, Record(length)), new FrameBuffer(T0.AddSeconds(1), Record(length)));
 
         var frames = Walk(type, path);
 
-        Assert.Equal(count, frames.Count);
         // The record keeps the time to the second.
-        Assert.Equal(T0.AddMilliseconds(-420), frames[0].Time);
+        Assert.Equal(new[] { T0.AddMilliseconds(-420), T0.AddMilliseconds(580) }, frames.Select(f => f.Time));
         Assert.Equal(Enumerable.Range(0, 124).Select(k => (byte)(k * 5 % 251)), frames[0].Value[2..126].ToArray());
-        Assert.Equal(lastCommand, frames[^1].LowerCommand);
+        Assert.Equal(lastByte, frames[1].Value[lastBlock]);
     }
 
     [Theory]

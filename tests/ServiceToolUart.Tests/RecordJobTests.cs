@@ -1,4 +1,5 @@
 using System.Reflection;
+using Livet.Messaging.IO;
 using Reactive.Bindings;
 using ServiceToolUart.Controller;
 using ServiceToolUart.Entity;
@@ -12,8 +13,8 @@ using Xunit;
 namespace ServiceToolUart.Tests;
 
 /// <summary>
-/// The record-file jobs: recording, the replay, the comment edit, the SWRT conversion and the
-/// CSV export.
+/// The record-file jobs: recording, opening and the replay, the SWRT conversion, the comment edit
+/// and the CSV export.
 /// </summary>
 public sealed class RecordJobTests : IDisposable
 {
@@ -21,31 +22,44 @@ public sealed class RecordJobTests : IDisposable
 
     public void Dispose() => Directory.Delete(_dir, true);
 
-    // A serial frame of command 0 (one cycle each), 126 bytes before the record's time stamp.
-    static FrameBuffer Frame(int k) =>
-        new(new DateTime(2016, 8, 23, 14, 37, 5 + k, 420), Enumerable.Range(0, 126).Select(i => (byte)(i == 1 ? 0 : i + k)).ToArray());
+    readonly IParameter _settings = DispatchProxy.Create<IParameter, SettingsOnly>();
 
-    static readonly FrameBuffer[] Frames = [Frame(0), Frame(1), Frame(2)];
+    // A serial page frame (its command, 0 or 1, at byte 1), 126 bytes before the record's time
+    // stamp: the unit sends pages 0 and 1 each cycle.
+    static FrameBuffer Frame(int k, int page) =>
+        new(new DateTime(2016, 8, 23, 14, 37, 5 + k, 420 + page * 100), Enumerable.Range(0, 126).Select(i => (byte)(i == 1 ? page : i + k + page * 7)).ToArray());
 
-    // Records as the save dialog sets it up (SWRT, 1 ms sampling), the frames arriving in the pool
-    // one by one as the receiver puts them there.
+    static readonly FrameBuffer[] Frames = [.. Enumerable.Range(0, 3).SelectMany(k => new[] { Frame(k, 0), Frame(k, 1) })];
+
+    // Records as the save dialog sets it up (the program's record setting, the path and sampling
+    // chosen there), the frames arriving in the pool one by one as the receiver puts them there;
+    // the recording is paused and resumed after the first cycle.
     string Record()
     {
         var path = Path.Combine(_dir, "record.ddw");
+        var save = new SaveRecordDialogViewModel { Parameter = _settings };
+        save.FilePath.Value = path;
+        save.OKActionDialog();
         var recorder = RecordControllerFactory.Create(CommunicationFormat.Serial);
-        recorder.RecordEntity = new RecordEntity { FileType = FileType.SWRT, FileName = path, Interval = Interval.Ms1, Cycle = Cycle.OneDay };
-        recorder.SerialSetting = new SerialSettingEntity { CommunicationFormat = CommunicationFormat.Serial };
+        recorder.RecordEntity = _settings.RecordSetting.Value;
+        recorder.SerialSetting = _settings.SerialSetting.Value;
         recorder.BufferPool = new BufferPool();
         recorder.HistoryCollection = [];
         recorder.ProjectEntity = new ProjectEntity();
         recorder.Start();
-        foreach (var frame in Frames)
+        for (int i = 0; i < Frames.Length; i++)
         {
-            lock (recorder.BufferPool.Frame) recorder.BufferPool.Frame.Add(frame);
+            if (i == 2)
+            {
+                recorder.Pause();
+                recorder.Start();
+            }
+            lock (recorder.BufferPool.Frame) recorder.BufferPool.Frame.Add(Frames[i]);
             Assert.True(SpinWait.SpinUntil(() => { lock (recorder.BufferPool.Frame) return recorder.BufferPool.Frame.Count == 0; }, 5000));
         }
         recorder.Stop();
         recorder.ViewBuffer.Stream.Close();
+        System.IO.File.Delete(_dir + "\\record.ddw.cfg");
         return path;
     }
 
@@ -56,47 +70,77 @@ public sealed class RecordJobTests : IDisposable
         return Enumerable.Range(0, stream.GetRecordCount()).Select(stream.GetRecord).ToList();
     }
 
-    static void AssertFrames(List<FrameBuffer> frames)
+    // One record a cycle, at the time of its page 0, holding page n's bytes at n * 128.
+    static void AssertRecords(List<FrameBuffer> records)
     {
-        Assert.Equal(Frames.Select(f => f.Time), frames.Select(f => f.Time));
-        Assert.All(frames, (f, i) => Assert.Equal(Frames[i].Value.ToArray(), f.Value[..126].ToArray()));
+        Assert.Equal(Frames.Where(f => f.LowerCommand == 0).Select(f => f.Time), records.Select(f => f.Time));
+        Assert.All(records, (r, k) =>
+        {
+            Assert.Equal(Frames[2 * k].Value.ToArray(), r.Value[..126].ToArray());
+            Assert.Equal(Frames[2 * k + 1].Value.ToArray(), r.Value[128..254].ToArray());
+        });
+    }
+
+    // Picks the file in the open dialog as its file dialog would, and presses OK once it is read.
+    void Open(string path)
+    {
+        var open = new OpenRecordDialogViewModel { Parameter = _settings };
+        open.Messenger.Raised += (_, message) => ((OpeningFileSelectionMessage)message).Response = [path];
+        open.ShowActionDialog();
+        Assert.True(SpinWait.SpinUntil(() => open.RecordCount.Value != "", 5000));
+        Assert.Equal((path, "3"), (open.FilePath.Value, open.RecordCount.Value));
+        open.OKActionDialog();
     }
 
     [Fact]
-    public void RecorderWritesTheFramesItIsFed()
+    public void RecorderWritesTheCyclesItIsFed()
     {
         var path = Record();
 
-        Assert.Equal(FileType.SWRT, FileTypeRecognizer.Recognize(path));
-        AssertFrames(ReadBack(FileType.SWRT, path));
+        Assert.Equal(FileType.DD5, FileTypeRecognizer.Recognize(path));
+        AssertRecords(ReadBack(FileType.DD5, path));
     }
 
     // The opened file replays through the recorder's view buffer, where the history window's
     // records and their times are read.
     [Fact]
-    public void OpenedRecordReplaysEachFrameAtItsTime()
+    public void OpenedRecordReplaysEachCycleAtItsTime()
     {
+        Open(Record());
+
         var recorder = RecordControllerFactory.Create(CommunicationFormat.Serial);
-        recorder.RecordEntity = new RecordEntity { FileType = FileType.SWRT, FileName = Record() };
-        recorder.SerialSetting = new SerialSettingEntity { CommunicationFormat = CommunicationFormat.Serial };
+        recorder.RecordEntity = _settings.RecordSetting.Value;
+        recorder.SerialSetting = _settings.SerialSetting.Value;
         recorder.BufferPool = new BufferPool();
         recorder.IsCompactable = true;
         recorder.Load();
 
         var view = recorder.ViewBuffer;
-        Assert.Equal(Frames.Select(f => f.Time), Enumerable.Range(0, view.Count).Select(view.GetHistoryTime));
+        Assert.Equal(FileType.DD5, recorder.RecordEntity.FileType);
+        Assert.Equal(Frames.Where(f => f.LowerCommand == 0).Select(f => f.Time), Enumerable.Range(0, view.Count).Select(view.GetHistoryTime));
         Assert.Equal(TimeSpan.FromSeconds(2), view.GetPassageTimeSpan(2));
         view.Stream!.Close();
     }
 
+    // An SWRT file (as the hidden mode writes it) is converted to DD5 as it is opened.
     [Fact]
-    public void ConvertedSwrtFileIsARecognisedDd5File()
+    public void OpenedSwrtFileIsConvertedToDd5()
     {
-        var converted = new SwrtFileConvertController(0, CommunicationFormat.Serial).Convert(Record());
+        var path = Path.Combine(_dir, "record.dat");
+        using (var stream = (DataFileStream)new FileStreamFactory().GetFileStream(FileType.SWRT, 0, CommunicationFormat.Serial, path, FileMode.Create, FileAccess.ReadWrite))
+        {
+            stream.Write(new FileHeaderFactory().GetFileHeader(FileType.SWRT, SystemType.Multi, CommunicationFormat.Serial));
+            foreach (var frame in Frames) stream.Write(frame);
+        }
+
+        Open(path);
+
+        var converted = _settings.RecordSetting.Value.FileName;
         try
         {
+            Assert.Equal(FileType.DD5, _settings.RecordSetting.Value.FileType);
             Assert.Equal(FileType.DD5, FileTypeRecognizer.Recognize(converted));
-            AssertFrames(ReadBack(FileType.DD5, converted));
+            AssertRecords(ReadBack(FileType.DD5, converted));
         }
         finally
         {
@@ -105,12 +149,11 @@ public sealed class RecordJobTests : IDisposable
     }
 
     [Fact]
-    public void EditedCommentReadsBackWhileTheFramesStay()
+    public void EditedCommentReadsBackWhileTheRecordsStay()
     {
-        var path = Path.Combine(_dir, "edit.ddw");
-        System.IO.File.Move(new SwrtFileConvertController(0, CommunicationFormat.Serial).Convert(Record()), path);
+        var path = Record();
 
-        var editor = new EditRecordDialogViewModel { Parameter = DispatchProxy.Create<IParameter, SettingsOnly>() };
+        var editor = new EditRecordDialogViewModel { Parameter = _settings };
         editor.FilePath.Value = path;
         editor.Comment.Value = "Compressor check";
         editor.OKActionDialog();
@@ -122,18 +165,24 @@ public sealed class RecordJobTests : IDisposable
             Assert.Equal("Compressor check", header.Comment);
             Assert.Equal(SystemType.Multi, header.SystemType);
         }
-        AssertFrames(ReadBack(FileType.DD5, path));
+        AssertRecords(ReadBack(FileType.DD5, path));
     }
 
-    // The record and serial settings the dialogs read; Parameter itself holds WPF-typed indication
-    // items and cannot be made here.
+    // The record and serial settings the dialogs read, the record setting as the program starts
+    // with it, and the equipment's file filter; Parameter itself holds WPF-typed indication items
+    // and cannot be made here.
     public class SettingsOnly : DispatchProxy
     {
-        readonly ReactiveProperty<RecordEntity> _record = new(new RecordEntity());
+        readonly ReactiveProperty<RecordEntity> _record = new(new ApplicationParameter().RecordSetting);
         readonly ReactiveProperty<SerialSettingEntity> _serial = new(new SerialSettingEntity { CommunicationFormat = CommunicationFormat.Serial });
 
-        protected override object? Invoke(MethodInfo? method, object?[]? args) =>
-            method!.Name == "get_RecordSetting" ? _record : method.Name == "get_SerialSetting" ? _serial : throw new NotSupportedException(method.Name);
+        protected override object? Invoke(MethodInfo? method, object?[]? args) => method!.Name switch
+        {
+            "get_RecordSetting" => _record,
+            "get_SerialSetting" => _serial,
+            nameof(IParameter.GetReferableFilterExtensions) => "*.ddw",
+            _ => throw new NotSupportedException(method.Name),
+        };
     }
 
     // The CSV dialog's export runs OutputController, whose CsvManagerFactory names the indication
@@ -142,7 +191,7 @@ public sealed class RecordJobTests : IDisposable
     [Fact]
     public void CsvExportWritesHeaderAndOneLinePerFrameSplitAtTheConfiguredSize()
     {
-        var frames = ReadBack(FileType.SWRT, Record());
+        var frames = ReadBack(FileType.DD5, Record());
         var destination = Path.Combine(_dir, "record_1.csv");
 
         new RawDataCsvManager { OutputRangeFactory = new SplitOutputRangeFactory(2) }.Output(destination, frames.ToArray());

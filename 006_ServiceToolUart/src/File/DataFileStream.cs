@@ -17,10 +17,11 @@ namespace ServiceToolUart.File
         private const int ReadSize = 0x10000;
 
         /// <summary>
-        /// Frames read so far by GetRecordCount and GetRecord, and the file position where the
-        /// next pass resumes.
+        /// Frames read so far by GetRecordCount and GetRecord, the records they make (one per
+        /// cycle), and the file position where the next pass resumes.
         /// </summary>
-        private readonly List<FrameBuffer> _records = new();
+        private readonly List<FrameBuffer> _frames = new();
+        private List<FrameBuffer> _records = new();
         private long _recordsPosition = -1L;
 
         /// <summary>
@@ -99,7 +100,8 @@ namespace ServiceToolUart.File
         #region GetRecords
         /// <summary>
         /// レコードの件数を取得して返す
-        /// By default a record is one frame as Read(BufferPool) gives it.
+        /// By default a record is one cycle of the frames Read(BufferPool) gives, compacted as the
+        /// replay compacts them (BufferPool.Compaction).
         /// </summary>
         public virtual int GetRecordCount()
         {
@@ -108,7 +110,7 @@ namespace ServiceToolUart.File
         }
 
         /// <summary>
-        /// By default the frame at index as Read(BufferPool) gives it. An index past the last frame
+        /// By default the cycle at index, compacted into one frame. An index past the last record
         /// throws.
         /// </summary>
         public virtual FrameBuffer GetRecord(int index)
@@ -131,8 +133,9 @@ namespace ServiceToolUart.File
         }
 
         /// <summary>
-        /// Reads the frames appended since the last pass. A partial record at the end is read again
-        /// on the next pass, once it is complete.
+        /// Reads the frames appended since the last pass and compacts all of them again, so a cycle
+        /// split between passes stays whole. A partial record at the end is read again on the next
+        /// pass, once it is complete.
         /// </summary>
         private void ReadRecords()
         {
@@ -144,7 +147,11 @@ namespace ServiceToolUart.File
 
             var bufferPool = new BufferPool();
             this.Read(bufferPool);
-            _records.AddRange(bufferPool.Frame);
+            _frames.AddRange(bufferPool.Frame);
+            bufferPool.Frame.Clear();
+            bufferPool.Frame.AddRange(_frames);
+            bufferPool.Compaction();
+            _records = bufferPool.Frame;
 
             _recordsPosition = this.Position - this.TemporaryBuffer.Count;
             this.TemporaryBuffer.Clear();

@@ -238,7 +238,7 @@ namespace ServiceToolUart.Models
         /// <summary>
         /// Cache key includes the last write time, so an edited file is read again.
         /// </summary>
-        private bool GetRange(string path, ref DateTime startDate, ref DateTime finalDate)
+        public bool GetRange(string path, ref DateTime startDate, ref DateTime finalDate)
         {
             var file = new System.IO.FileInfo(path);
             var key = $"{path}_{file.LastWriteTime}";

@@ -11,7 +11,7 @@ namespace ServiceToolUart.ViewModels
         /// <summary>
         /// 結合処理
         /// The files are combined in the order of the target list, each with the time range the
-        /// list shows for it; the progress window starts the run.
+        /// model read for it (to the millisecond); the progress window starts the run.
         /// </summary>
         private void Execute()
         {
@@ -23,11 +23,11 @@ namespace ServiceToolUart.ViewModels
                 Format = Parameter.SerialSetting.Value.CommunicationFormat,
                 Destination = FilePath.Value
             };
-            process.Sources.AddRange(TargetFileList.Select(x => new CombineEntity
+            process.Sources.AddRange(TargetFileList.Select(x =>
             {
-                FilePath = x.FilePath,
-                StartDate = DateTime.Parse(x.StartDate),
-                FinalDate = DateTime.Parse(x.FinalDate)
+                DateTime startDate = DateTime.MinValue, finalDate = DateTime.MaxValue;
+                Model.GetRange(x.FilePath, ref startDate, ref finalDate);
+                return new CombineEntity { FilePath = x.FilePath, StartDate = startDate, FinalDate = finalDate };
             }));
 
             ProgressWindowViewModel progress = new ProgressWindowViewModel(process.BeginExecute);

@@ -115,7 +115,7 @@ public sealed class EditRecordDialogViewModel : Livet.ViewModel, IRecordDataDial
             {
                 var factory = new FileStreamFactory();
                 var header = new FileHeaderFactory();
-                // No Swrt2 conversion happens here. The file is read as the recognizer reports it.
+                // No SWRT conversion happens here. The file is read as the recognizer reports it.
                 var fileType = FileTypeRecognizer.Recognize(path);
                 var fileHeader = header.GetFileHeader(fileType, SystemType.Multi, Parameter.SerialSetting.Value.CommunicationFormat);
                 int recordCount;

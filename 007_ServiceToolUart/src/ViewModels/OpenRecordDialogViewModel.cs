@@ -113,7 +113,7 @@ public sealed class OpenRecordDialogViewModel : Livet.ViewModel, IRecordDataDial
         // This relies on FilePath being a key in the cache. A failed read leaves FilePath empty,
         // so pressing OK then throws KeyNotFoundException.
         Parameter.RecordSetting.Value.FileType = _historiesCache[FilePath.Value].FileType;
-        // For a converted Swrt2 file, the path handed on is the converted file's path, not the one
+        // For a converted SWRT file, the path handed on is the converted file's path, not the one
         // the user picked.
         Parameter.RecordSetting.Value.FileName = _historiesCache[FilePath.Value].FilePath;
         CanExecute = true;
@@ -137,11 +137,11 @@ public sealed class OpenRecordDialogViewModel : Livet.ViewModel, IRecordDataDial
                 var header = new FileHeaderFactory();
                 var fileType = FileTypeRecognizer.Recognize(path);
                 var filePath = path;
-                // A Swrt2 file is converted first and then treated as Swrt from here on. Header,
-                // stream and FileInfo all use the converted path.
-                if (fileType == FileType.SWRT2k)
+                // An SWRT file is converted to DD5 first and then treated as DD5 from here on.
+                // Header, stream and FileInfo all use the converted path.
+                if (fileType == FileType.SWRT)
                 {
-                    fileType = FileType.SWRT;
+                    fileType = FileType.DD5;
                     filePath = new SwrtFileConvertController(Parameter.RecordSetting.Value.FileVersion, Parameter.SerialSetting.Value.CommunicationFormat).Convert(filePath);
                 }
                 

@@ -10,7 +10,7 @@ using ServiceToolUart.Properties;
 namespace ServiceToolUart.ViewModels;
 
 /// <summary>
-/// Dialog model for choosing where to save a new recording. The type is always Swrt, and the
+/// Dialog model for choosing where to save a new recording. The type is always DD5, and the
 /// comment and sampling interval can be edited.
 /// </summary>
 public sealed class SaveRecordDialogViewModel : Livet.ViewModel, IRecordDataDialogViewModel
@@ -74,8 +74,8 @@ public sealed class SaveRecordDialogViewModel : Livet.ViewModel, IRecordDataDial
     {
         try
         {
-            // The file type is fixed to Swrt no matter which filter or extension was chosen.
-            Parameter.RecordSetting.Value.FileType = FileType.SWRT;
+            // The file type is fixed to DD5 no matter which filter or extension was chosen.
+            Parameter.RecordSetting.Value.FileType = FileType.DD5;
             Parameter.RecordSetting.Value.FileName = FilePath.Value;
             // The comment entered here is not passed to the record settings. Only the name, type
             // and interval are.

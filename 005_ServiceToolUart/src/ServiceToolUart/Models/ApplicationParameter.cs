@@ -25,7 +25,7 @@ public sealed class ApplicationParameter
     [XmlArrayItem(typeof(HistoryEntity))]
     public HistoryCollection Histories { get; } = [];
 
-    public RecordEntity RecordSetting { get; set; } = new(FileType.NoRecord, SystemType.TimeIntervalPointCycle, Cycle.Second_1);
+    public RecordEntity RecordSetting { get; set; } = new(FileType.NoRecord, SystemType.Multi, Cycle.Second_1);
     public SerialSettingEntity SerialSetting { get; set; } = new();
     public SystemUnitEntity SystemUnit { get; set; } = new();
 

@@ -47,7 +47,7 @@ public sealed class Parameter : IParameter
     public ReactiveProperty<int> SelectedIndoorOrder { get; set; } = new(-1);
     public ReactiveProperty<int> SelectedOutdoorOrder { get; set; } = new(-1);
     public ReactiveProperty<HistoryCollection> Histories { get; set; } = new(new HistoryCollection());
-    public ReactiveProperty<RecordEntity> RecordSetting { get; set; } = new(new RecordEntity(FileType.NoRecord, SystemType.TimeIntervalPointCycle, Cycle.Second_1));
+    public ReactiveProperty<RecordEntity> RecordSetting { get; set; } = new(new RecordEntity(FileType.NoRecord, SystemType.Multi, Cycle.Second_1));
     public ReactiveProperty<SerialSettingEntity> SerialSetting { get; set; } = new(new SerialSettingEntity());
     public ReactiveProperty<Permissions> Permission { get; set; } = new();
 
