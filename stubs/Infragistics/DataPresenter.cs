@@ -1,19 +1,32 @@
-// Stand-in for the Infragistics data presenter (data grid and data cards): plain WPF controls that
-// hold their data source and field layouts. Nothing is drawn.
+// Stand-in for the Infragistics data presenter (data grid and data cards), in plain WPF: the grid is
+// a DataGrid with one column per field of its field layouts, headed by the labels and shown by the
+// visibility of the field and its groups; the cards are a ListBox of cards, one per item, whose
+// selection is the active data item.
 using System.Collections;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Markup;
+using System.Windows.Media;
 
 namespace Infragistics.Windows.DataPresenter;
 
 /// <summary>A grid of the items of <see cref="DataSource"/>, one column per field.</summary>
-public class XamDataGrid : Control
+public class XamDataGrid : DataGrid
 {
     /// <summary>Identifies <see cref="DataSource"/>.</summary>
     public static readonly DependencyProperty DataSourceProperty =
         DependencyProperty.Register(nameof(DataSource), typeof(IEnumerable), typeof(XamDataGrid));
+
+    /// <summary>Shows <see cref="DataSource"/>, read-only, in the columns made from the fields.</summary>
+    public XamDataGrid()
+    {
+        AutoGenerateColumns = false;
+        IsReadOnly = true;
+        SetBinding(ItemsSourceProperty, new Binding(nameof(DataSource)) { Source = this });
+    }
 
     /// <summary>The items shown, one per row.</summary>
     public IEnumerable? DataSource
@@ -24,10 +37,47 @@ public class XamDataGrid : Control
 
     /// <summary>The layouts of the fields (columns).</summary>
     public ObservableCollection<FieldLayout> FieldLayouts { get; } = new();
+
+    /// <inheritdoc />
+    protected override void OnInitialized(EventArgs e)
+    {
+        base.OnInitialized(e);
+        foreach (var layout in FieldLayouts)
+        {
+            AddColumns(layout.FieldItems, []);
+        }
+    }
+
+    // One column per field, bound to the item's property of the field's name. Its header is the
+    // labels of its groups and its own, one a line; it is hidden when it or a group is.
+    private void AddColumns(IEnumerable<FieldItem> items, FieldItem[] groups)
+    {
+        foreach (var item in items)
+        {
+            if (item is FieldGroup group)
+            {
+                AddColumns(group.Children, [.. groups, group]);
+                continue;
+            }
+            var column = new DataGridTextColumn { Binding = new Binding(item.Name) };
+            FieldItem[] shown = [.. groups, item];
+            void Show(object? sender, PropertyChangedEventArgs? e)
+            {
+                column.Header = string.Join("\n", shown.Select(x => x.Label));
+                column.Visibility = shown.Max(x => x.Visibility);
+            }
+            foreach (var x in shown)
+            {
+                x.PropertyChanged += Show;
+            }
+            Show(null, null);
+            Columns.Add(column);
+        }
+    }
 }
 
-/// <summary>The items of <see cref="DataSource"/>, one card each.</summary>
-public class XamDataCards : Control
+/// <summary>The items of <see cref="DataSource"/>, one card each, in a row.</summary>
+public class XamDataCards : ListBox
 {
     /// <summary>Identifies <see cref="DataSource"/>.</summary>
     public static readonly DependencyProperty DataSourceProperty =
@@ -37,6 +87,19 @@ public class XamDataCards : Control
     public static readonly DependencyProperty ActiveDataItemProperty =
         DependencyProperty.Register(nameof(ActiveDataItem), typeof(object), typeof(XamDataCards),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+    /// <summary>
+    /// Shows <see cref="DataSource"/> as cards that wrap, with no scroller of its own (the view
+    /// places it in one) and as wide as its cards; the selected card is <see cref="ActiveDataItem"/>.
+    /// </summary>
+    public XamDataCards()
+    {
+        Template = new ControlTemplate(typeof(ListBox)) { VisualTree = new FrameworkElementFactory(typeof(ItemsPresenter)) };
+        ItemsPanel = new ItemsPanelTemplate(new FrameworkElementFactory(typeof(WrapPanel)));
+        HorizontalAlignment = HorizontalAlignment.Left;
+        SetBinding(ItemsSourceProperty, new Binding(nameof(DataSource)) { Source = this });
+        SetBinding(SelectedItemProperty, new Binding(nameof(ActiveDataItem)) { Source = this, Mode = BindingMode.TwoWay });
+    }
 
     /// <summary>The items shown, one per card.</summary>
     public IEnumerable? DataSource
@@ -50,6 +113,24 @@ public class XamDataCards : Control
     {
         get => GetValue(ActiveDataItemProperty);
         set => SetValue(ActiveDataItemProperty, value);
+    }
+
+    /// <inheritdoc />
+    protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
+    {
+        base.PrepareContainerForItemOverride(element, item);
+        // The card: "name: value" for each public property of the item that holds a plain value.
+        var card = new StackPanel { Margin = new Thickness(4) };
+        foreach (var property in item.GetType().GetProperties())
+        {
+            if (property.PropertyType.IsValueType || property.PropertyType == typeof(string))
+            {
+                var text = new TextBlock();
+                text.SetBinding(TextBlock.TextProperty, new Binding(property.Name) { Source = item, StringFormat = property.Name + ": {0}" });
+                card.Children.Add(text);
+            }
+        }
+        ((ListBoxItem)element).Content = new Border { BorderBrush = Brushes.Gray, BorderThickness = new Thickness(1), Child = card };
     }
 }
 
@@ -83,9 +164,10 @@ public class FieldLayout
 }
 
 /// <summary>A field or a group of fields.</summary>
-public abstract class FieldItem
+public abstract class FieldItem : INotifyPropertyChanged
 {
     private object? _label;
+    private Visibility _visibility;
 
     /// <summary>The name of the item.</summary>
     public string? Name { get; set; }
@@ -94,11 +176,26 @@ public abstract class FieldItem
     public object? Label
     {
         get => _label ?? Name;
-        set => _label = value;
+        set
+        {
+            _label = value;
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Label)));
+        }
     }
 
     /// <summary>Whether the item (with its fields) is shown.</summary>
-    public Visibility Visibility { get; set; }
+    public Visibility Visibility
+    {
+        get => _visibility;
+        set
+        {
+            _visibility = value;
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Visibility)));
+        }
+    }
+
+    /// <summary>Raised when <see cref="Label"/> or <see cref="Visibility"/> changes.</summary>
+    public event PropertyChangedEventHandler? PropertyChanged;
 }
 
 /// <summary>A column: the property <see cref="FieldItem.Name"/> of each item.</summary>
