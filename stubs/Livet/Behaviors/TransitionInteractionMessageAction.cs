@@ -57,8 +57,9 @@ public class TransitionInteractionMessageAction : InteractionMessageAction<Frame
             : null;
         if (window is not null)
         {
-            // Already open: a view model that comes with the message replaces the old one, and
-            // an owned window gets this trigger's window as owner again.
+            // Already open: a view model that comes with the message replaces the old one, an
+            // owned window gets this trigger's window as owner again, and a minimised one is
+            // restored before it is brought forward.
             if (transition.TransitionViewModel is { } current)
             {
                 window.DataContext = current;
@@ -66,6 +67,10 @@ public class TransitionInteractionMessageAction : InteractionMessageAction<Frame
             if (IsOwned)
             {
                 window.Owner = Window.GetWindow(AssociatedObject);
+            }
+            if (window.WindowState == WindowState.Minimized)
+            {
+                window.WindowState = WindowState.Normal;
             }
             window.Activate();
             return;
