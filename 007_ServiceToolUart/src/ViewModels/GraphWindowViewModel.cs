@@ -602,8 +602,8 @@ public sealed class GraphWindowViewModel: ViewModel
             }
         });
 
-        // The array is assigned again so that bindings on RangeControls are notified.
-        this.RangeControls.Value = controls;
+        // The entries changed in place, so bindings on RangeControls are notified of the same array.
+        this.RangeControls.ForceNotify();
     }
     
     /// <summary>
