@@ -336,6 +336,10 @@ namespace ServiceToolUart.ViewModels
             {
 
             }
+            catch (System.Threading.ThreadInterruptedException)
+            {
+
+            }
             catch (System.Exception e)
             {
                 this.RaiseExceptionMessage(e);
