@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO.Ports;
+using System.Text;
 using System.Xml.Linq;
 using ServiceToolUart.Controller;
 using ServiceToolUart.Entity;
@@ -102,21 +103,29 @@ public class TestOperationDataTests
         Assert.Empty(queue);
     }
 
-    // The window reads each unit's state through the analyzer, by the shipped TestOperation items.
+    // The window reads each unit's state through the analyzer, by the shipped TestOperation items:
+    // the value items give the state, the display items the row's address and texts.
     [Fact]
     public void UnitStateIsReadAsTheTestOperationItemsDefine()
     {
         var status = new UnitStatusEntity();
+        status.SetIndoorValue(0, "Connect", 1);
         status.SetIndoorValue(0, "RunningMode", "AutoHeat");
         status.SetIndoorValue(0, "Drive", 1);
         var commands = new CommandManager();
         commands.Load();
-        var analyzer = new EnhancedProtocolAnalyzer(commands, new DefaultsEntity(), new SystemUnitEntity(), status, null) { DrawingBuffer = new DrawingBuffer(FileType.DD5, CommunicationFormat.Serial) };
+        var keyValues = new KeyValueManager();
+        keyValues.Load(Path.Combine(AppContext.BaseDirectory, "Data/Multi/Translate.xml"));
+        var analyzer = new EnhancedProtocolAnalyzer(commands, new DefaultsEntity(), new SystemUnitEntity(), status, null) { DrawingBuffer = new DrawingBuffer(FileType.DD5, CommunicationFormat.Serial), KeyValueManager = keyValues };
         var items = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Data/Multi/Indication.xml")).Descendants("IndicationItem")
             .Where(i => (string?)i.Element("Group") == "TestOperation").ToDictionary(i => (string)i.Element("Name")!);
         object Value(string name) => analyzer.Analyze((string)items[name].Element("Address")!, (string)items[name].Element("Type")!, items[name].Descendants("string").Select(e => e.Value).ToList())[0];
 
         Assert.Equal(CommissioningMode.Heat, (CommissioningMode)Convert.ToInt32(Value("mode")));
         Assert.Equal(Drive.On, (Drive)Convert.ToInt32(Value("drive")));
+        string Text(string name) => string.Format(null, CompositeFormat.Parse((string)items[name].Element("Format")!), Value(name));
+        Assert.Equal("1", Text("address"));
+        Assert.Equal("AutoHeat", Text("upper"));
+        Assert.Equal("ON", Text("lower"));
     }
 }
