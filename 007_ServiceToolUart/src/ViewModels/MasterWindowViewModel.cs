@@ -1125,6 +1125,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
     /// </summary>
     private void ChangeLanguageMenuVisible()
     {
+        MenuLanguageVisible.Value = Preference.IsJapan || Parameter.Permission.Value.HasFlag(Permissions.Developer);
     }
 
     /// <summary>
