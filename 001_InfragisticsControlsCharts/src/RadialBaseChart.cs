@@ -1253,6 +1253,7 @@ namespace Infragistics.Controls.Charts
                 valueAxis.Title = this.ValueAxisTitle;
             }
 
+            valueAxis.Label = this.ValueAxisLabel;
             valueAxis.LabelFormat = this.ValueAxisLabelFormat;
             valueAxis.LabelFormatSpecifiers = this.ValueAxisLabelFormatSpecifiers;
 
@@ -4110,6 +4111,14 @@ namespace Infragistics.Controls.Charts
 			this.ApplyTitleSetting(AngleAxis, (settings) =>
 			{
 				settings.Opacity = this.AngleAxisTitleOpacity;
+			});
+
+			this.ApplyTitleSetting(AngleAxis, (settings) =>
+			{
+				if (this.AngleAxisTitleFontSize > 0)
+				{
+					settings.FontSize = this.AngleAxisTitleFontSize;
+				}
 			});
 
 			this.ApplyTitleSetting(AngleAxis, (settings) =>
