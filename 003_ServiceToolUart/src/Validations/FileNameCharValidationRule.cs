@@ -13,8 +13,8 @@ namespace ServiceToolUart.Validations
 			if (value is BindingExpression expression)
 			{
 				// With a binding-group style check the value arrives as a binding expression, so
-				// its resolved source is turned into text and validated instead.
-				value = System.Convert.ToString(expression.ResolvedSource);
+				// the bound property's value on its resolved source is turned into text and validated instead.
+				value = System.Convert.ToString(expression.ResolvedSource?.GetType().GetProperty(expression.ResolvedSourcePropertyName ?? string.Empty)?.GetValue(expression.ResolvedSource));
 			}
 
 			// 文字列だけを検証し、それ以外は許可します。
