@@ -67,9 +67,9 @@ namespace ServiceToolUart.Common {
         }
 
         public static void TraceAggregateException(AggregateException ex) {
-            // InnerException is the first of the inner exceptions, so when it is set only that one
-            // is logged and the others are skipped.
-            if(ex.InnerException != null) {
+            // InnerException is the first of the inner exceptions, so when it is the only one it
+            // is logged directly.
+            if(ex.InnerException != null && ex.InnerExceptions.Count == 1) {
                 Write(ex.InnerException);
                 return;
             }
