@@ -376,7 +376,7 @@ public static partial class StringExtensions
         }
 
         // A trailing value of zero is returned unchanged, so "a0" and "a00" never go below zero.
-        if (int.Parse(number) <= 0)
+        if (number.Trim('0').Length == 0)
         {
             return value.Substring(0, value.Length - number.Length) + number;
         }
@@ -493,20 +493,20 @@ public static partial class StringExtensions
     public static string ToGlobalize(this string value, string format = "")
     {
         string result = value;
-        float backfloat;
+        double backdouble;
         // Input is parsed with the current culture and written with the invariant culture: where
         // the decimal separator is a comma, "1,5" becomes "1.5". Text that parses as none of the
         // three types is returned as it is.
-        if (float.TryParse(value, out backfloat))
+        if (double.TryParse(value, out backdouble))
         {
-            result = value.ToGlobalize(typeof(float), format);
+            result = value.ToGlobalize(typeof(double), format);
         }
         else
         {
-            double backdouble;
-            if (double.TryParse(value, out backdouble))
+            float backfloat;
+            if (float.TryParse(value, out backfloat))
             {
-                result = value.ToGlobalize(typeof(double), format);
+                result = value.ToGlobalize(typeof(float), format);
             }
             else
             {
