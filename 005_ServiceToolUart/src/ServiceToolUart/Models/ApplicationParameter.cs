@@ -59,6 +59,8 @@ public sealed class ApplicationParameter
         RecordSetting = parameter.RecordSetting.Value;
         SerialSetting = parameter.SerialSetting.Value;
         SystemUnit = parameter.SystemUnit;
+        Histories.Clear();
+        Histories.AddRange(parameter.Histories.Value ?? []);
     }
 
     /// <summary>
@@ -76,6 +78,14 @@ public sealed class ApplicationParameter
         RecordSetting = parameter.RecordSetting;
         SerialSetting = parameter.SerialSetting;
         SystemUnit = parameter.SystemUnit;
+        if (!ReferenceEquals(Histories, parameter.Histories))
+        {
+            Histories.Clear();
+            foreach (var history in parameter.Histories)
+            {
+                Histories.Add(history);
+            }
+        }
     }
 
     /// <summary>
@@ -90,6 +100,7 @@ public sealed class ApplicationParameter
         parameter.RecordSetting.Value = RecordSetting;
         parameter.SerialSetting.Value = SerialSetting;
         parameter.SystemUnit = SystemUnit;
+        parameter.Histories.Value = Histories;
     }
 
     /// <summary>
