@@ -89,7 +89,14 @@ public sealed class Parameter : IParameter
     /// </summary>
     public void Clear()
     {
-        Analyzer = null;
+        var analyzer = Analyzer;
+        if (analyzer != null)
+        {
+            lock (analyzer)
+            {
+                Analyzer = null;
+            }
+        }
         Indications?.Clear();
         OutdoorIndications = [];
         IndoorIndications = [];
@@ -134,7 +141,7 @@ public sealed class Parameter : IParameter
     public void SetAnalyze()
     {
         // Analyzer is both the lock object and the state being changed; it must be non-null here,
-        // and SetStatusValue reads it without this lock when run from SetStatusValueAsync.
+        // and SetStatusValueAsync takes this same lock before SetStatusValue reads it.
         lock (Analyzer)
         {
             // In history mode the same frame is not reapplied; in record mode the work repeats
@@ -240,7 +247,21 @@ public sealed class Parameter : IParameter
                 return;
             }
 
-            SetStatusValue();
+            var analyzer = Analyzer;
+            if (analyzer == null)
+            {
+                return;
+            }
+
+            lock (analyzer)
+            {
+                if (Analyzer != analyzer)
+                {
+                    return;
+                }
+
+                SetStatusValue();
+            }
         });
     }
 
