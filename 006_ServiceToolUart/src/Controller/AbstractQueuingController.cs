@@ -37,6 +37,9 @@ namespace ServiceToolUart.Controller
         /// </summary>
         public virtual void Start()
         {
+            _isStoped = true;
+            _thread?.Join(-1);
+
             if (IsOpen)
             {
                 Close();
@@ -149,7 +152,18 @@ namespace ServiceToolUart.Controller
                 sendData = Dequeue();
                 if (sendData != null)
                 {
-                    base.Write(sendData, 0, sendData.Length);
+                    try
+                    {
+                        base.Write(sendData, 0, sendData.Length);
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        isReActive = true;
+                    }
+                    catch (IOException)
+                    {
+                        isReActive = true;
+                    }
                 }
             }
         }
@@ -160,6 +174,9 @@ namespace ServiceToolUart.Controller
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
+            _isStoped = true;
+            _thread?.Join(-1);
+
             base.Dispose(disposing);
 
             // Same return as in Stop; the null check keeps a Stop followed by Dispose from
