@@ -180,6 +180,7 @@ public class CompressController : AbstractController , IDisposable
             zipFile.CommitUpdate();
         }
 
+        zipFile.Close();
         OpenNewFile();
     }
 
