@@ -64,6 +64,7 @@ namespace ServiceToolUart.Controller
                 }
                 if (message.Exception == null && message.Result.IsSuccessStatusCode)
                 {
+                    var canceled = false;
                     OnProgressChange(0);
                     OnProcessStateChange(ProcessState.Running, $"downloading 0 / {message.Result.Content.Headers.ContentLength} bytes (0%)");
                     using (var resStream = await message.Result.Content.ReadAsStreamAsync())
@@ -83,6 +84,7 @@ namespace ServiceToolUart.Controller
                                                 if (cancellationTokenSource.Token.IsCancellationRequested)
                                                 {
                                                     OnProcessStateChange(ProcessState.Cancel);
+                                                    canceled = true;
                                                     break;
                                                 }
 
@@ -97,6 +99,11 @@ namespace ServiceToolUart.Controller
                                 }
                             }
                         }
+                    }
+                    if (canceled)
+                    {
+                        System.IO.File.Delete(AppUtils.GetAppUpdateSetupPath());
+                        return;
                     }
                     OnProcessStateChange(ProcessState.Completed);
                 }
