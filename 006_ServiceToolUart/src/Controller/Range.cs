@@ -92,10 +92,13 @@ namespace ServiceToolUart.Controller
         /// <returns>アドレス指定値</returns>
         public static Range Parse(string address, int limit)
         {
-            // The cache key is the address string alone, so the limit is not part of it: once an
-            // address with "*" is cached, later calls get the FinalByte from the first limit used.
+            // The cache key is the address string, with the limit appended when the address
+            // contains "*", so each limit gets its own FinalByte.
             // A null address throws from the dictionary lookup.
-            if (_addressCache.TryGetValue(address, out var value))
+            string cacheKey = address?.Contains('*', StringComparison.Ordinal) == true
+                ? address + "|" + limit.ToString(CultureInfo.InvariantCulture)
+                : address;
+            if (_addressCache.TryGetValue(cacheKey, out var value))
             {
                 return value;
             }
@@ -157,7 +160,7 @@ namespace ServiceToolUart.Controller
             // Without ':' there is no bit part, and both bits stay -1.
             if (!address.Contains(':', StringComparison.Ordinal))
             {
-                return _addressCache.AddOrUpdate(address,
+                return _addressCache.AddOrUpdate(cacheKey,
                         key => new Range(startByte, finalByte),
                         (key, range) => new Range(startByte, finalByte));
             }
@@ -204,7 +207,7 @@ namespace ServiceToolUart.Controller
             }
 
             // AddOrUpdate overwrites any value another thread stored for the same key meanwhile.
-            return _addressCache.AddOrUpdate(address,
+            return _addressCache.AddOrUpdate(cacheKey,
                     key => new Range(startByte, startBit, finalByte, finalBit),
                     (key, range) => new Range(startByte, startBit, finalByte, finalBit));
         }
