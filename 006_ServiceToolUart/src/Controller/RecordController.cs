@@ -410,7 +410,8 @@ namespace ServiceToolUart.Controller
                     // Other exceptions are logged and then Stop is requested. The loop itself ends
                     // only when _isStopped is set.
                     this.TraceWrite(ex);
-                    this.Stop();
+                    this._isStopped = true;
+                    Task.Run(this.Stop);
                 }
             }
         }
@@ -503,10 +504,11 @@ namespace ServiceToolUart.Controller
             }
             else if (enable.Hour != 0 || enable.Minute != 0)
             {
+                DateTime threshold = DateTime.Today + enable.TimeOfDay;
                 // 今の時刻が記録時間を過ぎているか判定
-                return DateTime.Now.Hour >= enable.Hour && DateTime.Now.Minute > enable.Minute
+                return DateTime.Now > threshold
                     // 前回ファイル作成時刻が記録時間以前か判定
-                    && this._lastUpdateTime.Hour <= enable.Hour && this._lastUpdateTime.Minute <= enable.Minute;
+                    && this._lastUpdateTime <= threshold;
             }
             else
             {
