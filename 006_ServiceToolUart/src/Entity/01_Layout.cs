@@ -73,10 +73,10 @@ public sealed class LayoutEntity : IComparable, IComparable<LayoutEntity>, IEqua
 
     public static bool operator ==(LayoutEntity x, LayoutEntity y)
     {
-        if (x != null)
+        if (x is not null)
             return x.Equals(y);
 
-        return y == null;
+        return y is null;
     }
 
     public static bool operator !=(LayoutEntity x, LayoutEntity y)
