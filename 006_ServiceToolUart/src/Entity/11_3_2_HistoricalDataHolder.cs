@@ -163,7 +163,7 @@ namespace ServiceToolUart.Entity
 
         public override bool Equals(object? obj) => obj is MarkEntity entity && this.Equals(entity);
 
-        public bool Equals(MarkEntity? other) => other != null
+        public bool Equals(MarkEntity? other) => other is object
             && this.No.Equals(other.No) //No
             && this.ReceivedTime.Equals(other.ReceivedTime); //受信日時
 
@@ -174,10 +174,10 @@ namespace ServiceToolUart.Entity
 
         public static bool operator ==(MarkEntity x, MarkEntity y)
         {
-            if (x != null)
+            if (x is object)
                 return x.Equals(y);
 
-            return y == null;
+            return y is null;
         }
 
         public static bool operator !=(MarkEntity x, MarkEntity y)
