@@ -81,7 +81,7 @@ public sealed class AnimationEntity(string identifier) : IEquatable<AnimationEnt
 
                         ImageEntity[][] currentImages = [.. targetMotion.Images.Select(image =>
                         {
-                            image.InflateSetting = inflateMotion.Images.FirstOrDefault(x => image.Key.IsKeyword(x.Key)).GertImageInflate();
+                            image.InflateSetting = inflateMotion.Images.FirstOrDefault(x => image.Key.IsKeyword(x.Key))?.GertImageInflate() ?? image.InflateSetting;
                             return image.GetInflatedItems().ToArray();
                         })];
 
@@ -90,7 +90,7 @@ public sealed class AnimationEntity(string identifier) : IEquatable<AnimationEnt
                         if (currentImages.Length != 0 && currentImages[0].Length > 1)
                         {
                             targetMotion.Images.Clear();
-                            currentImages.Iterate(image => targetMotion.Images.Add(image[i - 1]));
+                            currentImages.Iterate(image => targetMotion.Images.Add(image[Math.Min(i - 1, image.Length - 1)]));
                         }
                     }
                     if (inflateMotion.Designs.Any())
@@ -99,14 +99,14 @@ public sealed class AnimationEntity(string identifier) : IEquatable<AnimationEnt
 
                         DesignEntity[][] currentDesigns = [.. targetMotion.Designs.Select(design =>
                         {
-                            design.InflateSetting = inflateMotion.Designs.FirstOrDefault(x => design.Key.IsKeyword(x.Key)).GertDesignInflate();
+                            design.InflateSetting = inflateMotion.Designs.FirstOrDefault(x => design.Key.IsKeyword(x.Key))?.GertDesignInflate() ?? design.InflateSetting;
                             return design.GetInflatedItems().ToArray();
                         })];
 
                         if (currentDesigns.Length != 0 && currentDesigns[0].Length > 1)
                         {
                             targetMotion.Designs.Clear();
-                            currentDesigns.Iterate(design => targetMotion.Designs.Add(design[i - 1]));
+                            currentDesigns.Iterate(design => targetMotion.Designs.Add(design[Math.Min(i - 1, design.Length - 1)]));
                         }
                     }
                 });
