@@ -61,7 +61,7 @@ public sealed class AnimationInflate : ICloneable, IEquatable<AnimationInflate>
     {
         return other is not null && Count.Equals(other.Count) &&
                string.Equals(IdentifierStep, other.IdentifierStep) &&
-               Items.Equals(other.Items);
+               Items.SequenceEqual(other.Items);
     }
 
     public override int GetHashCode()
