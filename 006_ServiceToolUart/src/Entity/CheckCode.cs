@@ -98,9 +98,15 @@ public class CheckCodeEntity : ICloneable, IComparable<CheckCodeEntity>, IEquata
     {
         if (other is null) return false;
 
-        // Two entries count as equal when their combined hash codes match. Every field added to
-        // GetHashCode therefore also changes equality.
-        return GetHashCode().Equals(other.GetHashCode());
+        // Two entries count as equal when every field matches. Every field added to
+        // GetHashCode should also be compared here.
+        return Code == other.Code &&
+            Name == other.Name &&
+            DetectedDevice == other.DetectedDevice &&
+            DeterminingMethod == other.DeterminingMethod &&
+            CheckContents == other.CheckContents &&
+            Equals(Ipdu, other.Ipdu) &&
+            Title == other.Title;
     }
     
     public override int GetHashCode()
