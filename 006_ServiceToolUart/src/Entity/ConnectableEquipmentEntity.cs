@@ -255,6 +255,8 @@ namespace ServiceToolUart.Entity
             var o = new ConnectableEquipmentEntity
             {
                 No = No,
+                FileVersion = FileVersion,
+                AllowSystemRenewalCheck = AllowSystemRenewalCheck,
                 Type = Type,
                 Name = Name,
                 Attribute = Attribute,
