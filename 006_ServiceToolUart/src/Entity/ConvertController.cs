@@ -279,9 +279,10 @@ public class ConvertController : AbstractController
                     break;
                 case 0x08:
                     int offset = 620 + 125 * (value - 0x08);
-                    for (int i = 0; i <= 123; i++)
+                    for (int i = 0; i <= 123 && i + offset < buffer.Length; i++)
                         buffer[i + offset] = item.Value[i + command2Index + 1];
-                    buffer[124 + offset] = 0xff;
+                    if (124 + offset < buffer.Length)
+                        buffer[124 + offset] = 0xff;
                     break;
             }
         }
