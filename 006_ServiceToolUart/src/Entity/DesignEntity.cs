@@ -164,9 +164,21 @@ public sealed class DesignEntity : ICloneable, IComparable, IComparable<DesignEn
 		if (other is null)
 			return false;
 
-		// Equality is decided by comparing the combined hashes in GetHashCode, not by comparing
-		// fields one by one.
-		return this.GetHashCode().Equals(other.GetHashCode());
+		// Equality compares the same fields that GetHashCode combines, one by one.
+		return
+			this.Type == other.Type &&
+			string.Equals(this.Key, other.Key) &&
+			string.Equals(this.Group, other.Group) &&
+			this.Rectangle.Equals(other.Rectangle) &&
+			this.Visible.Equals(other.Visible) &&
+			string.Equals(this.Text, other.Text) &&
+			this.TextAlign == other.TextAlign &&
+			this.FontSize.Equals(other.FontSize) &&
+			string.Equals(this.ForeColor, other.ForeColor) &&
+			string.Equals(this.BackColor, other.BackColor) &&
+			string.Equals(this.LineColor, other.LineColor) &&
+			this.LineSize.Equals(other.LineSize) &&
+			this.LineStyle == other.LineStyle;
 	}
 
 	public override int GetHashCode()
@@ -304,6 +316,7 @@ public sealed class DesignEntity : ICloneable, IComparable, IComparable<DesignEn
 			LineStyle = this.LineStyle,
 			LineSize = this.LineSize,
 			LineColor = this.LineColor,
+			InflateSetting = this.InflateSetting?.Clone(),
 		};
 	}
 	object ICloneable.Clone()
