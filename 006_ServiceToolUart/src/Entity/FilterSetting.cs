@@ -145,7 +145,7 @@ public sealed class FilterSetting : ICloneable, IComparable, IComparable<FilterS
             ^ Order.GetHashCode()
             ^ ReplaceName.GetHashCode()
             ^ UseKeyRegex.GetHashCode()
-            ^ IdentificationNos.GetHashCode();
+            ^ IdentificationNos.Aggregate(17, (h, n) => unchecked(h * 31 + n));
     }
     #endregion
 
