@@ -177,12 +177,7 @@ public class GenericMultiMap<T, U> : IDictionary<T, List<U>>
         if (!ContainsKey(key))
             return false;
 
-        foreach (var pair in _map)
-        {
-            if (pair.Value.Contains(item))
-                return true;
-        }
-        return false;
+        return _map[key].Contains(item);
     }
     #endregion
 }
