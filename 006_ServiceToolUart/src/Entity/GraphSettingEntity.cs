@@ -116,7 +116,7 @@ public sealed class GraphSettingEntity : ICloneable, IComparable, IComparable<Gr
 
     public static bool operator ==(GraphSettingEntity? x, GraphSettingEntity? y)
     {
-        if (x != null)
+        if ((object?)x != null)
             return x.Equals(y);
         else //xがnullなら、yもnullのときだけ、trueを返す
             return ((object?)y == null);
