@@ -127,7 +127,7 @@ public sealed class GraphSettingItem : ICloneable, IComparable, IComparable<Grap
 
     public static bool operator ==(GraphSettingItem? x, GraphSettingItem? y)
     {
-        if (x != null)
+        if ((object?)x != null)
             return x.Equals(y);
         else //xがnullなら、yもnullのときだけ、trueを返す
             return ((object?)y == null);
