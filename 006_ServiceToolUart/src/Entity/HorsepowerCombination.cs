@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace ServiceToolUart.Entity;
 
 /// <summary>
@@ -18,7 +20,7 @@ public class HorsepowerCombination : List<double>, IEquatable<HorsepowerCombinat
         if (other == null)
             return false;
 
-        return GetHashCode().Equals(other.GetHashCode());
+        return Count == other.Count && this.OrderBy(x => x).SequenceEqual(other.OrderBy(x => x));
     }
 
     /// <summary>
