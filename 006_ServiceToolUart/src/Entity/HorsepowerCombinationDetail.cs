@@ -18,12 +18,21 @@ public class HorsepowerCombinationDetail : List<HorsepowerCombinationDetailItem>
         if (other == null)
             return false;
 
-        return GetHashCode().Equals(other.GetHashCode());
+        if (Count != other.Count)
+            return false;
+
+        var remaining = new List<HorsepowerCombinationDetailItem>(other);
+        foreach (var item in this)
+        {
+            if (!remaining.Remove(item))
+                return false;
+        }
+        return true;
     }
 
     /// <summary>
-    /// XOR of the item hashes, so item order has no effect on the result, and Equals depends on
-    /// this value.
+    /// XOR of the item hashes, so item order has no effect on the result, matching Equals, which
+    /// ignores item order.
     /// </summary>
     public override int GetHashCode()
     {
