@@ -281,7 +281,7 @@ public sealed class ImageEntity : ICloneable, IComparable, IComparable<ImageEnti
 
 	private object CloneableClone()
 	{
-		// InflateSetting is not copied, so the clone starts with a new setting whose Count is 0.
+		// InflateSetting is copied as well, so the clone keeps the same repeat setting.
 		return new ImageEntity
 		{
 			Type = this.Type,
@@ -289,7 +289,8 @@ public sealed class ImageEntity : ICloneable, IComparable, IComparable<ImageEnti
 			Order = this.Order,
 			Path = this.Path,
 			Bounds = this.Bounds.Clone(),
-			Visible = this.Visible
+			Visible = this.Visible,
+			InflateSetting = this.InflateSetting?.Clone()
 		};
 	}
 	object ICloneable.Clone()
