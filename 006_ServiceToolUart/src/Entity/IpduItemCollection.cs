@@ -5,7 +5,7 @@ using System.Diagnostics;
 namespace ServiceToolUart.Entity;
 
 /// <summary>
-/// List of items whose equality ignores order, because it is based on an XOR of item hashes.
+/// List of items whose equality ignores order, because it compares the items as an unordered set with duplicates.
 /// </summary>
 [DebuggerDisplay("<Count={Count}>")]
 public class IpduItemCollection : List<IpduItem>, ICloneable, IEquatable<IpduItemCollection>
@@ -22,9 +22,19 @@ public class IpduItemCollection : List<IpduItem>, ICloneable, IEquatable<IpduIte
 		if (other is null)
 			return false;
 
-		// Two collections count as equal when their combined hashes match. The same items in any
-		// order give the same result.
-		return this.GetHashCode().Equals(other.GetHashCode());
+		// Two collections count as equal when they hold the same items the same number of times.
+		// The same items in any order give the same result.
+		if (this.Count != other.Count)
+			return false;
+
+		List<IpduItem> remaining = new List<IpduItem>(other);
+		foreach (IpduItem ipduItem in this)
+		{
+			if (!remaining.Remove(ipduItem))
+				return false;
+		}
+
+		return remaining.Count == 0;
 	}
 
 	public override int GetHashCode()
