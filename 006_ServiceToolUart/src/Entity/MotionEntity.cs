@@ -77,10 +77,9 @@ namespace ServiceToolUart.Entity
     public override int GetHashCode() => Motion.GetHashCode() ^ Key.GetHashCode() ^ Value.GetHashCode() ^ Images.GetHashCode() ^ Designs.GetHashCode();
 
     /// <summary>
-    /// x != null here calls this operator again with y null, which returns via the y == null
-    /// branch.
+    /// Null checks here use pattern matching, so they do not call these operators again.
     /// </summary>
-    public static bool operator ==(MotionEntity x, MotionEntity y) => x != null ? x.Equals(y) : y == null;
+    public static bool operator ==(MotionEntity x, MotionEntity y) => x is not null ? x.Equals(y) : y is null;
 
     public static bool operator !=(MotionEntity x, MotionEntity y) => !(x == y);
 
