@@ -66,13 +66,13 @@ namespace ServiceToolUart.Entity
     }
 
     /// <summary>
-    /// Images and Designs are assigned, so the copy shares the same lists with the source; KeyStep
-    /// is not copied.
+    /// Images and Designs are assigned, so the copy shares the same lists with the source.
     /// </summary>
     public MotionInflate Clone() => new()
     {
       Motion = Motion,
       Key = Key,
+      KeyStep = KeyStep,
       Images = Images,
       Designs = Designs,
     };
