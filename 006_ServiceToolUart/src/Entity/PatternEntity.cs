@@ -100,8 +100,8 @@ namespace ServiceToolUart.Entity
           && Target.Equals(other.Target)
           && Key.Equals(other.Key)
           && Value.Equals(other.Value)
-          && Items.Equals(other.Items)
-          && ElseItems.Equals(other.ElseItems);
+          && Items.SequenceEqual(other.Items)
+          && ElseItems.SequenceEqual(other.ElseItems);
     }
 
     public override int GetHashCode()
@@ -110,13 +110,13 @@ namespace ServiceToolUart.Entity
         ^ Target.GetHashCode()
         ^ Key.GetHashCode()
         ^ Value.GetHashCode()
-        ^ Items.GetHashCode()
-        ^ ElseItems.GetHashCode();
+        ^ Items.Count.GetHashCode()
+        ^ ElseItems.Count.GetHashCode();
     }
 
     public static bool operator ==(PatternEntity x, PatternEntity y)
     {
-      return x != null ? x.Equals(y) : y == null;
+      return x is not null ? x.Equals(y) : y is null;
     }
 
     public static bool operator !=(PatternEntity x, PatternEntity y)
