@@ -60,7 +60,7 @@ namespace ServiceToolUart.Entity
 
     public static bool operator ==(PipeEntity x, PipeEntity y)
     {
-      return x != null ? x.Equals(y) : y == null;
+      return x is not null ? x.Equals(y) : y is null;
     }
 
     public static bool operator !=(PipeEntity x, PipeEntity y)
