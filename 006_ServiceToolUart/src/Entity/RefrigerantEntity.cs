@@ -117,7 +117,7 @@ namespace ServiceToolUart.Entity
 
     public static bool operator ==(RefrigerantEntity x, RefrigerantEntity y)
     {
-      return x != null ? x.Equals(y) : y == null;
+      return x is not null ? x.Equals(y) : y is null;
     }
 
     public static bool operator !=(RefrigerantEntity x, RefrigerantEntity y)
