@@ -67,10 +67,10 @@ namespace ServiceToolUart.Entity
 
         public static bool operator ==(SeriesAppearanceEntity x, SeriesAppearanceEntity y)
         {
-            if (x != null)
+            if (x is not null)
                 return x.Equals(y);
 
-            return y == null;
+            return y is null;
         }
 
         public static bool operator !=(SeriesAppearanceEntity x, SeriesAppearanceEntity y)
