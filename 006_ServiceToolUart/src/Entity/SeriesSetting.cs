@@ -62,7 +62,7 @@ namespace ServiceToolUart.Entity
 
     public override int GetHashCode() => Order.GetHashCode() ^ Name.GetHashCode() ^ Section.GetHashCode();
 
-    public static bool operator ==(SeriesSetting x, SeriesSetting y) => x != null ? x.Equals(y) : y == null;
+    public static bool operator ==(SeriesSetting x, SeriesSetting y) => !ReferenceEquals(x, null) ? x.Equals(y) : ReferenceEquals(y, null);
 
     public static bool operator !=(SeriesSetting x, SeriesSetting y) => !(x == y);
 
