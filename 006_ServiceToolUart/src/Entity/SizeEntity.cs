@@ -55,7 +55,7 @@ namespace ServiceToolUart.Entity
 
     public static bool operator ==(SizeEntity x, SizeEntity y)
     {
-      return x != null ? x.Equals(y) : y == null;
+      return x is not null ? x.Equals(y) : y is null;
     }
 
     public static bool operator !=(SizeEntity x, SizeEntity y)
