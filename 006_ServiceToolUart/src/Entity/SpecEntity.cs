@@ -53,7 +53,7 @@ namespace ServiceToolUart.Entity
       // Separator must be non-null or Equals and GetHashCode throw.
       return other == null
         ? false
-        : Models.Equals(other.Models)
+        : Models.SequenceEqual(other.Models)
           && Separator.Equals(other.Separator)
           && Refrigerant.Equals(other.Refrigerant)
           && RefrigerantUnit.Equals(other.RefrigerantUnit);      
@@ -61,7 +61,7 @@ namespace ServiceToolUart.Entity
 
     public override int GetHashCode()
     {
-      return Models.GetHashCode()
+      return Models.Aggregate(0, (h, m) => h * 31 + (m?.GetHashCode() ?? 0))
         ^ Separator.GetHashCode()
         ^ Refrigerant.GetHashCode()
         ^ RefrigerantUnit.GetHashCode();
@@ -69,7 +69,7 @@ namespace ServiceToolUart.Entity
 
     public static bool operator ==(SpecEntity x, SpecEntity y)
     {
-      return x != null ? x.Equals(y) : y == null;
+      return x is not null ? x.Equals(y) : y is null;
     }
 
     public static bool operator !=(SpecEntity x, SpecEntity y)
