@@ -127,17 +127,16 @@ public class TableEntity : System.ICloneable, System.IComparable, System.ICompar
             return false;
         }
 
-        // Data is compared by list reference, so two separate lists never count as equal, even
-        // with the same bytes.
+        // Data is compared byte by byte, so two separate lists with the same bytes count as equal.
         return Name.Equals(other.Name) && Type.Equals(other.Type)
             && Length.Equals(other.Length) && Bit.Equals(other.Bit)
-            && Address.Equals(other.Address) && Data.Equals(other.Data);
+            && Address.Equals(other.Address) && System.Linq.Enumerable.SequenceEqual(Data, other.Data);
     }
 
     public override int GetHashCode()
     {
         return Name.GetHashCode() ^ Type.GetHashCode() ^ Length.GetHashCode()
-            ^ Bit.GetHashCode() ^ Address.GetHashCode() ^ Data.GetHashCode();
+            ^ Bit.GetHashCode() ^ Address.GetHashCode() ^ Data.Count.GetHashCode();
     }
 
     public static bool operator ==(TableEntity? x, TableEntity? y)
