@@ -57,9 +57,9 @@ public sealed class ViewBuffer
             {
                 var ret = 0;
                 if (_fileFrames != null) ret += _fileFrames.Count;
-                // Online adds one slot for the live frame. For example, 100 file frames online
+                // Online adds one slot for the live frame once one is available. For example, 100 file frames online
                 // give Count 101, with the live frame at index 100.
-                if (Mode == OperatingMode.Online) ret++;
+                if (Mode == OperatingMode.Online && (_bufferPool.UsingReady || !_recentlyFrame.IsEmpty)) ret++;
 
                 return ret;
             }
