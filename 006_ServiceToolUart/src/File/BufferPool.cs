@@ -218,14 +218,17 @@ public sealed class BufferPool
     }
 
     /// <summary>
-    /// Replaces the frame list with compacted frames without locking Frame.
+    /// Replaces the frame list with compacted frames while holding the lock on Frame.
     /// </summary>
     public void Compaction()
     {
-        System.Collections.Generic.List<FrameBuffer> cluster = CompactFrames(this.Frame);
+        lock (this.Frame)
+        {
+            System.Collections.Generic.List<FrameBuffer> cluster = CompactFrames(this.Frame);
 
-        this.Frame.Clear();
-        this.Frame.AddRange(cluster);
+            this.Frame.Clear();
+            this.Frame.AddRange(cluster);
+        }
     }
 
     public FrameBuffer GetRecentlyCompactFrame()
