@@ -622,9 +622,9 @@ namespace ServiceToolUart.File
                         var dataIndex = offsetStart + offset;
                         if (dataIndex < (frame.LowerCommand + 1) * 128)
                         {
-                            // The buffer is zero-filled up to one past dataIndex, so slots not yet
+                            // The buffer is zero-filled up to dataIndex, so slots not yet
                             // received stay 0.
-                            while (dataBuffer.Count <= dataIndex + 1)
+                            while (dataBuffer.Count <= dataIndex)
                             {
                                 dataBuffer.Add(0x00);
                             }
