@@ -120,8 +120,14 @@ namespace ServiceToolUart.File
                 // The buffer is reallocated on every pass; a line that spans two reads stays whole
                 // because partial bytes stay in headers until CR or LF.
                 byte[] buffer = new byte[1024 + 1];
-                int len = base.Read(buffer, 0, buffer.Length);
+                int len = base.Read(buffer, 0, buffer.Length - 1);
                 count += len;
+                if (Length <= Position)
+                {
+                    // End the final line even when the file has no trailing CR or LF.
+                    buffer[len] = 10;
+                    len++;
+                }
 
                 for (int i = 0; i <= len - 1; i++)
                 {
