@@ -118,14 +118,16 @@ namespace ServiceToolUart.File
             List<byte> dataLine = [];
             while (Length > Position)
             {
-                // Reads one byte at a time; only LF ends a line, so a CR stays at the end of the
-                // line and is kept in the text.
+                // Reads one byte at a time; only LF ends a line, and a CR is not kept in the text.
                 byte[] buffer = new byte[1];
                 count += base.Read(buffer, 0, buffer.Length);
 
                 if (buffer[0] != 10)
                 {
-                    dataLine.Add(buffer[0]);
+                    if (buffer[0] != 13)
+                    {
+                        dataLine.Add(buffer[0]);
+                    }
                 }
                 else
                 {
@@ -250,7 +252,7 @@ namespace ServiceToolUart.File
 
             // The header prints the bit value followed by the sequence number twice, e.g. Bit 8
             // and count 3 gives "T803_<03>"; reading parses the first digit after T as the type.
-            Write(Encoding.GetBytes($"T{entity.Bit}{_count:D2}_<{_count:D2}>"));
+            Write(Encoding.GetBytes($"T{entity.Bit}{_count:D2}_<{_count:D2}>" + Environment.NewLine));
 
             string writeLine = string.Join(string.Empty, [.. arrayLine]);
             // Drops only the comma after the last unit; a trailing newline from a full 16-unit
