@@ -165,9 +165,9 @@ namespace ServiceToolUart.Manager
             var start = new TimeSpan(this.StartTime.Hour, this.StartTime.Minute, this.StartTime.Second);
             var end = new TimeSpan(this.EndTime.Hour, this.EndTime.Minute, this.EndTime.Second);
 
-            // Compares full DateTimes, not times of day; when Start is after End the window wraps
+            // Compares times of day; when Start is after End the window wraps
             // midnight, e.g. 22:00-02:00 keeps 23:30 and 01:00.
-            if (this.StartTime <= this.EndTime)
+            if (start <= end)
             {
                 output = (start <= received) && (received <= end);
             }
