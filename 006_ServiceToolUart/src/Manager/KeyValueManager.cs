@@ -35,7 +35,7 @@ public class KeyValueManager
         }
         else
         {
-            using var fileStream = new FileStream(path, FileMode.Open);
+            using var fileStream = new FileStream(path, FileMode.Open, FileAccess.Read);
             using var memoryStream = new MemoryStream();
             {
                 var data = new byte[Convert.ToInt32(fileStream.Length - 1) + 1];
