@@ -39,11 +39,14 @@ public class TransferHistoryManager : AbstractTemplateManager
         {
             // 区切り文字に応じて分割
             var builder = new TransferHistory.Builder();
-            // RemoveEmptyEntries drops empty fields, so an empty field shifts later values onto
-            // the wrong field index.
-            var values = line.Split(new[] { template.Separator}, StringSplitOptions.RemoveEmptyEntries);
+            // Empty fields are kept so that each value stays on its own field index; they are not set.
+            var values = line.Split(new[] { template.Separator}, StringSplitOptions.None);
             for (int i = 0; i < values.Length; i++) 
             {
+                if (values[i].Length == 0)
+                {
+                    continue;
+                }
                 // 保存シーケンス順にフィールドを取得する
                 var field = template.Items.GetFormat(FormatArea.Field, i.ToString());
                 var value = ConvertValue(values[i], field.Type);
