@@ -228,9 +228,9 @@ namespace ServiceToolUart.Models
         /// <param name="text">表示する文字列。</param>
         public void UpdateValueText(string text)
         {
-            // Text equal to the current text, as IsKeyword judges it, is ignored, so the border
+            // Text equal to the current text is ignored, so the border
             // and layout are recalculated only when the text changes.
-            if (this.ValueText.Value.IsKeyword(text))
+            if (string.Equals(this.ValueText.Value, text))
             {
                 return;
             }
