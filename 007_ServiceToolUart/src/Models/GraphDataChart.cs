@@ -223,6 +223,11 @@ namespace ServiceToolUart.Models
                 targetValues = DataCollection.Where(y => searchEntity.Name!.IsKeyword(y.Name)).ToArray();
             }
 
+            if (targetValues.Length == 0)
+            {
+                return 0;
+            }
+
             switch (searchEntity.Type)
             {
                 case SearchValueType.Maximum:
@@ -253,6 +258,11 @@ namespace ServiceToolUart.Models
                     // A point past the end of a series gives a null sample from
                     // ElementAtOrDefault.
                     var data = DataCollection.Where((_, dataNo) => (i == (dataNo % count))).ElementAtOrDefault(point);
+                    if (data == null)
+                    {
+                        continue;
+                    }
+
                     // Values are rounded to one digit by RoundJis.
                     value += $"{data.Name}={data.Y.RoundJis(digit)} ";
                 }
@@ -263,6 +273,11 @@ namespace ServiceToolUart.Models
                 {
                     var seriesTag = GraphSeries.Value[i].Tag.ToString();
                     var data = DataCollection.Where(y => seriesTag.IsKeyword(y.Name)).ElementAtOrDefault(point);
+                    if (data == null)
+                    {
+                        continue;
+                    }
+
                     var targetValue = data.Y;
 
                     // Items with custom labels show the label matched to the exact value. When no
@@ -391,9 +406,9 @@ namespace ServiceToolUart.Models
         {
             var name = item.Name;
             // ColorSetNo advances on every call, even when a custom colour is used or no series
-            // matches. The palette has 20 entries, so a 21st call without a custom colour throws
-            // IndexOutOfRangeException.
-            var htmlColor = string.IsNullOrEmpty(item.Color) ? DefaultColorSet[ColorSetNo] : item.Color;
+            // matches. The palette has 20 entries and is reused from the start after the 20th
+            // call.
+            var htmlColor = string.IsNullOrEmpty(item.Color) ? DefaultColorSet[ColorSetNo % DefaultColorSet.Length] : item.Color;
 
             Application.Current.Dispatcher.Invoke(() =>
             {
