@@ -99,8 +99,9 @@ public sealed partial class LayoutDesignModel : NotificationObject, IMotionActio
     System.Drawing.Rectangle bounds,
     string foreColor)
   {
-    // This queues only a Margin notification, so the stored location is not recalculated here.
+    // The stored location is recalculated from the new bounds before a Margin notification is queued.
     this.DesignEntity.Bounds.Rectangle = bounds;
+    this.SetLocation();
     this._updatePropertyKeys
       .TryAdd(nameof(Margin), true);
     this.DesignEntity.LineColor = foreColor;
