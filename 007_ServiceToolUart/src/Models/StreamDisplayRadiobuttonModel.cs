@@ -40,11 +40,12 @@ public class StreamDisplayRadiobuttonModel : Livet.NotificationObject
         Follower4Visibility.Value = (maxOutdoorUnits >= 5) && (outdoorCount >= 5) ? Visibility.Visible : Visibility.Hidden;
 
         // isEnables is read at indices 0 to 3, so it needs at least four elements even when fewer
-        // units exist, or this throws. Follower 4 keeps whatever enable state it had before.
+        // units exist, or this throws. A five-unit model reads index 4 as well.
         IsEnableHeader.Value = (maxOutdoorUnits >= 1) && isEnables[0];
         IsEnableFollower1.Value = (maxOutdoorUnits >= 2) && isEnables[1];
         IsEnableFollower2.Value = (maxOutdoorUnits >= 3) && isEnables[2];
         IsEnableFollower3.Value = (maxOutdoorUnits >= 4) && isEnables[3];
+        IsEnableFollower4.Value = (maxOutdoorUnits >= 5) && isEnables[4];
 
         IsFollowerConnect.Value = isFollower;
     }
