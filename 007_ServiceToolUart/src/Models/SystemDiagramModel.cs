@@ -175,7 +175,10 @@ public sealed class SystemDiagramModel : Livet.NotificationObject
             bool IsEnable = bool.Parse(strs[1]);
             // There is one timer per key. A repeated call only starts or stops it; the interval of
             // an existing timer is not changed.
-            if (!dispatcherTimerList.TryGetValue(key, out var dispatcher))
+            DispatcherTimer? dispatcher;
+            lock (dispatcherTimerList)
+            {
+            if (!dispatcherTimerList.TryGetValue(key, out dispatcher))
             {
                 // The timer runs on the UI dispatcher, so its ticks run on the UI thread even
                 // though this method may be called from a parallel worker.
@@ -188,6 +191,7 @@ public sealed class SystemDiagramModel : Livet.NotificationObject
                 newDispatcher.Start();
                 dispatcherTimerList.Add(key, newDispatcher);
                 dispatcher = newDispatcher;
+            }
             }
             if (IsEnable)
             {
