@@ -141,6 +141,7 @@ public class SystemOverviewIndoor : NotificationObject, IDisposable
                 // change here.
                 RaisePropertyChanged(nameof(HasUnit));
                 RaisePropertyChanged(nameof(IsVisibleModel));
+                RaisePropertyChanged(nameof(Operation));
             }).AddTo(_disposables);
 
         _indications.FirstOrDefault(x => x.IsNameKeyword(nameof(ModelName)))!
