@@ -213,6 +213,7 @@ namespace ServiceToolUart.Models
             {
                 StartPriority.Value = x;
                 RaisePropertyChanged(nameof(Priority));
+                RaisePropertyChanged(nameof(HasUnit));
                 RaisePropertyChanged(nameof(IsEnable));
             }).AddTo(_disposables);
 
@@ -265,6 +266,7 @@ namespace ServiceToolUart.Models
                 // case.
                 _ = int.TryParse(x, out int count);
                 OutdoorCount.Value = count;
+                RaisePropertyChanged(nameof(HasUnit));
                 RaisePropertyChanged(nameof(IsEnable));
             }).AddTo(_disposables);
 
