@@ -341,9 +341,13 @@ namespace ServiceToolUart.Models
         {
             string[] speeds = ["AUTO", "HIGH", "MIDDLE", "LOW"];
 
-            // Off has no entry here when its value is past Low, so the last text stays showing.
+            // Off is shown with its own text; other values past Low leave the last text showing.
             var index = (int)SelectedState.AirSpeed.Value;
-            if (index < speeds.Length)
+            if (SelectedState.AirSpeed.Value == AirSpeed.Off)
+            {
+                AirSpeedActionText.Value = _resources["OFF"];
+            }
+            else if (index < speeds.Length)
             {
                 AirSpeedActionText.Value = _resources[speeds[index]];
             }
