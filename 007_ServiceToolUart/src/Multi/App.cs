@@ -193,7 +193,7 @@ public partial class App : Prism.Unity.PrismApplication
         System.Threading.Tasks.TaskScheduler.UnobservedTaskException += (s, e) =>
         {
             ShowException(e.Exception);
-            this.Shutdown(-1);
+            this.Dispatcher.InvokeAsync(() => this.Shutdown(-1));
         };
     }
 
