@@ -150,8 +150,8 @@ public sealed class EditRecordDialogViewModel : Livet.ViewModel, IRecordDataDial
                         break;
                 }
 
-                // The cache holds the comment as it was first read. After a save, reselecting the
-                // same path shows the old comment again.
+                // The cache holds the comment as it was read. A save drops the entry, so
+                // reselecting the same path reads the file again.
                 _historiesCache.Add(path, history);
             }
 
@@ -195,6 +195,8 @@ public sealed class EditRecordDialogViewModel : Livet.ViewModel, IRecordDataDial
 
                 dataFileStream.Write(fileHeader);
             }
+
+            _historiesCache.Remove(path);
         }
         catch (Exception exception)
         {
