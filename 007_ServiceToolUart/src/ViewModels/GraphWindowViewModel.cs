@@ -69,6 +69,8 @@ public sealed class GraphWindowViewModel: ViewModel
 
     private Task GraphDrawTask;
 
+    private int rebuildRunning;
+
     #endregion
 
     #region Properties
@@ -1123,6 +1125,10 @@ public sealed class GraphWindowViewModel: ViewModel
             {
                 var collection = Parameter.Indications.GetIndicationCollection(IndicationGroup.QueryIdentifier, x.Section);
                 var item = collection.FirstOrDefault(collection => collection.Name.IsKeyword(x.Name) && collection.Order == x.Order);
+                if (item is null)
+                {
+                    return;
+                }
 
                 var key = "GraphWindow";
                 RangeEntity range = null;
@@ -1195,8 +1201,9 @@ public sealed class GraphWindowViewModel: ViewModel
         }
 
         // A unit change starts the range rebuild without waiting for it.
-        if (Parameter.TemperatureUnit != this.currentTemperatureUnit ||
-            Parameter.PressureUnit != this.currentPressureUnit)
+        if ((Parameter.TemperatureUnit != this.currentTemperatureUnit ||
+            Parameter.PressureUnit != this.currentPressureUnit) &&
+            Interlocked.CompareExchange(ref this.rebuildRunning, 1, 0) == 0)
         {
             _ = ChangeIsBusyAsync();
         }
@@ -1240,6 +1247,10 @@ public sealed class GraphWindowViewModel: ViewModel
             // Clears IsBusy when the rebuild fails, because the normal clear inside the task was
             // skipped.
             Parameter.IsBusy.Value = false;
+        }
+        finally
+        {
+            Interlocked.Exchange(ref this.rebuildRunning, 0);
         }
         
         return true;
