@@ -22,7 +22,7 @@ public abstract class HistoryOwnedViewModel : Livet.ViewModel
         {
             // Matches history windows by title keyword; reveals any owned by another window and
             // asks the view to take ownership through the "OwnedHistoryWindow" message.
-            if (((Window)wnd).Title.IsKeyword(title) && !((Window)wnd).Owner.Equals(window))
+            if (((Window)wnd).Title.IsKeyword(title) && !window.Equals(((Window)wnd).Owner))
             {
                 ((Window)wnd).Visibility = Visibility.Visible;
                 Messenger.Raise(new Livet.Messaging.TransitionMessage("OwnedHistoryWindow"));
@@ -46,7 +46,7 @@ public abstract class HistoryOwnedViewModel : Livet.ViewModel
             {
                 // Visible history windows owned by the closing view are handed to the master
                 // window so they are not lost with their owner.
-                if (((Window)wnd).Title.IsKeyword(title) && ((Window)wnd).IsVisible && ((Window)wnd).Owner.Title.IsKeyword(window.Title))
+                if (((Window)wnd).Title.IsKeyword(title) && ((Window)wnd).IsVisible && ((Window)wnd).Owner?.Title.IsKeyword(window.Title) == true)
                 {
                     ((Window)wnd).Owner = owner;
                 }
