@@ -1290,7 +1290,7 @@ public sealed class MasterWindowViewModel : HistoryOwnedViewModel
     {
         try
         {
-            DetailModel?.UpdateValues(OutdoorOrder.Value, IndoorOrder.Value);
+            DetailModel?.UpdateValues(Parameter.SelectedOutdoorOrder.Value, Parameter.SelectedIndoorOrder.Value);
 
             // The indication index is used as the outdoor unit index, so the warning shows only
             // for connected units whose "UndefineIdentificationNo" value parses as true.
