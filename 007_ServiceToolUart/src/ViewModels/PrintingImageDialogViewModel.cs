@@ -103,6 +103,7 @@ namespace ServiceToolUart.ViewModels
             {
                 // Uses the printer from the last accepted dialog, or the field's initial
                 // PrintDialog if none was accepted.
+                _dialog.PrintTicket.CopyCount = Copies.Value;
                 _dialog.PrintVisual(selectWindows.Value.Key, selectWindows.Value.Value);
             }
         }
