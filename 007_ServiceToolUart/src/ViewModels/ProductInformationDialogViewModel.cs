@@ -288,7 +288,7 @@ namespace ServiceToolUart.ViewModels
         {
             // Picks the key-value manager from the shared analyzer or loads one from the
             // equipment's Translate file.
-            var keyValueManager = this.Parameter?.Analyzer?.KeyValueManager is null ? this.Parameter?.Analyzer?.KeyValueManager : LoadLocalizeKeyValue();
+            var keyValueManager = this.Parameter?.Analyzer?.KeyValueManager ?? LoadLocalizeKeyValue();
             var result = new EnhancedProtocolAnalyzer(this.Parameter.SystemUnit, unitStatusEntity);
             result.CapacityUnit = this.Parameter.CapacityUnit;
             result.PressureUnit = this.Parameter.PressureUnit;
