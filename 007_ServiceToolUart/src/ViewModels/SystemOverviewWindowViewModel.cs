@@ -199,8 +199,8 @@ public sealed class SystemOverviewWindowViewModel : Livet.ViewModel
         // Base disposal releases CompositeDisposable first, so clearing the collections and
         // selections afterwards raises no further pushes to Parameter.
         base.Dispose(disposing);
-        OutdoorUnits?.Value.Clear();
-        IndoorUnits?.Value.Clear();
+        OutdoorUnits?.Value?.Clear();
+        IndoorUnits?.Value?.Clear();
         SelectedOutdoor.Value = null;
         SelectedIndoor.Value = null;
         BaseModel?.Dispose();
