@@ -1,6 +1,7 @@
 using System.Reflection;
 using ServiceTool.WebActivation.Models;
 using ServiceToolUart.Common.Utils;
+using ServiceToolUart.Entity;
 using ServiceToolUart.Manager;
 using ServiceToolUart.Models;
 using ServiceToolUart.ViewModels;
@@ -53,6 +54,27 @@ public class StartTests
             exiting.Write();
             loaded.Load();
             Assert.Equal(("en", PowerUnits.Ton), (loaded.Language, loaded.CapacityUnit));
+        }
+        finally
+        {
+            System.IO.File.Delete(path);
+        }
+    }
+
+    // The record files' history is saved with the parameters and read back at the next start.
+    [Fact]
+    public void HistoryWrittenAtExitComesBackAtStart()
+    {
+        var path = Path.Combine(AppUtils.GetAppLocalDataPath(), AppUtils.GetAppSetting("parameter"));
+        var exiting = new ApplicationParameter();
+        exiting.Histories.Add(new HistoryEntity { FilePath = "record.ddw", SystemType = SystemType.Indoor });
+        try
+        {
+            exiting.Write();
+            var loaded = new ApplicationParameter();
+            loaded.Load();
+
+            Assert.Equal(("record.ddw", SystemType.Indoor), (Assert.Single(loaded.Histories).FilePath, loaded.Histories[0].SystemType));
         }
         finally
         {
