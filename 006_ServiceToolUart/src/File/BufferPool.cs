@@ -320,9 +320,8 @@ public sealed class BufferPool
                 // command's block.
                 if (position < ((frame.LowerCommand + 1) * 128))
                 {
-                    // Padding always adds one extra zero byte past position, so the array has a
-                    // trailing zero.
-                    while (bytes.Count <= position + 1)
+                    // The list is zero-filled up to position, so slots not yet received stay 0.
+                    while (bytes.Count <= position)
                     {
                         bytes.Add(0x00);
                     }
