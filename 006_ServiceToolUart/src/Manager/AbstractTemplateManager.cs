@@ -51,7 +51,7 @@ namespace ServiceToolUart.Manager
             }
             else
             {
-                using (var fileStream = new FileStream(this._path, FileMode.Open))
+                using (var fileStream = new FileStream(this._path, FileMode.Open, FileAccess.Read))
                 {
                     using (var outputStream = new MemoryStream())
                     {
@@ -78,7 +78,7 @@ namespace ServiceToolUart.Manager
 
         protected void LoadXml(string filePath)
         {
-            using (var inputStream = new FileStream(filePath, FileMode.Open))
+            using (var inputStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 this.LoadXml(inputStream);
             }
