@@ -25,7 +25,7 @@ namespace ServiceToolUart.Manager
             }
             else
             {
-                using (var fileStream = new FileStream(path, FileMode.Open))
+                using (var fileStream = new FileStream(path, FileMode.Open, FileAccess.Read))
                 {
                     using (var outputStream = new MemoryStream())
                     {
