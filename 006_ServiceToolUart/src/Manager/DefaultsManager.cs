@@ -36,7 +36,7 @@ namespace ServiceToolUart.Manager
             }
             else
             {
-                using (var fileStream = new FileStream(filePath, FileMode.Open))
+                using (var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                 {
                     using (var outputStream = new MemoryStream())
                     {
