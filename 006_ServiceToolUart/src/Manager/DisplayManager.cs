@@ -38,7 +38,7 @@ public class DisplayManager
         // Any other file is read as plain bytes.
         if (filePath.EndsWith("_", StringComparison.InvariantCultureIgnoreCase))
         {
-            using (var fileStream = new FileStream(filePath, FileMode.Open))
+            using (var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 using (var memoryStream = new MemoryStream())
                 {
