@@ -21,7 +21,7 @@ public class IndicationManager
         }
         else
         {
-            using var fileStream = new FileStream(path, FileMode.Open);
+            using var fileStream = new FileStream(path, FileMode.Open, FileAccess.Read);
             using var memoryStream = new MemoryStream();
             {
                 var data = new byte[Convert.ToInt32(fileStream.Length - 1) + 1];
