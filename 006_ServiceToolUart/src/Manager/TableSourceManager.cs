@@ -24,7 +24,7 @@ public class TableSourceManager
         AbstractFileStream stream = null;
         if (Path.GetExtension(filePath).EndsWith("_")) 
         {
-            using (var fileStream = new FileStream(filePath, FileMode.Open))
+            using (var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 using (var memoryStream = new MemoryStream())
                 {
