@@ -118,7 +118,8 @@ namespace ServiceToolUart.File
             List<byte> dataLine = [];
             while (Length > Position)
             {
-                // Reads one byte at a time; only LF ends a line, and a CR is not kept in the text.
+                // Reads one byte at a time; only LF or the end of the file ends a line, and a CR is
+                // not kept in the text.
                 byte[] buffer = new byte[1];
                 count += base.Read(buffer, 0, buffer.Length);
 
@@ -129,7 +130,7 @@ namespace ServiceToolUart.File
                         dataLine.Add(buffer[0]);
                     }
                 }
-                else
+                if (buffer[0] == 10 || Length <= Position)
                 {
                     var line = Encoding.GetString(dataLine.ToArray());
                     Match match = RegexTarget().Match(line);
