@@ -147,6 +147,26 @@ public sealed class MonitorTests : IDisposable
         Wait(() => !sender.IsAlive);
     }
 
+    // The port closes under the running controller while a send is queued: the failed write
+    // leads to a reconnect instead of ending the program, and a later send reaches the unit.
+    [Fact]
+    public void PortClosedWithASendQueuedReconnects()
+    {
+        lock (_controller.SendDataQueue)
+        {
+            _controller.SendDataQueue.Enqueue([0x05, 0x01]);
+            _controller.Close();
+        }
+        Wait(() => _controller.IsOpen);
+
+        byte[] command = [0x05, 0x01, 0x77, 0x77, 0x60, 0x00, 0xB1];
+        lock (_controller.SendDataQueue) _controller.SendDataQueue.Enqueue(command);
+        var received = new byte[command.Length];
+        for (var read = 0; read < received.Length;) read += _device.Read(received, read, received.Length - read);
+
+        Assert.Equal(command, received);
+    }
+
     [Fact]
     public void OnlyAPortThatExistsIsConnectable()
     {
