@@ -4,6 +4,7 @@ using ServiceToolUart.Common.Utils;
 using ServiceToolUart.Controler;
 using ServiceToolUart.Controller;
 using ServiceToolUart.Entity;
+using ServiceToolUart.File;
 using ServiceToolUart.Manager;
 using Xunit;
 
@@ -82,6 +83,25 @@ public class LiveViewTests
         var skip = false;
         Assert.Equal("14:37:05.42", analyzer.Analyze(displays[0].TimeStamp!, ref skip));
         Assert.Equal(["TEMP", "CODE", "RATE", "   300", "ABCD", " 12.34"], Screen(displays[1]));
+    }
+
+    // The shipped tables written out as a text table file, as the converter writes one, read back
+    // with the same values.
+    [Fact]
+    public void WrittenTableFileReadsBackItsTables()
+    {
+        var shipped = new TableSourceManager().Read(AppUtils.GetAppFilePath(Equipment.Table)).Values;
+        var dir = Directory.CreateTempSubdirectory().FullName;
+        var path = Path.Combine(dir, "Table.txt");
+        using (var stream = (MasterFileStream)new FileStreamFactory().GetFileStream(FileType.Text, 0, CommunicationFormat.Serial, path, FileMode.Create, FileAccess.Write))
+        {
+            foreach (var table in shipped) stream.Write(table);
+        }
+
+        var read = new TableSourceManager().Read(path).Values;
+        Directory.Delete(dir, true);
+
+        Assert.Equal(shipped.Select(t => (t.Bit, t.Length, Encoding.ASCII.GetString([.. t.Data]))), read.Select(t => (t.Bit, t.Length, Encoding.ASCII.GetString([.. t.Data]))));
     }
 
     [Fact]
