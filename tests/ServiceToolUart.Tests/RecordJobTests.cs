@@ -122,6 +122,27 @@ public sealed class RecordJobTests : IDisposable
         view.Stream!.Close();
     }
 
+    // A cycle's record, read from the file or from the compacted replay, ends with its last page's
+    // last byte (page 1's 126 bytes from 128): the CSV export writes every byte of it.
+    [Fact]
+    public void RecordsEndWithTheirLastPageByte()
+    {
+        var path = Record();
+        Open(path);
+
+        var recorder = RecordControllerFactory.Create(CommunicationFormat.Serial);
+        recorder.RecordEntity = _settings.RecordSetting.Value;
+        recorder.SerialSetting = _settings.SerialSetting.Value;
+        recorder.BufferPool = new BufferPool();
+        recorder.IsCompactable = true;
+        recorder.Load();
+        var replayed = recorder.ViewBuffer.ToList();
+        recorder.ViewBuffer.Stream!.Close();
+
+        Assert.All(ReadBack(FileType.DD5, path), r => Assert.Equal(254, r.Value.Length));
+        Assert.All(replayed, r => Assert.Equal(254, r.Value.Length));
+    }
+
     // An SWRT file (as the hidden mode writes it) is converted to DD5 as it is opened.
     [Fact]
     public void OpenedSwrtFileIsConvertedToDd5()
