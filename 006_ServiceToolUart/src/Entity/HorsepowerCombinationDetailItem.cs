@@ -82,7 +82,7 @@ public class HorsepowerCombinationDetailItem : IComparable, IComparable<Horsepow
 
     public static bool operator ==(HorsepowerCombinationDetailItem? x, HorsepowerCombinationDetailItem? y)
     {
-        if (x != null)
+        if ((object?)x != null)
             return x.Equals(y);
         else //xがnullなら、yもnullのときだけ、trueを返す
             return ((object?)y == null);
