@@ -80,7 +80,7 @@ public class EquationEntity : IComparable, IComparable<EquationEntity>, IEquatab
 
     public static bool operator ==(EquationEntity? x, EquationEntity? y)
     {
-        if (x != null)
+        if ((object?)x != null)
             return x.Equals(y);
         else //xがnullなら、yもnullのときだけ、trueを返す
             return ((object?)y == null);
