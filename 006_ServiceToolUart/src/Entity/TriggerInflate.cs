@@ -94,10 +94,10 @@ namespace ServiceToolUart.Entity
         /// <returns></returns>
         public Boolean Equals(TriggerInflate? other)
         {
-            // Items is a List, so it is compared by reference.
+            // Items are compared one by one, so a clone's separate list counts as equal.
             return other != null
                 && String.Equals(this.Trigger, other.Trigger)
-                && this.Items.Equals(other.Items);
+                && this.Items.SequenceEqual(other.Items);
         }
 
         #endregion
@@ -110,7 +110,7 @@ namespace ServiceToolUart.Entity
         {
             return 0x1F
                  ^ (this.Trigger == null ? 0 : Trigger.GetHashCode()) // Nullableを許容
-                 ^ (this.Items == null ? 0 : Items.GetHashCode());    // Nullableを許容
+                 ^ (this.Items == null ? 0 : Items.Count);    // Nullableを許容
         }
         #endregion
     }
