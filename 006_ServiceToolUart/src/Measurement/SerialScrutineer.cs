@@ -169,11 +169,12 @@ public class SerialScrutineer : AbstractScrutineer
             case 0x08:
                 var offset = 620;
                 offset += (125 * (no - 8));
-                for (int i = 0; i <= 123; i++)
+                for (int i = 0; i <= 123 && i + offset < frameValue.Length; i++)
                 {
                     frameValue[i + offset] = measure[(i + command2Index + 1)];
                 }
-                frameValue[124 + offset] = 0xff;
+                if (124 + offset < frameValue.Length)
+                    frameValue[124 + offset] = 0xff;
                 break;
         }
 
