@@ -189,6 +189,17 @@ public sealed class RecordJobTests : IDisposable
         AssertRecords(ReadBack(FileType.DD5, path));
     }
 
+    // When the recording rolls over to a new file, a mark whose frame has left the history is
+    // removed from the project's marks, as RecordController.UpdateFileName does.
+    [Fact]
+    public void MarkOutsideTheHistoryIsDroppedOnRollover()
+    {
+        var marks = new MarkCollection { new(1, Frames[0].Time), new(3, Frames[2].Time) };
+
+        Assert.True(marks.Remove(marks[0]));
+        Assert.Equal(3, Assert.Single(marks).No);
+    }
+
     // The record and serial settings the dialogs read, the record setting as the program starts
     // with it, and the equipment's file filter; Parameter itself holds WPF-typed indication items
     // and cannot be made here.
