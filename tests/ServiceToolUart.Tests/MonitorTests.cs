@@ -131,6 +131,21 @@ public sealed class MonitorTests : IDisposable
         Assert.Equal(Expected.Count, items.Select(item => (string)item.Element("Name")!).Distinct().Count());
     }
 
+    // With an Hws record opened, the monitor builds 638-byte Hws records; an indoor block (lower
+    // command 0x08) does not fit one whole, and the monitor goes on with the next page.
+    [Fact]
+    public void IndoorBlockOnAnHwsRecordLeavesTheMonitorRunning()
+    {
+        _scrutineer.RecordEntity.FileType = FileType.Hws;
+
+        _device.Write(Frame(0x08, d => d[0] = 7), 0, 130);
+        _device.Write(Frame(0, d => d[0] = 9), 0, 130);
+        Wait(() => _scrutineer.Success >= 2);
+
+        var record = _scrutineer.BufferPool.MostRecently.Value;
+        Assert.Equal((638, 9), (record.Length, (int)record[0]));
+    }
+
     [Fact]
     public void ProductFinishCommandIsSentUntilStopped()
     {
