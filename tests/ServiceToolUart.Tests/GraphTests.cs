@@ -1,6 +1,7 @@
 using System.Xml.Linq;
 using ServiceToolUart.Controller;
 using ServiceToolUart.Entity;
+using ServiceToolUart.File;
 using ServiceToolUart.Models;
 using Xunit;
 
@@ -66,5 +67,19 @@ public class GraphTests
             var value = analyzer.Analyze(address, "GraphValue")[0];
             Assert.Equal((long)analyzer.DrawingBuffer.Data[Convert.ToInt32(address, 16)], value);
         });
+    }
+
+    // Online, the graph window polls the recorder's view until a first frame is there: before one
+    // arrives the view has nothing to draw, and reading its newest frame must not throw.
+    [Fact]
+    public void LiveGraphWaitsForTheFirstFrame()
+    {
+        var recorder = RecordControllerFactory.Create(CommunicationFormat.Serial);
+        recorder.BufferPool = new BufferPool();
+        var view = recorder.ViewBuffer;
+
+        Assert.False(view.UsingReady);
+        Assert.True(view.MostRecently.IsEmpty);
+        Assert.Empty(view.ToList());
     }
 }
