@@ -21,13 +21,12 @@ namespace ServiceToolUart.Entity
     }
 
     /// <summary>
-    /// Equality is judged by hash only; two lists with equal XOR hashes, or the same items in any
-    /// order, count as equal.
+    /// Two lists are equal when they hold the same items the same number of times, in any order.
     /// </summary>
     public bool Equals(SpecCollection other)
     {
       return other != null
-        ? GetHashCode().Equals(other.GetHashCode())
+        ? Count == other.Count && this.All(item => this.Count(x => x == item) == other.Count(x => x == item))
         : false;
     }
 
