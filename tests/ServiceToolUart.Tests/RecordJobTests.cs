@@ -200,6 +200,35 @@ public sealed class RecordJobTests : IDisposable
         Assert.Equal(3, Assert.Single(marks).No);
     }
 
+    // Selecting a file again after a save shows the comment saved last, not the one first read,
+    // so a second OK does not write the old comment back.
+    [Fact]
+    public void ReselectedFileShowsTheCommentSavedLast()
+    {
+        var path = Record();
+        var editor = new EditRecordDialogViewModel { Parameter = _settings };
+        editor.Messenger.Raised += (_, message) => { if (message is OpeningFileSelectionMessage open) open.Response = [path]; };
+        var shown = new List<string>();
+        using var subscription = editor.Comment.Subscribe(x => { lock (shown) shown.Add(x); });
+        string Select()
+        {
+            // The read blanks the comment, then shows the file's.
+            lock (shown) shown.Clear();
+            editor.ShowActionDialog();
+            Assert.True(SpinWait.SpinUntil(() => { lock (shown) return shown.Count == 2; }, 5000));
+            return editor.Comment.Value;
+        }
+        editor.FilePath.Value = path;
+        editor.Comment.Value = "Compressor check";
+        editor.OKActionDialog();
+        Assert.Equal("Compressor check", Select());
+
+        editor.Comment.Value = "Fan check";
+        editor.OKActionDialog();
+
+        Assert.Equal("Fan check", Select());
+    }
+
     // The record and serial settings the dialogs read, the record setting as the program starts
     // with it, and the equipment's file filter; Parameter itself holds WPF-typed indication items
     // and cannot be made here.
