@@ -10,4 +10,3 @@ global using System.Runtime.InteropServices;
 global using System.Threading;
 global using System.Text;
 global using System.Text.RegularExpressions;
-global using r = System.Text.RegularExpressions;
