@@ -112,16 +112,16 @@ namespace ServiceToolUart.ViewModels
                 }
                 DrawAnimation();
             }
-            catch (FormatException value)
+            catch (FormatException ex)
             {
                 if (Parameter.HasStatusValue)
                 {
-                    this.RaiseExceptionMessage(value);
+                    this.RaiseExceptionMessage(ex);
                 }
             }
-            catch (Exception value2)
+            catch (Exception ex)
             {
-                this.RaiseExceptionMessage(value2);
+                this.RaiseExceptionMessage(ex);
             }
         }
 

@@ -35,9 +35,9 @@ namespace ServiceToolUart.ViewModels
                 }
                 _ = Messenger.Raise(new TransitionMessage("WindowClose"));
             }
-            catch (Exception value)
+            catch (Exception ex)
             {
-                this.RaiseExceptionMessage(value);
+                this.RaiseExceptionMessage(ex);
             }
         }
 
