@@ -52,43 +52,43 @@ namespace ServiceToolUart.ViewModels
         {
             // Read before SetVisible runs, since the follower columns depend on this count.
             maxOutdoorUnits = Parameter.GetConnectedEquipment().MaxOutdoorUnits;
-            var sl = Parameter.Indications.GetEntityByName("SystemDataOutdoor").Items;
-            var mi = Parameter.Indications.GetEntityByName("SystemDataOutdoorSub").Items;
-            var ui = Parameter.Indications.GetEntityByName("SystemDataControl").Items;
+            var outdoorItems = Parameter.Indications.GetEntityByName("SystemDataOutdoor").Items;
+            var outdoorSubItems = Parameter.Indications.GetEntityByName("SystemDataOutdoorSub").Items;
+            var controlItems = Parameter.Indications.GetEntityByName("SystemDataControl").Items;
             // Only Order 1 items create rows, so each row exists once even though every unit
             // column has its own item for it.
-            OutdoorDatas.Value = sl.Where(x => x.Order == 1)
+            OutdoorDatas.Value = outdoorItems.Where(x => x.Order == 1)
                 .Select(x => new OutdoorDataList(x.RowIndex, L10n.Localize("OutdoorDataListRow_" + x.Name), x.Title)).ToArray();
-            OutdoorSubDatas.Value = mi.Where(x => x.Order == 1)
+            OutdoorSubDatas.Value = outdoorSubItems.Where(x => x.Order == 1)
                 .Select(x => new OutdoorDataList(x.RowIndex, L10n.Localize("OutdoorSubDataListRow_" + x.Name), x.Title)).ToArray();
             // Control rows also come from Order 0 items (title rows); items with an Animation are
             // drawn by DrawAnimation and get no row.
-            ControlDatas.Value = ui.Where(x => x.Order is 0 or 1 && string.IsNullOrEmpty(x.Animation))
+            ControlDatas.Value = controlItems.Where(x => x.Order is 0 or 1 && string.IsNullOrEmpty(x.Animation))
                 .Select(x => new OutdoorDataList(x.RowIndex, L10n.Localize("ControlDataListRow_" + x.Name), x.Title)).ToArray();
             // RowIndex 1 is left out here because SetOutdoorDatas fills that row with the unit
             // numbers itself.
-            SystemDataOutdoor = sl.Where(x => 1 < x.RowIndex).ToArray();
-            SystemDataOutdoorSub = mi.Where(x => 0 < x.RowIndex).ToArray();
+            SystemDataOutdoor = outdoorItems.Where(x => 1 < x.RowIndex).ToArray();
+            SystemDataOutdoorSub = outdoorSubItems.Where(x => 0 < x.RowIndex).ToArray();
             // This filter has a side effect: Order 0 items mark their row as a title row.
             // ControlDatas must already be built, and RowIndex must not exceed its length or
             // indexing throws.
-            SystemDataControl = ui.Where(x =>
+            SystemDataControl = controlItems.Where(x =>
             {
-                var b = 0 < x.RowIndex;
-                if (b && x.Order == 0)
+                var hasRow = 0 < x.RowIndex;
+                if (hasRow && x.Order == 0)
                 {
                     ControlDatas.Value[x.RowIndex - 1].IsTitleRow.Value = true;
                     // Puts a single space in column 1 so the title row shows as filled rather than
                     // empty.
                     ControlDatas.Value[x.RowIndex - 1].SetData(" ", 1);
                 }
-                return b;
+                return hasRow;
             }).ToArray();
             // SetTitle and SetVisible must run after the item arrays are set, since SetVisible
             // iterates them.
             SetTitle();
             SetVisible();
-            HasAnimationIndication.Value = sl.Concat(mi).Concat(ui)
+            HasAnimationIndication.Value = outdoorItems.Concat(outdoorSubItems).Concat(controlItems)
                 .Where(x => !string.IsNullOrEmpty(x.Animation))
                 .Select(x => new DiagramSystemIndication(x)).ToArray();
             SetDataList();
@@ -156,16 +156,16 @@ namespace ServiceToolUart.ViewModels
                 {
                     // Without a Format the value comes from the unit status by title; with one it
                     // comes from the analyzer.
-                    var cy = string.IsNullOrEmpty(x.Format) ? Convert.ToString(my.Parameter.UnitStatus.GetOutdoorValue(x.Order - 1, x.Title)) : string.Format(null, x.CompositedFormat, my.Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter));
-                    my.OutdoorDatas.Value[x.RowIndex - 1].SetData(cy, x.Order);
+                    var text = string.IsNullOrEmpty(x.Format) ? Convert.ToString(my.Parameter.UnitStatus.GetOutdoorValue(x.Order - 1, x.Title)) : string.Format(null, x.CompositedFormat, my.Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter));
+                    my.OutdoorDatas.Value[x.RowIndex - 1].SetData(text, x.Order);
                 }, this);
         }
 
         private void SetOutdoorSubDatas() => SystemDataOutdoorSub.Where(x => Parameter.UnitStatus.Outdoors[x.Order - 1].Connect)
                 .Iterate((x, my) =>
                 {
-                    var cy = string.IsNullOrEmpty(x.Format) ? string.Empty : string.Format(null, x.CompositedFormat, my.Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter));
-                    my.OutdoorSubDatas.Value[x.RowIndex - 1].SetData(cy, x.Order);
+                    var text = string.IsNullOrEmpty(x.Format) ? string.Empty : string.Format(null, x.CompositedFormat, my.Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter));
+                    my.OutdoorSubDatas.Value[x.RowIndex - 1].SetData(text, x.Order);
                 }, this);
 
         /// <summary>
@@ -175,8 +175,8 @@ namespace ServiceToolUart.ViewModels
         private void SetControlDataList() => SystemDataControl.Where(x => x.Order != 0 && Parameter.UnitStatus.Outdoors[x.Order - 1].Connect)
                 .Iterate((x, my) =>
                 {
-                    var cy = string.IsNullOrEmpty(x.Format) ? string.Empty : string.Format(null, x.CompositedFormat, my.Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter));
-                    my.ControlDatas.Value[x.RowIndex - 1].SetData(cy, x.Order);
+                    var text = string.IsNullOrEmpty(x.Format) ? string.Empty : string.Format(null, x.CompositedFormat, my.Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter));
+                    my.ControlDatas.Value[x.RowIndex - 1].SetData(text, x.Order);
                 }, this);
 
         /// <summary>
