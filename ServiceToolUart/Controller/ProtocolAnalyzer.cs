@@ -1137,15 +1137,15 @@ namespace ServiceToolUart.Controller
                 pad = rawData.ToString($"X{(dataRange.FinalByte - dataRange.StartByte) + 1}");
             }
 
-            var psws = string.Empty;
+            var swappedHex = string.Empty;
             // This rebuilds the string from the last byte pair to the first, reversing the byte
             // order.
             for (var index = digits - 2; index >= 0; index -= 2)
             {
-                psws = $"{psws}{pad[index]}{pad[index + 1]}";
+                swappedHex = $"{swappedHex}{pad[index]}{pad[index + 1]}";
             }
 
-            return Convert.ToInt64(psws, 16);
+            return Convert.ToInt64(swappedHex, 16);
         }
 
         /// <summary>
@@ -1608,12 +1608,12 @@ namespace ServiceToolUart.Controller
         /// <summary>
         /// 値の一致ジャッジ
         /// </summary>
-        internal static bool eq(string key, string param, string value)
+        internal static bool eq(string comparisonOperator, string param, string value)
         {
             // Symbolic operators compare as numbers and throw on text that is not numeric. The
             // eq/ne/lt/gt/le/ge operators compare as strings. An unknown or empty operator means
             // numeric equality.
-            return key switch
+            return comparisonOperator switch
             {
                 ">" => double.Parse(param) > double.Parse(value),
                 "<" => double.Parse(param) < double.Parse(value),
