@@ -853,15 +853,15 @@ namespace ServiceToolUart.Controller
                 if (value.IgnoreContains("|"))
                 {
                     // With "|", any one alternative may match. With ";", every part must match.
-                    return value.Split("|").Any(current => eq(comparisonOperator, parameter, ConvertPointValue(current)));
+                    return value.Split("|").Any(current => Matches(comparisonOperator, parameter, ConvertPointValue(current)));
                 }
                 else if (value.IgnoreContains(";"))
                 {
-                    return value.Split(";").All(current => eq(comparisonOperator, parameter, ConvertPointValue(current)));
+                    return value.Split(";").All(current => Matches(comparisonOperator, parameter, ConvertPointValue(current)));
                 }
             }
 
-            return eq(comparisonOperator, parameter, value);
+            return Matches(comparisonOperator, parameter, value);
         }
 
         /// <summary>
@@ -1608,7 +1608,7 @@ namespace ServiceToolUart.Controller
         /// <summary>
         /// 値の一致ジャッジ
         /// </summary>
-        internal static bool eq(string comparisonOperator, string param, string value)
+        internal static bool Matches(string comparisonOperator, string param, string value)
         {
             // Symbolic operators compare as numbers and throw on text that is not numeric. The
             // eq/ne/lt/gt/le/ge operators compare as strings. An unknown or empty operator means
