@@ -32,7 +32,7 @@ namespace ServiceToolUart.Controller
         public async Task ExecuteAsync()
         {
             var indicatorTokenSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationTokenSource.Token);
-            var message1 = Task.Run(() =>
+            var indicatorTask = Task.Run(() =>
             {
                 for (; ; )
                 {
@@ -51,7 +51,7 @@ namespace ServiceToolUart.Controller
                 }
             }, indicatorTokenSource.Token);
 
-            var task = await Task.WhenAny(MessageTask, message1);
+            var task = await Task.WhenAny(MessageTask, indicatorTask);
             indicatorTokenSource.Cancel();
 
 
