@@ -199,15 +199,15 @@ public class EnhancedProtocolAnalyzer : ProtocolAnalyzer
         RefrigerantCalculater.Instance(_systemUnit.No, UnitStatus).GetVolumeA(CapacityUnit);
 
     [Invoke("volume_b")]
-    private object GetVolumeB(object[] argas) =>
+    private object GetVolumeB(object[] args) =>
         RefrigerantCalculater.Instance(_systemUnit.No, UnitStatus).GetVolumeB(CapacityUnit);
 
     [Invoke("volume_c")]
-    private object GetVolumeC(object[] argas) =>
+    private object GetVolumeC(object[] args) =>
         RefrigerantCalculater.Instance(_systemUnit.No, UnitStatus).GetVolumeC(CapacityUnit);
 
     [Invoke("volume_d")]
-    private object GetVolumeD(object[] argas) =>
+    private object GetVolumeD(object[] args) =>
         RefrigerantCalculater.Instance(_systemUnit.No, UnitStatus).GetVolumeD(CapacityUnit);
 
     [Invoke("hard_flow")]
@@ -416,8 +416,8 @@ public class EnhancedProtocolAnalyzer : ProtocolAnalyzer
         var value = Convert.ToInt32(args[3]);
         // The pattern value gives the fixed-point position; args[2] must be a PatternEntity or the
         // null-forgiving access throws.
-        var fexedPoint = Convert.ToInt32(pattern!.Value);
-        return NumberUtils.ToDoubleFromFixedPointNumber(value, fexedPoint);
+        var fixedPoint = Convert.ToInt32(pattern!.Value);
+        return NumberUtils.ToDoubleFromFixedPointNumber(value, fixedPoint);
     }
 
     [Invoke("pressure_fixedpoint")]
@@ -425,8 +425,8 @@ public class EnhancedProtocolAnalyzer : ProtocolAnalyzer
     {
         var pattern = args[2] as PatternEntity;
         var value = Convert.ToInt32(args[3]);
-        var fexedPoint = Convert.ToInt32(pattern!.Value);
-        var data = NumberUtils.ToDoubleFromFixedPointNumber(value, fexedPoint);
+        var fixedPoint = Convert.ToInt32(pattern!.Value);
+        var data = NumberUtils.ToDoubleFromFixedPointNumber(value, fixedPoint);
         return ConvertUtils.ToAt(data);
     }
 

@@ -63,9 +63,9 @@ namespace ServiceToolUart.Models
 
         #endregion
 
-        public DataArchiveModel(bool isconbine)
+        public DataArchiveModel(bool isCombine)
         {
-            IsCombineDialog = isconbine;
+            IsCombineDialog = isCombine;
         }
 
         public void SetFileList(TreeNode selectedNode)

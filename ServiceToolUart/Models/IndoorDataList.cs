@@ -126,9 +126,9 @@ namespace ServiceToolUart.Models
         /// Goes through the same column path as SetData, with column 1. A constructed row therefore
         /// also raises a notification for that column.
         /// </summary>
-        public IndoorDataList(string adress)
+        public IndoorDataList(string address)
         {
-            SetColumnData(adress, 1);
+            SetColumnData(address, 1);
         }
         /// <summary>
         /// Public entry for one column update. Column is an int that is cast to
