@@ -81,7 +81,7 @@ public sealed class AnimationEntity(string identifier) : IEquatable<AnimationEnt
 
                         ImageEntity[][] currentImages = [.. targetMotion.Images.Select(image =>
                         {
-                            image.InflateSetting = inflateMotion.Images.FirstOrDefault(x => image.Key.IsKeyword(x.Key))?.GertImageInflate() ?? image.InflateSetting;
+                            image.InflateSetting = inflateMotion.Images.FirstOrDefault(x => image.Key.IsKeyword(x.Key))?.GetImageInflate() ?? image.InflateSetting;
                             return image.GetInflatedItems().ToArray();
                         })];
 
@@ -99,7 +99,7 @@ public sealed class AnimationEntity(string identifier) : IEquatable<AnimationEnt
 
                         DesignEntity[][] currentDesigns = [.. targetMotion.Designs.Select(design =>
                         {
-                            design.InflateSetting = inflateMotion.Designs.FirstOrDefault(x => design.Key.IsKeyword(x.Key))?.GertDesignInflate() ?? design.InflateSetting;
+                            design.InflateSetting = inflateMotion.Designs.FirstOrDefault(x => design.Key.IsKeyword(x.Key))?.GetDesignInflate() ?? design.InflateSetting;
                             return design.GetInflatedItems().ToArray();
                         })];
 

@@ -24,7 +24,7 @@ namespace ServiceToolUart.Entity
         /// 変換後の値を取得
         /// </summary>
         /// <returns>変換された値</returns>
-        public ImageInflate GertImageInflate()
+        public ImageInflate GetImageInflate()
         {
             // Key is not carried over. The result is a plain ImageInflate holding Count and the
             // five step values.
@@ -60,7 +60,7 @@ namespace ServiceToolUart.Entity
         /// 変換後の値を取得
         /// </summary>
         /// <returns>変換された値</returns>
-        public DesignInflate GertDesignInflate()
+        public DesignInflate GetDesignInflate()
         {
             // Key is not carried over. Only Count, KeyStep, LeftStep and TopStep are copied into
             // the plain DesignInflate.

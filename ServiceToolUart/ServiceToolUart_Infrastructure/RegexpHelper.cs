@@ -46,6 +46,6 @@ namespace ServiceToolUart_Infrastructure
 
         [GeneratedRegex(@"D(?<start>[0-9A-Fa-f\*]+).*?-D(?<end>[0-9A-Fa-f\*]+).*?", RegexOptions.IgnoreCase | RegexOptions.Compiled)]
         private static partial Regex gettrans_hexstrpos_pattern_DtoD();
-        public static Regex GetTrans_HexStrPos_Pattern_Dto0D() => gettrans_hexstrpos_pattern_DtoD();
+        public static Regex GetTrans_HexStrPos_Pattern_DtoD() => gettrans_hexstrpos_pattern_DtoD();
     }
 }

@@ -212,14 +212,14 @@ namespace ServiceToolUart.ViewModels
         /// </summary>
         public void ToolStripClick()
         {
-            // Errors are shown as messages inside CombineExecte and are not passed to the caller.
-            CombineExecte();
+            // Errors are shown as messages inside CombineExecute and are not passed to the caller.
+            CombineExecute();
         }
 
         /// <summary>
         /// 結合実行
         /// </summary>
-        private void CombineExecte()
+        private void CombineExecute()
         {
             try
             {
