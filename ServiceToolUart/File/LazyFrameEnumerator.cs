@@ -69,9 +69,7 @@ namespace ServiceToolUart.File
         #endregion
 
         #region プロパティ
-        public object Current1 => Current;
-
-        object IEnumerator.Current => Current1;
+        object IEnumerator.Current => Current;
         #endregion
     }
 }
