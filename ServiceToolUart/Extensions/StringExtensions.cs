@@ -273,13 +273,13 @@ public static partial class StringExtensions
         // from the end; the first rejected character ends the run.
         for (int i = value.Length - 1; i >= 0; i--)
         {
-            var bit = value.Substring(i, 1);
-            if (!bit.IsNumeric())
+            var character = value.Substring(i, 1);
+            if (!character.IsNumeric())
             {
                 break;
             }
 
-            number = bit + number;
+            number = character + number;
         }
 
         // With no trailing digits, as in "abc", number stays empty, so "1" is appended and the
@@ -291,20 +291,20 @@ public static partial class StringExtensions
 
         // Digits are stored least significant first, so "129" becomes [9, 2, 1] and index 0 is the
         // ones digit.
-        List<int> reversenum = new List<int>();
-        foreach (var bit in number.ToCharArray())
+        List<int> digits = new List<int>();
+        foreach (var digit in number.ToCharArray())
         {
-            int add = System.Convert.ToByte(bit) - System.Convert.ToByte('0');
-            reversenum.Insert(0, add);
+            int add = System.Convert.ToByte(digit) - System.Convert.ToByte('0');
+            digits.Insert(0, add);
         }
 
         // Carry loop over the digits, least significant first. For "a19", 9+1 gives 10, so that
         // digit becomes 0 and the next becomes 2, giving "a20". isup marks a digit that already
         // got its carry and must not be raised again.
         bool isup = false;
-        for (var i = 0; i <= reversenum.Count - 1; i++)
+        for (var i = 0; i <= digits.Count - 1; i++)
         {
-            var n = reversenum[i];
+            var n = digits[i];
             if (!isup)
             {
                 n++;
@@ -312,15 +312,15 @@ public static partial class StringExtensions
 
             if (n > 9)
             {
-                reversenum[i] = 10 - n;
-                if (reversenum.Count > i + 1)
+                digits[i] = 10 - n;
+                if (digits.Count > i + 1)
                 {
-                    reversenum[i + 1]++;
+                    digits[i + 1]++;
                     isup = true;
                 }
                 else
                 {
-                    reversenum.Add(1);
+                    digits.Add(1);
                     // Skips the 1 just appended. Otherwise the next pass, with isup still false,
                     // would raise it to 2, and "a9" would become "a20" instead of "a10".
                     i++;
@@ -328,22 +328,22 @@ public static partial class StringExtensions
             }
             else
             {
-                reversenum[i] = n;
+                digits[i] = n;
                 break;
             }
         }
 
-        reversenum.Reverse();
+        digits.Reverse();
 
-        string regetnum = string.Empty;
-        for (var i = 0; i <= reversenum.Count - 1; i++)
+        string newNumber = string.Empty;
+        for (var i = 0; i <= digits.Count - 1; i++)
         {
-            regetnum += $"{reversenum[i]}";
+            newNumber += $"{digits[i]}";
         }
 
         // The text before the digits is kept and leading zeros keep their place: "a09" becomes
         // "a10", "a007" becomes "a008", and "99" grows to "100".
-        return value.Substring(0, value.Length - number.Length) + regetnum;
+        return value.Substring(0, value.Length - number.Length) + newNumber;
     }
 
     /// <summary>
@@ -361,13 +361,13 @@ public static partial class StringExtensions
         string number = string.Empty;
         for (int i = value.Length - 1; i >= 0; i--)
         {
-            var bit = value.Substring(i, 1);
-            if (!bit.IsNumeric())
+            var character = value.Substring(i, 1);
+            if (!character.IsNumeric())
             {
                 break;
             }
 
-            number = bit + number;
+            number = character + number;
         }
 
         if (!number.IsNumeric())
@@ -381,19 +381,19 @@ public static partial class StringExtensions
             return value.Substring(0, value.Length - number.Length) + number;
         }
 
-        List<int> reversenum = new List<int>();
-        foreach (var bit in number.ToCharArray())
+        List<int> digits = new List<int>();
+        foreach (var digit in number.ToCharArray())
         {
-            int add = System.Convert.ToByte(bit) - System.Convert.ToByte('0');
-            reversenum.Insert(0, add);
+            int add = System.Convert.ToByte(digit) - System.Convert.ToByte('0');
+            digits.Insert(0, add);
         }
 
         // Borrow loop. For "a100" the ones digit becomes 9 and borrows from the tens, which also
         // becomes 9 and borrows from the hundreds, giving "a099".
         bool isdown = false;
-        for (var i = 0; i <= reversenum.Count - 1; i++)
+        for (var i = 0; i <= digits.Count - 1; i++)
         {
-            var n = reversenum[i];
+            var n = digits[i];
             if (!isdown)
             {
                 n--;
@@ -401,34 +401,34 @@ public static partial class StringExtensions
 
             if (n < 0)
             {
-                reversenum[i] = 10 + n;
-                if (reversenum.Count > i + 1)
+                digits[i] = 10 + n;
+                if (digits.Count > i + 1)
                 {
-                    reversenum[i + 1]--;
+                    digits[i + 1]--;
                     isdown = true;
                 }
                 else
                 {
-                    reversenum.Add(1);
+                    digits.Add(1);
                 }
             }
             else
             {
-                reversenum[i] = n;
+                digits[i] = n;
                 break;
             }
         }
 
-        reversenum.Reverse();
+        digits.Reverse();
 
-        string regetnum = string.Empty;
-        for (var i = 0; i <= reversenum.Count - 1; i++)
+        string newNumber = string.Empty;
+        for (var i = 0; i <= digits.Count - 1; i++)
         {
-            regetnum += $"{reversenum[i]}";
+            newNumber += $"{digits[i]}";
         }
 
         // The digit count is kept, so "a10" becomes "a09", not "a9".
-        return value.Substring(0, value.Length - number.Length) + regetnum;
+        return value.Substring(0, value.Length - number.Length) + newNumber;
     }
 
     /// <summary>
