@@ -258,10 +258,10 @@ public sealed class SystemDiagramModel : Livet.NotificationObject
     private void MotionChangeProperty(Action<IMotionActionModel> motionFunc, string key)
     {
         //グラフィックオブジェクトに値を適用する為の汎用メソッド
-        void motionAction(DiagramSystemIndication[] x, Action<IMotionActionModel> c, string d)
+        void motionAction(DiagramSystemIndication[] indications, Action<IMotionActionModel> action, string key)
         {
             //該当行があるかチェック
-            x.FirstOrDefault((z, status) => z.Indication.Key.IsKeyword(status), d).ExistAction(c);
+            indications.FirstOrDefault((z, status) => z.Indication.Key.IsKeyword(status), key).ExistAction(action);
         }
         ///デザインデータに該当するデータがあるかチェック
         GetLayoutDesign(key).ExistAction(motionFunc);
