@@ -417,11 +417,11 @@ public sealed class IndicationItem : ICloneable, IComparable<IndicationItem>, IE
         for (int i = 0; i <= addressHex.Length - 1; i++)
         {
             var addressHexItem = addressHex[i];
-            var q = inflateValues[i];
+            var step = inflateValues[i];
             var range = global::ServiceToolUart.Controller.Range.Parse(addressHexItem);
             // Both the start and final byte move by the step while bit positions stay, so a range
             // keeps its width.
-            range = new global::ServiceToolUart.Controller.Range(range.StartByte + q, range.StartBit, range.FinalByte + q, range.FinalBit);
+            range = new global::ServiceToolUart.Controller.Range(range.StartByte + step, range.StartBit, range.FinalByte + step, range.FinalBit);
             // Each part keeps its own base: hex when it started with "0x", decimal otherwise.
             addressHex[i] = addressHexItem.StartsWith("0x") ? range.ToString(16) : range.ToString(10);
         }
