@@ -33,17 +33,17 @@ namespace ServiceToolUart.ViewModels
                     foreach (string link in item.Links)
                     {
                         var entity = Parameter.Indications.GetEntityBySection(link);
-                        var setting0 = new GraphSettingItem(entity.Name);
+                        var settingItem = new GraphSettingItem(entity.Name);
 
                         // DEMO1-59852 戸建・リビングなしなど左軸が指示値と一致しないためOFFにする
-                        setting0.LeftAxis.AutoMatic = false;
+                        settingItem.LeftAxis.AutoMatic = false;
 
                         foreach (var indication in entity.Items)
                         {
                             // 非表示指示値のみのシリーズを除外
                             if (indication.Title.IsKeyword("Hidden") && !string.IsNullOrEmpty(indication.Animation))
                             {
-                                setting0.HiddenIndications.Add(indication);
+                                settingItem.HiddenIndications.Add(indication);
                             }
                             else
                             {
@@ -52,28 +52,28 @@ namespace ServiceToolUart.ViewModels
                                 // indications qualify, the last one wins.
                                 if (!indication.SeriesAppearance.UseCustomAxis && indication.SeriesAppearance.Minimum != indication.SeriesAppearance.Maximum)
                                 {
-                                    setting0.LeftAxis.Minimum = indication.SeriesAppearance.Minimum;
-                                    setting0.LeftAxis.Maximum = indication.SeriesAppearance.Maximum;
-                                    setting0.LeftAxis.DivideCount = indication.SeriesAppearance.DefaultDivide;
+                                    settingItem.LeftAxis.Minimum = indication.SeriesAppearance.Minimum;
+                                    settingItem.LeftAxis.Maximum = indication.SeriesAppearance.Maximum;
+                                    settingItem.LeftAxis.DivideCount = indication.SeriesAppearance.DefaultDivide;
                                 }
-                                setting0.Series.Add(new SeriesSetting(indication.Name, indication.Order, entity.Section));
+                                settingItem.Series.Add(new SeriesSetting(indication.Name, indication.Order, entity.Section));
                             }
                         }
                         // 下軸
-                        setting0.BottomAxis.AutoMatic = Parameter.IsOperationRecord;
-                        setting0.BottomAxis.Minimum = 0;
+                        settingItem.BottomAxis.AutoMatic = Parameter.IsOperationRecord;
+                        settingItem.BottomAxis.Minimum = 0;
                         // The bottom axis spans sample indexes of the view buffer; with 600
                         // samples it runs from 0 to 599. An empty buffer gives a maximum of -1.
-                        setting0.BottomAxis.Maximum = Parameter.Recorder.ViewBuffer.Count - 1;
-                        setting0.BottomAxis.ValidMinimum = 0;
-                        setting0.BottomAxis.ValidMaximum = Parameter.Recorder.ViewBuffer.Count - 1;
+                        settingItem.BottomAxis.Maximum = Parameter.Recorder.ViewBuffer.Count - 1;
+                        settingItem.BottomAxis.ValidMinimum = 0;
+                        settingItem.BottomAxis.ValidMaximum = Parameter.Recorder.ViewBuffer.Count - 1;
                         // Operation records show clock time to hundredths of a second; otherwise
                         // the axis uses the "%m" format.
-                        setting0.BottomAxis.DateTimeFormat = Parameter.IsOperationRecord ? "HH:mm:ss.ff" : "%m";
-                        setting0.BottomAxis.DateTimeStep = DateTimeSteps.Default;
-                        setting0.BottomAxis.DivideCount = 10;
+                        settingItem.BottomAxis.DateTimeFormat = Parameter.IsOperationRecord ? "HH:mm:ss.ff" : "%m";
+                        settingItem.BottomAxis.DateTimeStep = DateTimeSteps.Default;
+                        settingItem.BottomAxis.DivideCount = 10;
 
-                        setting.Items.Add(setting0);
+                        setting.Items.Add(settingItem);
                     }
                 }
                 return setting;

@@ -54,12 +54,12 @@ namespace ServiceToolUart.ViewModels
 
                 // The serial line settings and the record file version are taken from the chosen
                 // equipment, after the system unit has been changed.
-                var target2 = (ConnectableEquipmentEntity)target;
-                Parameter.SerialSetting.Value.BaudRate = target2.BaudRate;
-                Parameter.SerialSetting.Value.DataBits = target2.DataBits;
-                Parameter.SerialSetting.Value.Parity = target2.Parity;
-                Parameter.SerialSetting.Value.CommunicationFormat = target2.Format;
-                Parameter.RecordSetting.Value.FileVersion = target2.FileVersion;
+                var equipment = (ConnectableEquipmentEntity)target;
+                Parameter.SerialSetting.Value.BaudRate = equipment.BaudRate;
+                Parameter.SerialSetting.Value.DataBits = equipment.DataBits;
+                Parameter.SerialSetting.Value.Parity = equipment.Parity;
+                Parameter.SerialSetting.Value.CommunicationFormat = equipment.Format;
+                Parameter.RecordSetting.Value.FileVersion = equipment.FileVersion;
                 Response = true;
             }
             catch (System.Exception e) { this.RaiseExceptionMessage(e, nameof(Properties.Resources.InformationMessage)); Response = false; }

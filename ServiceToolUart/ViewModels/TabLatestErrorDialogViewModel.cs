@@ -41,24 +41,24 @@ public class TabLatestErrorDialogViewModel : ViewModel
         var equipment = Parameter.GetConnectedEquipment();
         _outdoorCount = equipment.MaxOutdoorUnits;
         _indoorCount = equipment.MaxIndoorUnits;
-        var items = new List<LatestError>();
+        var outdoorItems = new List<LatestError>();
 
         for (var i = 0; i < _outdoorCount; i++)
         {
-            items.Add(new LatestError());
+            outdoorItems.Add(new LatestError());
         }
 
-        OutdoorItems.Value = [.. items];
+        OutdoorItems.Value = [.. outdoorItems];
 
-        var items2 = new List<LatestError>();
+        var indoorItems = new List<LatestError>();
 
         for (var i = 0; i < _indoorCount; i++)
         {
             // Indoor units are numbered from 1 and start with no error text.
-            items2.Add(new LatestError(i + 1, string.Empty));
+            indoorItems.Add(new LatestError(i + 1, string.Empty));
         }
 
-        IndoorItems.Value = [.. items2];
+        IndoorItems.Value = [.. indoorItems];
     }
 
     public void UpdateIndoorData(EepromDataSource eepromData)
