@@ -215,10 +215,10 @@ namespace ServiceToolUart.Controler
 			else if (type == this.InnerTime)
 			{
 				// 種別：内部時間
-				var p4 = this.DrawingBuffer.Data[252];
-				var p5 = this.DrawingBuffer.Data[253];
-				var p6 = this.DrawingBuffer.Data[254];
-				var p7 = this.DrawingBuffer.Data[255];
+				var p4 = this.DrawingBuffer.Data[(int)DrawDataIndex.Hour];
+				var p5 = this.DrawingBuffer.Data[(int)DrawDataIndex.Minute];
+				var p6 = this.DrawingBuffer.Data[(int)DrawDataIndex.Second];
+				var p7 = this.DrawingBuffer.Data[(int)DrawDataIndex.MilliSecond];
 				// Always reads cells 252-255, whatever address is given, each as a two-digit
 				// decimal: 1,2,3,4 give "01:02:03.04".
 				dataCell = $"{p4:D2}:{p5:D2}:{p6:D2}.{p7:D2}";

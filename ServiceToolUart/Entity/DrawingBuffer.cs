@@ -39,10 +39,10 @@ public sealed class DrawingBuffer(FileType fileType, CommunicationFormat format)
 
         // Written after the data, so it overwrites any unpacked bytes at 252..255. For example,
         // 12:34:56.789 stores 12, 34, 56, 78.
-        span[252] = Convert.ToByte(frame.Time.Hour);
-        span[253] = Convert.ToByte(frame.Time.Minute);
-        span[254] = Convert.ToByte(frame.Time.Second);
-        span[255] = Convert.ToByte(frame.Time.Millisecond / 10);
+        span[(int)DrawDataIndex.Hour] = Convert.ToByte(frame.Time.Hour);
+        span[(int)DrawDataIndex.Minute] = Convert.ToByte(frame.Time.Minute);
+        span[(int)DrawDataIndex.Second] = Convert.ToByte(frame.Time.Second);
+        span[(int)DrawDataIndex.MilliSecond] = Convert.ToByte(frame.Time.Millisecond / 10);
     }
 
     public void AccumulateRange(IEnumerable<FrameBuffer> frames)
