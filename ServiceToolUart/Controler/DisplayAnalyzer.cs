@@ -215,13 +215,13 @@ namespace ServiceToolUart.Controler
 			else if (type == this.InnerTime)
 			{
 				// 種別：内部時間
-				var p4 = this.DrawingBuffer.Data[(int)DrawDataIndex.Hour];
-				var p5 = this.DrawingBuffer.Data[(int)DrawDataIndex.Minute];
-				var p6 = this.DrawingBuffer.Data[(int)DrawDataIndex.Second];
-				var p7 = this.DrawingBuffer.Data[(int)DrawDataIndex.MilliSecond];
+				var hour = this.DrawingBuffer.Data[(int)DrawDataIndex.Hour];
+				var minute = this.DrawingBuffer.Data[(int)DrawDataIndex.Minute];
+				var second = this.DrawingBuffer.Data[(int)DrawDataIndex.Second];
+				var hundredths = this.DrawingBuffer.Data[(int)DrawDataIndex.MilliSecond];
 				// Always reads cells 252-255, whatever address is given, each as a two-digit
 				// decimal: 1,2,3,4 give "01:02:03.04".
-				dataCell = $"{p4:D2}:{p5:D2}:{p6:D2}.{p7:D2}";
+				dataCell = $"{hour:D2}:{minute:D2}:{second:D2}.{hundredths:D2}";
 			}
 			else
 			{
