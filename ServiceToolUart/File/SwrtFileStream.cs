@@ -122,21 +122,21 @@ namespace ServiceToolUart.File
             //Serial mode
             if (Format == CommunicationFormat.Serial)
             {
-                while (TemporaryBuffer.Count >= 134)
+                while (TemporaryBuffer.Count >= (int)DataLength.SerialSwrtFile)
                 {
                     // Serial records are 134 bytes and are passed on unchanged, with their
                     // timestamp at 126 to 133.
                     DateTime date = ParseDateSerial();
 
-                    bufferPool.Frame.Add(new FrameBuffer(date, TemporaryBuffer.GetRange(0, 134).ToArray()));
-                    TemporaryBuffer.RemoveRange(0, 134);
+                    bufferPool.Frame.Add(new FrameBuffer(date, TemporaryBuffer.GetRange(0, (int)DataLength.SerialSwrtFile).ToArray()));
+                    TemporaryBuffer.RemoveRange(0, (int)DataLength.SerialSwrtFile);
                 }
                 return len;
             }
             else
             {
                 // Parallel mode
-                while (TemporaryBuffer.Count >= 256)
+                while (TemporaryBuffer.Count >= (int)DataLength.ParallelSwrtFile)
                 {
                     DateTime date = ParseDateParallel();
 
@@ -155,8 +155,8 @@ namespace ServiceToolUart.File
                         TemporaryBuffer[j] = Convert.ToByte(TemporaryBuffer[j] & 0x0F);
                     }
 
-                    bufferPool.Frame.Add(new FrameBuffer(date, TemporaryBuffer.GetRange(0, 256).ToArray()));
-                    TemporaryBuffer.RemoveRange(0, 256);
+                    bufferPool.Frame.Add(new FrameBuffer(date, TemporaryBuffer.GetRange(0, (int)DataLength.ParallelSwrtFile).ToArray()));
+                    TemporaryBuffer.RemoveRange(0, (int)DataLength.ParallelSwrtFile);
                 }
             }
             return len;
@@ -204,24 +204,24 @@ namespace ServiceToolUart.File
             byte[] work = [];
             if (Format == CommunicationFormat.Serial)
             {
-                Array.Resize(ref work, 134);
+                Array.Resize(ref work, (int)DataLength.SerialSwrtFile);
 
                 // CopyTo throws if the value is longer than 134 bytes; serial payloads must fit in
                 // 0 to 125, or the timestamp overwrites them.
                 entity.Value.CopyTo(work);
-                work[126] = Convert.ToByte(entity.Time.Year % 256);
+                work[(int)SerialSwrtDataIndex.Year] = Convert.ToByte(entity.Time.Year % 256);
                 work[127] = Convert.ToByte(entity.Time.Year / 256);
-                work[128] = Convert.ToByte(entity.Time.Month);
-                work[129] = Convert.ToByte(entity.Time.Day);
-                work[130] = Convert.ToByte(((entity.Time.Hour / 10) * 16) + (entity.Time.Hour % 10));  //WDATA
-                work[131] = Convert.ToByte(((entity.Time.Minute / 10) * 16) + (entity.Time.Minute % 10));
-                work[132] = Convert.ToByte(((entity.Time.Second / 10) * 16) + (entity.Time.Second % 10));
+                work[(int)SerialSwrtDataIndex.Month] = Convert.ToByte(entity.Time.Month);
+                work[(int)SerialSwrtDataIndex.Day] = Convert.ToByte(entity.Time.Day);
+                work[(int)SerialSwrtDataIndex.Hour] = Convert.ToByte(((entity.Time.Hour / 10) * 16) + (entity.Time.Hour % 10));  //WDATA
+                work[(int)SerialSwrtDataIndex.Minute] = Convert.ToByte(((entity.Time.Minute / 10) * 16) + (entity.Time.Minute % 10));
+                work[(int)SerialSwrtDataIndex.Second] = Convert.ToByte(((entity.Time.Second / 10) * 16) + (entity.Time.Second % 10));
                 int msec = entity.Time.Millisecond / 10;//25msec以下切り捨て
-                work[133] = Convert.ToByte(((msec / 10) * 16) + (msec % 10));
+                work[(int)SerialSwrtDataIndex.MilliSecond] = Convert.ToByte(((msec / 10) * 16) + (msec % 10));
             }
             else
             {
-                Array.Resize(ref work, 256);
+                Array.Resize(ref work, (int)DataLength.ParallelSwrtFile);
 
                 // This copy is fully overwritten by the nibble-doubling loop that follows, so only
                 // the loop's result is written.
@@ -234,15 +234,15 @@ namespace ServiceToolUart.File
                 }
 
                 // ファイル出力ヘッダー部
-                work[248] = Convert.ToByte(entity.Time.Year % 256);
+                work[(int)ParallelSwrtDataIndex.Year] = Convert.ToByte(entity.Time.Year % 256);
                 work[249] = Convert.ToByte(entity.Time.Year / 256);
-                work[250] = Convert.ToByte(entity.Time.Month);
-                work[251] = Convert.ToByte(entity.Time.Day);
-                work[252] = Convert.ToByte(((entity.Time.Hour / 10) * 16) + (entity.Time.Hour % 10));  //WDATA
-                work[253] = Convert.ToByte(((entity.Time.Minute / 10) * 16) + (entity.Time.Minute % 10));
-                work[254] = Convert.ToByte(((entity.Time.Second / 10) * 16) + (entity.Time.Second % 10));
+                work[(int)ParallelSwrtDataIndex.Month] = Convert.ToByte(entity.Time.Month);
+                work[(int)ParallelSwrtDataIndex.Day] = Convert.ToByte(entity.Time.Day);
+                work[(int)ParallelSwrtDataIndex.Hour] = Convert.ToByte(((entity.Time.Hour / 10) * 16) + (entity.Time.Hour % 10));  //WDATA
+                work[(int)ParallelSwrtDataIndex.Minute] = Convert.ToByte(((entity.Time.Minute / 10) * 16) + (entity.Time.Minute % 10));
+                work[(int)ParallelSwrtDataIndex.Second] = Convert.ToByte(((entity.Time.Second / 10) * 16) + (entity.Time.Second % 10));
                 int msec = entity.Time.Millisecond / 10;//25msec以下切り捨て
-                work[255] = Convert.ToByte(((msec / 10) * 16) + (msec % 10));
+                work[(int)ParallelSwrtDataIndex.MilliSecond] = Convert.ToByte(((msec / 10) * 16) + (msec % 10));
             }
 
             // 書込み
