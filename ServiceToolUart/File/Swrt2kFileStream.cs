@@ -127,7 +127,7 @@ namespace ServiceToolUart.File
                 TemporaryBuffer.Add(buffer[j]);
             }
 
-            while (TemporaryBuffer.Count >= 256)
+            while (TemporaryBuffer.Count >= (int)DataLength.ParallelSwrtFile)
             {
                 DateTime date = default;
                 // A record whose date fails to parse is still removed below, so it is skipped and
@@ -176,12 +176,12 @@ namespace ServiceToolUart.File
                     {
                         // Parallel frames stay at 256 nibble bytes, including the timestamp bytes
                         // 248 to 255.
-                        work = TemporaryBuffer.GetRange(0, 256);
+                        work = TemporaryBuffer.GetRange(0, (int)DataLength.ParallelSwrtFile);
                     }
 
                     bufferPool.Frame.Add(new FrameBuffer(date, work.ToArray()));
                 }
-                TemporaryBuffer.RemoveRange(0, 256);
+                TemporaryBuffer.RemoveRange(0, (int)DataLength.ParallelSwrtFile);
             }
             return len;
         }
@@ -217,7 +217,7 @@ namespace ServiceToolUart.File
         /// <param name="entity">フレームエンティティ</param>
         public override void Write(FrameBuffer entity)
         {
-            byte[] work = new byte[256];
+            byte[] work = new byte[(int)DataLength.ParallelSwrtFile];
 
             if (Format == CommunicationFormat.Serial)
             {
@@ -259,19 +259,19 @@ namespace ServiceToolUart.File
             }
 
             // ファイル出力ヘッダー部
-            work[248] = Convert.ToByte(entity.Time.Year % 256);
+            work[(int)ParallelSwrtDataIndex.Year] = Convert.ToByte(entity.Time.Year % 256);
             work[249] = Convert.ToByte(entity.Time.Year / 256);
-            work[250] = Convert.ToByte(entity.Time.Month);
-            work[251] = Convert.ToByte(entity.Time.Day);
+            work[(int)ParallelSwrtDataIndex.Month] = Convert.ToByte(entity.Time.Month);
+            work[(int)ParallelSwrtDataIndex.Day] = Convert.ToByte(entity.Time.Day);
             // Time is stored as packed BCD, e.g. 23 h becomes 0x23. Years are stored little-endian
             // in two plain bytes.
-            work[252] = Convert.ToByte(((entity.Time.Hour / 10) * 16) + (entity.Time.Hour % 10));  //WDATA
-            work[253] = Convert.ToByte(((entity.Time.Minute / 10) * 16) + (entity.Time.Minute % 10));
-            work[254] = Convert.ToByte(((entity.Time.Second / 10) * 16) + (entity.Time.Second % 10));
+            work[(int)ParallelSwrtDataIndex.Hour] = Convert.ToByte(((entity.Time.Hour / 10) * 16) + (entity.Time.Hour % 10));  //WDATA
+            work[(int)ParallelSwrtDataIndex.Minute] = Convert.ToByte(((entity.Time.Minute / 10) * 16) + (entity.Time.Minute % 10));
+            work[(int)ParallelSwrtDataIndex.Second] = Convert.ToByte(((entity.Time.Second / 10) * 16) + (entity.Time.Second % 10));
             // Milliseconds are kept in 10 ms units as two BCD digits, e.g. 987 ms gives 98, which
             // is 0x98.
             int msec = entity.Time.Millisecond / 10;//25msec以下切り捨て
-            work[255] = Convert.ToByte(((msec / 10) * 16) + (msec % 10));
+            work[(int)ParallelSwrtDataIndex.MilliSecond] = Convert.ToByte(((msec / 10) * 16) + (msec % 10));
 
             // 書込み
             Write(work);
