@@ -229,15 +229,15 @@ namespace ServiceToolUart.File
                 int loopCount = Math.Min(span.Length - 1, Convert.ToInt32(work.Length / 2));
                 for (int i = 0; i <= loopCount - 2; i++)
                 {
-                    int count1 = i * 2;
-                    int val1 = span[i] & 0x0F;
+                    int lowIndex = i * 2;
+                    int lowNibble = span[i] & 0x0F;
                     // Each nibble is written into both halves of its byte, e.g. 0xA becomes 0xAA,
                     // the reverse of the & 0x0F done on read.
-                    work[count1] = Convert.ToByte((val1 * 16) + val1);
+                    work[lowIndex] = Convert.ToByte((lowNibble * 16) + lowNibble);
 
-                    int count2 = (i * 2) + 1;
-                    int val2 = (span[i] & 0xF0) >> 4;
-                    work[count2] = Convert.ToByte((val2 * 16) + val2);
+                    int highIndex = (i * 2) + 1;
+                    int highNibble = (span[i] & 0xF0) >> 4;
+                    work[highIndex] = Convert.ToByte((highNibble * 16) + highNibble);
                 }
 
                 // The command nibbles go into the high halves of bytes 0 to 3, overwriting the
