@@ -50,7 +50,7 @@ namespace ServiceToolUart.File
                 this.TemporaryBuffer.Add(buffer[i]);
             }
 
-            while (this.TemporaryBuffer.Count >= 256)
+            while (this.TemporaryBuffer.Count >= (int)DataLength.ParallelSwrtFile)
             {
                 // The timestamp is taken before the masking below, because the masking overwrites
                 // the first 256 bytes in place.
@@ -88,7 +88,7 @@ namespace ServiceToolUart.File
                         break;
 
                     default:
-                        value = this.TemporaryBuffer.GetRange(0, 256);
+                        value = this.TemporaryBuffer.GetRange(0, (int)DataLength.ParallelSwrtFile);
                         break;
                 }
 
@@ -97,7 +97,7 @@ namespace ServiceToolUart.File
 
                 // Only the consumed block is dropped, which keeps any following bytes aligned to
                 // record boundaries.
-                this.TemporaryBuffer.RemoveRange(0, 256);
+                this.TemporaryBuffer.RemoveRange(0, (int)DataLength.ParallelSwrtFile);
             }
 
             return preRead;
@@ -142,7 +142,7 @@ namespace ServiceToolUart.File
         /// </summary>
         public override void Write(FrameBuffer entity)
         {
-            byte[] buffer = new byte[256];
+            byte[] buffer = new byte[(int)DataLength.ParallelSwrtFile];
 
             switch (this.Format)
             {
@@ -174,15 +174,15 @@ namespace ServiceToolUart.File
                     break;
             }
 
-            buffer[248] = Convert.ToByte(entity.Time.Year % 256);
+            buffer[(int)ParallelSwrtDataIndex.Year] = Convert.ToByte(entity.Time.Year % 256);
             buffer[249] = Convert.ToByte(entity.Time.Year / 256);
-            buffer[250] = Convert.ToByte(entity.Time.Month);
-            buffer[251] = Convert.ToByte(entity.Time.Day);
-            buffer[252] = Convert.ToByte(entity.Time.Hour / 10 * 16 + entity.Time.Hour % 10);
-            buffer[253] = Convert.ToByte(entity.Time.Minute / 10 * 16 + entity.Time.Minute % 10);
-            buffer[254] = Convert.ToByte(entity.Time.Second / 10 * 16 + entity.Time.Second % 10);
+            buffer[(int)ParallelSwrtDataIndex.Month] = Convert.ToByte(entity.Time.Month);
+            buffer[(int)ParallelSwrtDataIndex.Day] = Convert.ToByte(entity.Time.Day);
+            buffer[(int)ParallelSwrtDataIndex.Hour] = Convert.ToByte(entity.Time.Hour / 10 * 16 + entity.Time.Hour % 10);
+            buffer[(int)ParallelSwrtDataIndex.Minute] = Convert.ToByte(entity.Time.Minute / 10 * 16 + entity.Time.Minute % 10);
+            buffer[(int)ParallelSwrtDataIndex.Second] = Convert.ToByte(entity.Time.Second / 10 * 16 + entity.Time.Second % 10);
             int msec = entity.Time.Millisecond / 10;
-            buffer[255] = Convert.ToByte(msec / 10 * 16 + msec % 10);
+            buffer[(int)ParallelSwrtDataIndex.MilliSecond] = Convert.ToByte(msec / 10 * 16 + msec % 10);
 
             this.Write(buffer);
             this.RecordCount += 1;
@@ -204,16 +204,16 @@ namespace ServiceToolUart.File
         public override int GetRecordCount()
         {
             // A trailing partial record is not counted, e.g. 1000 bytes -> 3.
-            return Convert.ToInt32(this.Length / 256L);
+            return Convert.ToInt32(this.Length / (long)DataLength.ParallelSwrtFile);
         }
 
         public override FrameBuffer GetRecord(int index)
         {
             // index must be below GetRecordCount(), otherwise no frame is produced and Frame[0]
             // throws.
-            this.Position = index * 256;
+            this.Position = index * (int)DataLength.ParallelSwrtFile;
             BufferPool preBufferPool = new BufferPool();
-            this.Read(preBufferPool, 0, 256);
+            this.Read(preBufferPool, 0, (int)DataLength.ParallelSwrtFile);
             return preBufferPool.Frame[0];
         }
     }
