@@ -153,13 +153,13 @@ namespace ServiceToolUart.File
                     int offset = this.FileVersion == 0 ? 2 : 0; // オフセット
                     for (int i = 0; i <= length - 2; i++)
                     {
-                        int p = i + offset;
-                        int q = i * 2;
-                        int tmp = entity.Value[p] & 15;
-                        buffer[q] = Convert.ToByte(tmp * 16 + tmp);
-                        int s = i * 2 + 1;
-                        int t = (entity.Value[p] & 240) >> 4;
-                        buffer[s] = Convert.ToByte(t * 16 + t);
+                        int sourceIndex = i + offset;
+                        int lowIndex = i * 2;
+                        int lowNibble = entity.Value[sourceIndex] & 15;
+                        buffer[lowIndex] = Convert.ToByte(lowNibble * 16 + lowNibble);
+                        int highIndex = i * 2 + 1;
+                        int highNibble = (entity.Value[sourceIndex] & 240) >> 4;
+                        buffer[highIndex] = Convert.ToByte(highNibble * 16 + highNibble);
 
                     }
                     break;
