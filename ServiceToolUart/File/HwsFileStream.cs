@@ -39,7 +39,7 @@ namespace ServiceToolUart.File
         {
             bufferPool.Frame.Clear();
             DateTime retValue = DateTime.MinValue;
-            const int RECORD_SIZE = 0x27E; // 638bytes
+            const int RECORD_SIZE = (int)DataLength.HwsFile; // 638bytes
 
             byte[] buffer = new byte[count];
             int preRead = this.Read(buffer);
@@ -55,7 +55,7 @@ namespace ServiceToolUart.File
                 // Index620〜 time
                 // Index628〜 date
                 // で記録されているため
-                retValue = DateTime.Parse($"{Encoding.ASCII.GetString(this.TemporaryBuffer.ToArray(), 628, 10)} {Encoding.ASCII.GetString(this.TemporaryBuffer.ToArray(), 620, 8)}");
+                retValue = DateTime.Parse($"{Encoding.ASCII.GetString(this.TemporaryBuffer.ToArray(), (int)HwsDataIndex.Year, 10)} {Encoding.ASCII.GetString(this.TemporaryBuffer.ToArray(), (int)HwsDataIndex.Hour, 8)}");
 
                 // 620 bytes / 5 frames = 124 data bytes per frame, at positions 2..125. Positions
                 // 126..133 stay zero.
@@ -176,7 +176,7 @@ namespace ServiceToolUart.File
         /// </summary>
         public override void Write(FrameBuffer entity)
         {
-            const int BUFFER_SIZE = 0x27E; // 638bytes
+            const int BUFFER_SIZE = (int)DataLength.HwsFile; // 638bytes
 
             byte[] buffer = new byte[BUFFER_SIZE];
             entity.Value.CopyTo(buffer);
@@ -184,13 +184,13 @@ namespace ServiceToolUart.File
             byte[] temporaryBuffer = Encoding.ASCII.GetBytes(entity.Time.ToString("yyyy/MM/dd"));
             for (int i = 0; i <= temporaryBuffer.Length - 1; i++)
             {
-                buffer[628 + i] = temporaryBuffer[i];
+                buffer[(int)HwsDataIndex.Year + i] = temporaryBuffer[i];
             }
 
             temporaryBuffer = Encoding.ASCII.GetBytes(entity.Time.ToString("HH:mm:ss"));
             for (int i = 0; i <= temporaryBuffer.Length - 1; i++)
             {
-                buffer[620 + i] = temporaryBuffer[i];
+                buffer[(int)HwsDataIndex.Hour + i] = temporaryBuffer[i];
             }
 
             this.Write(buffer);
