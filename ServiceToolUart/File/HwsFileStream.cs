@@ -159,7 +159,7 @@ namespace ServiceToolUart.File
                     break;
                 case SeekMode.DataStart:
                     // Data starts after the 638-byte header block.
-                    retVal = base.Seek(638 + offset, System.IO.SeekOrigin.Begin);
+                    retVal = base.Seek((int)DataLength.HwsFile + offset, System.IO.SeekOrigin.Begin);
                     break;
                 case SeekMode.End:
                     retVal = base.Seek(offset, System.IO.SeekOrigin.End);
@@ -212,7 +212,7 @@ namespace ServiceToolUart.File
         /// </summary>
         public void Write(Dd4FileHeader header)
         {
-            byte[] buffer = new byte[638];
+            byte[] buffer = new byte[(int)DataLength.HwsFile];
 
             byte[] value1 = BitConverter.GetBytes(header.RecordStart);
             for (int i = 0; i <= value1.Length - 1; i++)
