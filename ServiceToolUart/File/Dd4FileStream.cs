@@ -59,7 +59,7 @@ namespace ServiceToolUart.File
                 // Outdoor bytes are interleaved round-robin, e.g. byte 7 -> frame 2, position 3.
                 for (int j = 0; j <= 4; j++)
                 {
-                    byte[] value = new byte[134];
+                    byte[] value = new byte[(int)DataLength.SerialSwrtFile];
                     value[1] = Convert.ToByte(j);
                     for (int i = j; i <= OUTDOOR_LENGTH - 1; i += 5)
                     {
@@ -75,7 +75,7 @@ namespace ServiceToolUart.File
                     int blockOffset = OUTDOOR_LENGTH + (int)DataLength.InUnit * n;
                     if (record[blockOffset + 124] != 0xFF) continue;
 
-                    byte[] value = new byte[134];
+                    byte[] value = new byte[(int)DataLength.SerialSwrtFile];
                     value[1] = Convert.ToByte(0x08 + n);
                     Array.Copy(record, blockOffset, value, 2, 124);
                     bufferPool.Frame.Add(new FrameBuffer(retValue, value));
