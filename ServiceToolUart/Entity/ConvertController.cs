@@ -216,11 +216,11 @@ public class ConvertController : AbstractController
         switch (fileType)
         {
             case FileType.DD4:
-                length = 8638;
+                length = (int)DataLength.Dd4File;
                 index = 1;
                 break;
             case FileType.Hws:
-                length = 638;
+                length = (int)DataLength.HwsFile;
                 index = 1;
                 break;
         }

@@ -123,11 +123,11 @@ public class SerialScrutineer : AbstractScrutineer
         switch (RecordEntity.FileType)
         {
             case FileType.DD4:
-                frameLength = 8638;
+                frameLength = (int)DataLength.Dd4File;
                 command2Index = 1;
                 break;
             case FileType.Hws:
-                frameLength = 638;
+                frameLength = (int)DataLength.HwsFile;
                 command2Index = 1;
                 break;
             default:
