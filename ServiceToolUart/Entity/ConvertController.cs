@@ -278,7 +278,7 @@ public class ConvertController : AbstractController
                         buffer[i * 5 + value] = item.Value[i + command2Index + 1];
                     break;
                 case 0x08:
-                    int offset = 620 + 125 * (value - 0x08);
+                    int offset = (int)DataLength.OutUnit * 5 + (int)DataLength.InUnit * (value - 0x08);
                     for (int i = 0; i <= 123 && i + offset < buffer.Length; i++)
                         buffer[i + offset] = item.Value[i + command2Index + 1];
                     if (124 + offset < buffer.Length)

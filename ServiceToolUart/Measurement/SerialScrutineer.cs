@@ -167,8 +167,8 @@ public class SerialScrutineer : AbstractScrutineer
                 }
                 break;
             case 0x08:
-                var offset = 620;
-                offset += (125 * (no - 8));
+                var offset = (int)DataLength.OutUnit * 5;
+                offset += ((int)DataLength.InUnit * (no - 8));
                 for (int i = 0; i <= 123 && i + offset < frameValue.Length; i++)
                 {
                     frameValue[i + offset] = measure[(i + command2Index + 1)];
