@@ -55,7 +55,7 @@ namespace ServiceToolUart.ViewModels
         /// One entry per outdoor panel slot: Collapsed past the outdoor count, Hidden when
         /// GetOutdoorConnect is true, otherwise Visible.
         /// </summary>
-        public IEnumerable<Visibility> IsEnablePanelsVisibility => Enumerable.Range(0, 5).Select((x, i) =>
+        public IEnumerable<Visibility> IsEnablePanelsVisibility => Enumerable.Range(0, MaximumOutdoorCount).Select((x, i) =>
             {
                 return i + 1 > Parameter.UnitStatus.OutdoorCount ? Visibility.Collapsed
                     : Parameter.UnitStatus.GetOutdoorConnect(i) ? Visibility.Hidden : Visibility.Visible;
