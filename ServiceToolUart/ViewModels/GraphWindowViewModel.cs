@@ -57,7 +57,7 @@ public sealed class GraphWindowViewModel: ViewModel
 
     private int[] SheetRowSpans = { 1, 2, 1, 1, 2, 1, 1, 2, 1 };
 
-    private System.Windows.Visibility[] SheetVisibility = Enumerable.Repeat(System.Windows.Visibility.Visible, 9).ToArray();
+    private System.Windows.Visibility[] SheetVisibility = Enumerable.Repeat(System.Windows.Visibility.Visible, _maxGraphCount).ToArray();
 
     private RangeCollection rangeCollection;
 
@@ -1005,7 +1005,7 @@ public sealed class GraphWindowViewModel: ViewModel
                 this.SheetRowSpans = [ 1, 2, 1, 1, 2, 1, 1, 2, 1 ];
                 // A new Visibility array holds default values, which is Visible, so all nine
                 // charts show.
-                this.SheetVisibility = new System.Windows.Visibility[9];
+                this.SheetVisibility = new System.Windows.Visibility[_maxGraphCount];
                 break;
         }
 
