@@ -25,7 +25,7 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
     {
         get
         {
-            return (global::Reactive.Bindings.ReadOnlyReactivePropertySlim<int>)(object)global::Reactive.Bindings.ReadOnlyReactivePropertySlim.ToReadOnlyReactivePropertySlim<int>((global::System.IObservable<int>)this.Parameter.RecordNo, 0, (global::Reactive.Bindings.ReactivePropertyMode)0, (global::System.Collections.Generic.IEqualityComparer<int>)null);
+            return (global::Reactive.Bindings.ReadOnlyReactivePropertySlim<int>)(object)global::Reactive.Bindings.ReadOnlyReactivePropertySlim.ToReadOnlyReactivePropertySlim<int>((global::System.IObservable<int>)this.Parameter.RecordNo, 0, global::Reactive.Bindings.ReactivePropertyMode.None, (global::System.Collections.Generic.IEqualityComparer<int>)null);
         }
     }
 
@@ -59,56 +59,56 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Entity.GraphSettingEntity>((global::ServiceToolUart.Entity.GraphSettingEntity)null, (global::Reactive.Bindings.ReactivePropertyMode)3, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Entity.GraphSettingEntity>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Entity.GraphSettingEntity>((global::ServiceToolUart.Entity.GraphSettingEntity)null, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Entity.GraphSettingEntity>)null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<string> Title
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<string>((string)null, (global::Reactive.Bindings.ReactivePropertyMode)3, (global::System.Collections.Generic.IEqualityComparer<string>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<string>((string)null, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<string>)null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<string> CapacityGraphTitle
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<string>((string)null, (global::Reactive.Bindings.ReactivePropertyMode)3, (global::System.Collections.Generic.IEqualityComparer<string>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<string>((string)null, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<string>)null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<string> TAGraphTitle
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<string>((string)null, (global::Reactive.Bindings.ReactivePropertyMode)3, (global::System.Collections.Generic.IEqualityComparer<string>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<string>((string)null, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<string>)null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]> DummyDataList
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]>(global::System.Array.Empty<global::ServiceToolUart.Models.GraphCompareData>(), (global::Reactive.Bindings.ReactivePropertyMode)0, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Models.GraphCompareData[]>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]>(global::System.Array.Empty<global::ServiceToolUart.Models.GraphCompareData>(), global::Reactive.Bindings.ReactivePropertyMode.None, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Models.GraphCompareData[]>)null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]> CapacityDataList
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]>(global::System.Array.Empty<global::ServiceToolUart.Models.GraphCompareData>(), (global::Reactive.Bindings.ReactivePropertyMode)0, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Models.GraphCompareData[]>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]>(global::System.Array.Empty<global::ServiceToolUart.Models.GraphCompareData>(), global::Reactive.Bindings.ReactivePropertyMode.None, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Models.GraphCompareData[]>)null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]> TADataList
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]>(global::System.Array.Empty<global::ServiceToolUart.Models.GraphCompareData>(), (global::Reactive.Bindings.ReactivePropertyMode)0, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Models.GraphCompareData[]>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]>(global::System.Array.Empty<global::ServiceToolUart.Models.GraphCompareData>(), global::Reactive.Bindings.ReactivePropertyMode.None, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Models.GraphCompareData[]>)null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<global::System.Windows.Visibility> GraphVisibility
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::System.Windows.Visibility>(global::System.Windows.Visibility.Collapsed, (global::Reactive.Bindings.ReactivePropertyMode)3, (global::System.Collections.Generic.IEqualityComparer<global::System.Windows.Visibility>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::System.Windows.Visibility>(global::System.Windows.Visibility.Collapsed, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<global::System.Windows.Visibility>)null);
 
 
     public int MaximumTAGraph
@@ -122,21 +122,21 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<int>(0, (global::Reactive.Bindings.ReactivePropertyMode)3, (global::System.Collections.Generic.IEqualityComparer<int>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<int>(0, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<int>)null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<int> ActualMaximumTAGraph
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<int>(100, (global::Reactive.Bindings.ReactivePropertyMode)3, (global::System.Collections.Generic.IEqualityComparer<int>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<int>(100, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<int>)null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>> Ranges
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>>((global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>)null, (global::Reactive.Bindings.ReactivePropertyMode)3, (global::System.Collections.Generic.IEqualityComparer<global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>>((global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>)null, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>>)null);
 
 
     public GraphCompareWindowViewModel()
