@@ -25,7 +25,7 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
     {
         get
         {
-            return (global::Reactive.Bindings.ReadOnlyReactivePropertySlim<int>)(object)global::Reactive.Bindings.ReadOnlyReactivePropertySlim.ToReadOnlyReactivePropertySlim<int>((global::System.IObservable<int>)this.Parameter.RecordNo, 0, global::Reactive.Bindings.ReactivePropertyMode.None, (global::System.Collections.Generic.IEqualityComparer<int>)null);
+            return global::Reactive.Bindings.ReadOnlyReactivePropertySlim.ToReadOnlyReactivePropertySlim<int>(this.Parameter.RecordNo, 0, global::Reactive.Bindings.ReactivePropertyMode.None, null);
         }
     }
 
@@ -59,56 +59,56 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Entity.GraphSettingEntity>((global::ServiceToolUart.Entity.GraphSettingEntity)null, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Entity.GraphSettingEntity>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Entity.GraphSettingEntity>(null, global::Reactive.Bindings.ReactivePropertyMode.Default, null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<string> Title
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<string>((string)null, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<string>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<string>(null, global::Reactive.Bindings.ReactivePropertyMode.Default, null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<string> CapacityGraphTitle
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<string>((string)null, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<string>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<string>(null, global::Reactive.Bindings.ReactivePropertyMode.Default, null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<string> TAGraphTitle
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<string>((string)null, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<string>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<string>(null, global::Reactive.Bindings.ReactivePropertyMode.Default, null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]> DummyDataList
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]>(global::System.Array.Empty<global::ServiceToolUart.Models.GraphCompareData>(), global::Reactive.Bindings.ReactivePropertyMode.None, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Models.GraphCompareData[]>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]>(global::System.Array.Empty<global::ServiceToolUart.Models.GraphCompareData>(), global::Reactive.Bindings.ReactivePropertyMode.None, null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]> CapacityDataList
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]>(global::System.Array.Empty<global::ServiceToolUart.Models.GraphCompareData>(), global::Reactive.Bindings.ReactivePropertyMode.None, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Models.GraphCompareData[]>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]>(global::System.Array.Empty<global::ServiceToolUart.Models.GraphCompareData>(), global::Reactive.Bindings.ReactivePropertyMode.None, null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]> TADataList
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]>(global::System.Array.Empty<global::ServiceToolUart.Models.GraphCompareData>(), global::Reactive.Bindings.ReactivePropertyMode.None, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Models.GraphCompareData[]>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.GraphCompareData[]>(global::System.Array.Empty<global::ServiceToolUart.Models.GraphCompareData>(), global::Reactive.Bindings.ReactivePropertyMode.None, null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<global::System.Windows.Visibility> GraphVisibility
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::System.Windows.Visibility>(global::System.Windows.Visibility.Collapsed, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<global::System.Windows.Visibility>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::System.Windows.Visibility>(global::System.Windows.Visibility.Collapsed, global::Reactive.Bindings.ReactivePropertyMode.Default, null);
 
 
     public int MaximumTAGraph
@@ -122,21 +122,21 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<int>(0, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<int>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<int>(0, global::Reactive.Bindings.ReactivePropertyMode.Default, null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<int> ActualMaximumTAGraph
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<int>(100, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<int>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<int>(100, global::Reactive.Bindings.ReactivePropertyMode.Default, null);
 
 
     public global::Reactive.Bindings.ReactivePropertySlim<global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>> Ranges
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>>((global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>)null, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>>(null, global::Reactive.Bindings.ReactivePropertyMode.Default, null);
 
 
     public GraphCompareWindowViewModel()
@@ -148,11 +148,11 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
         // Distinct series orders above zero taken from the first setting item, in the order they
         // first appear; order 0 or below never becomes a series. Initialize throws if
         // Setting.Value is null or has no items.
-        selectOrder = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Distinct(global::System.Linq.Enumerable.Where(global::System.Linq.Enumerable.Select(Setting.Value.Items[0].Series, (global::System.Func<global::ServiceToolUart.Entity.SeriesSetting, int>)((global::ServiceToolUart.Entity.SeriesSetting x) => x.Order)), (global::System.Func<int, bool>)((int x) => x > 0))));
+        selectOrder = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Distinct(global::System.Linq.Enumerable.Where(global::System.Linq.Enumerable.Select(Setting.Value.Items[0].Series, (global::ServiceToolUart.Entity.SeriesSetting x) => x.Order), (int x) => x > 0)));
         // Maps each selected order to its 1-based slot, so selectOrder {4, 2, 7} gives 4→1, 2→2,
         // 7→3. The slot picks FragmentValueN, so each fragment series and each SetFragmentValue
         // call must agree on it.
-        orderDictionary = global::System.Linq.Enumerable.ToDictionary(global::System.Linq.Enumerable.Select(selectOrder, (global::System.Func<int, int, (int, int)>)((int x, int i) => (x, i + 1))), ((int Order, int OrderNo) n) => n.Order, ((int Order, int OrderNo) n) => n.OrderNo);
+        orderDictionary = global::System.Linq.Enumerable.ToDictionary(global::System.Linq.Enumerable.Select(selectOrder, (int x, int i) => (x, i + 1)), ((int Order, int OrderNo) n) => n.Order, ((int Order, int OrderNo) n) => n.OrderNo);
         // Must run before UpdateDataList, because it sets MinimumTAGraph, which UpdateData uses as
         // the lower edge of the TA bars.
         UpdateRange();
@@ -160,15 +160,15 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
         global::System.Collections.Generic.List<global::ServiceToolUart.Entity.IndicationItem> items2 = Parameter.Indications.GetEntityByName("GraphIndoorCompareTA").Items;
         // Row 0 holds the heading item, and its Name becomes the localization key suffix.
         // FirstOrDefault returns null when no row 0 exists, and reading Name then throws.
-        CapacityGraphTitle.Value = global::ServiceToolUart.L10n.Localize("GraphIndoorCompare_" + global::System.Linq.Enumerable.FirstOrDefault(items, (global::System.Func<global::ServiceToolUart.Entity.IndicationItem, bool>)((global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex == 0)).Name) ?? string.Empty;
-        TAGraphTitle.Value = global::ServiceToolUart.L10n.Localize("GraphIndoorCompare_" + global::System.Linq.Enumerable.FirstOrDefault(items2, (global::System.Func<global::ServiceToolUart.Entity.IndicationItem, bool>)((global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex == 0)).Name) ?? string.Empty;
+        CapacityGraphTitle.Value = global::ServiceToolUart.L10n.Localize("GraphIndoorCompare_" + global::System.Linq.Enumerable.FirstOrDefault(items, (global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex == 0).Name) ?? string.Empty;
+        TAGraphTitle.Value = global::ServiceToolUart.L10n.Localize("GraphIndoorCompare_" + global::System.Linq.Enumerable.FirstOrDefault(items2, (global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex == 0).Name) ?? string.Empty;
         // Rows above 0 are the data rows. Rows are kept here whatever their order, so
         // SetInitialData builds entries for all of them.
-        global::ServiceToolUart.Entity.IndicationItem[] item = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(items, (global::System.Func<global::ServiceToolUart.Entity.IndicationItem, bool>)((global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex > 0)));
-        global::ServiceToolUart.Entity.IndicationItem[] item2 = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(items2, (global::System.Func<global::ServiceToolUart.Entity.IndicationItem, bool>)((global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex > 0)));
+        global::ServiceToolUart.Entity.IndicationItem[] item = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(items, (global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex > 0));
+        global::ServiceToolUart.Entity.IndicationItem[] item2 = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(items2, (global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex > 0));
         // Only items whose order is a selected series are read from the unit on each refresh.
-        IndoorCompareCapacity = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(item, (global::System.Func<global::ServiceToolUart.Entity.IndicationItem, bool>)((global::ServiceToolUart.Entity.IndicationItem x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order))));
-        IndoorCompareTA = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(item2, (global::System.Func<global::ServiceToolUart.Entity.IndicationItem, bool>)((global::ServiceToolUart.Entity.IndicationItem x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order))));
+        IndoorCompareCapacity = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(item, (global::ServiceToolUart.Entity.IndicationItem x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order)));
+        IndoorCompareTA = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(item2, (global::ServiceToolUart.Entity.IndicationItem x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order)));
         CapacityDataList.Value = SetInitialData(item);
         TADataList.Value = SetInitialData(item2);
         // DummyDataList points at the same array as CapacityDataList, not a copy.
@@ -177,7 +177,7 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
         UpdateDataList();
         // The subscription is added to CompositeDisposable, so it is disposed with the view model.
         // A negative record number skips the refresh.
-        global::Reactive.Bindings.Extensions.IDisposableExtensions.AddTo(global::System.ObservableExtensions.Subscribe((global::System.IObservable<int>)RecordNo, (global::System.Action<int>)delegate (int no)
+        global::Reactive.Bindings.Extensions.IDisposableExtensions.AddTo(global::System.ObservableExtensions.Subscribe(RecordNo, delegate (int no)
         {
             if (no >= 0)
             {
@@ -186,7 +186,7 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
                 UpdateRange();
                 UpdateDataList();
             }
-        }), (global::System.Collections.Generic.ICollection<global::System.IDisposable>)base.CompositeDisposable);
+        }), base.CompositeDisposable);
         GraphVisibility.Value = global::System.Windows.Visibility.Visible;
     }
 
@@ -196,14 +196,14 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
     /// </summary>
     public void SetCapacitySeries(global::Infragistics.Controls.Charts.StackedBarSeries series)
     {
-        ((global::System.Windows.Threading.DispatcherObject)global::System.Windows.Application.Current).Dispatcher.Invoke((global::System.Action)delegate
+        global::System.Windows.Application.Current.Dispatcher.Invoke(delegate
         {
-            global::ServiceToolUart.Extensions.EnumerableExtensions.Iterate(global::System.Linq.Enumerable.Where(CapacityDataList.Value, (global::System.Func<global::ServiceToolUart.Models.GraphCompareData, bool>)((global::ServiceToolUart.Models.GraphCompareData x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order))), (global::System.Action<global::ServiceToolUart.Models.GraphCompareData>)delegate (global::ServiceToolUart.Models.GraphCompareData data)
+            global::ServiceToolUart.Extensions.EnumerableExtensions.Iterate(global::System.Linq.Enumerable.Where(CapacityDataList.Value, (global::ServiceToolUart.Models.GraphCompareData x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order)), delegate (global::ServiceToolUart.Models.GraphCompareData data)
         {
             // The key always exists, because the Where above keeps only orders found in
             // selectOrder.
             int num = orderDictionary[data.Order];
-            ((global::System.Collections.ObjectModel.Collection<global::Infragistics.Controls.Charts.StackedFragmentSeries>)series.Series).Add(new global::Infragistics.Controls.Charts.StackedFragmentSeries
+            series.Series.Add(new global::Infragistics.Controls.Charts.StackedFragmentSeries
             {
                 // Must match the slot used by SetFragmentValue in UpdateData, or the fragment
                 // binds to an empty member.
@@ -220,12 +220,12 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
     /// </summary>
     public void SetTASeries(global::Infragistics.Controls.Charts.StackedBarSeries series)
     {
-        ((global::System.Windows.Threading.DispatcherObject)global::System.Windows.Application.Current).Dispatcher.Invoke((global::System.Action)delegate
+        global::System.Windows.Application.Current.Dispatcher.Invoke(delegate
         {
-            global::ServiceToolUart.Extensions.EnumerableExtensions.Iterate(global::System.Linq.Enumerable.Where(TADataList.Value, (global::System.Func<global::ServiceToolUart.Models.GraphCompareData, bool>)((global::ServiceToolUart.Models.GraphCompareData x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order))), (global::System.Action<global::ServiceToolUart.Models.GraphCompareData>)delegate (global::ServiceToolUart.Models.GraphCompareData data)
+            global::ServiceToolUart.Extensions.EnumerableExtensions.Iterate(global::System.Linq.Enumerable.Where(TADataList.Value, (global::ServiceToolUart.Models.GraphCompareData x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order)), delegate (global::ServiceToolUart.Models.GraphCompareData data)
         {
             int num = orderDictionary[data.Order];
-            ((global::System.Collections.ObjectModel.Collection<global::Infragistics.Controls.Charts.StackedFragmentSeries>)series.Series).Add(new global::Infragistics.Controls.Charts.StackedFragmentSeries
+            series.Series.Add(new global::Infragistics.Controls.Charts.StackedFragmentSeries
             {
                 ValueMemberPath = $"FragmentValue{num}",
                 Brush = GetBrush((data.Order - 1) % 20),
@@ -254,7 +254,7 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
         // The cast throws if GetTemperatureCollection returns an IEnumerable that is not a List.
         Ranges.Value = (global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>)temperatureCollection;
         // Without a default range, the TA maximum and minimum keep their previous values.
-        global::ServiceToolUart.Models.RangeEntity rangeEntity = global::System.Linq.Enumerable.FirstOrDefault(temperatureCollection, (global::System.Func<global::ServiceToolUart.Models.RangeEntity, bool>)((global::ServiceToolUart.Models.RangeEntity x) => x.IsDefault));
+        global::ServiceToolUart.Models.RangeEntity rangeEntity = global::System.Linq.Enumerable.FirstOrDefault(temperatureCollection, (global::ServiceToolUart.Models.RangeEntity x) => x.IsDefault);
         if (rangeEntity != null)
         {
             ChangeTARange(rangeEntity.Maximum, rangeEntity.Minimum);
@@ -313,9 +313,9 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
     private global::ServiceToolUart.Models.GraphCompareData[] SetInitialData(global::ServiceToolUart.Entity.IndicationItem[] items)
     {
         global::System.Collections.Generic.List<global::ServiceToolUart.Models.GraphCompareData> dataList = new global::System.Collections.Generic.List<global::ServiceToolUart.Models.GraphCompareData>();
-        global::ServiceToolUart.Extensions.EnumerableExtensions.Iterate(global::System.Linq.Enumerable.Where(items, (global::System.Func<global::ServiceToolUart.Entity.IndicationItem, bool>)((global::ServiceToolUart.Entity.IndicationItem x) => x.ColumnIndex == 0)), (global::System.Action<global::ServiceToolUart.Entity.IndicationItem>)delegate (global::ServiceToolUart.Entity.IndicationItem x)
+        global::ServiceToolUart.Extensions.EnumerableExtensions.Iterate(global::System.Linq.Enumerable.Where(items, (global::ServiceToolUart.Entity.IndicationItem x) => x.ColumnIndex == 0), delegate (global::ServiceToolUart.Entity.IndicationItem x)
         {
-            global::ServiceToolUart.Models.GraphCompareData graphCompareData = global::System.Linq.Enumerable.FirstOrDefault(dataList, (global::System.Func<global::ServiceToolUart.Models.GraphCompareData, bool>)((global::ServiceToolUart.Models.GraphCompareData d) => d.Order == x.Order));
+            global::ServiceToolUart.Models.GraphCompareData graphCompareData = global::System.Linq.Enumerable.FirstOrDefault(dataList, (global::ServiceToolUart.Models.GraphCompareData d) => d.Order == x.Order);
             if (graphCompareData == null)
             {
                 graphCompareData = new global::ServiceToolUart.Models.GraphCompareData
@@ -328,7 +328,7 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
                 dataList.Add(graphCompareData);
             }
         });
-        return global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.OrderBy(dataList, (global::System.Func<global::ServiceToolUart.Models.GraphCompareData, int>)((global::ServiceToolUart.Models.GraphCompareData x) => int.Parse(x.Row))));
+        return global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.OrderBy(dataList, (global::ServiceToolUart.Models.GraphCompareData x) => int.Parse(x.Row)));
     }
 
     /// <summary>
@@ -337,11 +337,11 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
     /// </summary>
     private void UpdateData(global::ServiceToolUart.Entity.IndicationItem[] items, global::ServiceToolUart.Models.GraphCompareData[] dataCollection, double minimum = 0.0)
     {
-        global::ServiceToolUart.Extensions.ArrayExtensions.Iterate(items, (global::System.Action<global::ServiceToolUart.Entity.IndicationItem>)delegate (global::ServiceToolUart.Entity.IndicationItem x)
+        global::ServiceToolUart.Extensions.ArrayExtensions.Iterate(items, delegate (global::ServiceToolUart.Entity.IndicationItem x)
         {
             // Every item's order must have an entry from SetInitialData, otherwise the entry is
             // null and the next line throws.
-            global::ServiceToolUart.Models.GraphCompareData graphCompareData = global::System.Linq.Enumerable.FirstOrDefault(dataCollection, (global::System.Func<global::ServiceToolUart.Models.GraphCompareData, bool>)((global::ServiceToolUart.Models.GraphCompareData d) => d.Order == x.Order));
+            global::ServiceToolUart.Models.GraphCompareData graphCompareData = global::System.Linq.Enumerable.FirstOrDefault(dataCollection, (global::ServiceToolUart.Models.GraphCompareData d) => d.Order == x.Order);
             if (x.ColumnIndex == 0)
             {
                 graphCompareData.Name = x.Title;

@@ -8,7 +8,7 @@ public class GraphDataSearchWindowViewModel : global::ServiceToolUart.ViewModels
     {
         get;
         set;
-    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.ValueSearchEntity>((global::ServiceToolUart.Models.ValueSearchEntity)null, global::Reactive.Bindings.ReactivePropertyMode.Default, (global::System.Collections.Generic.IEqualityComparer<global::ServiceToolUart.Models.ValueSearchEntity>)null);
+    } = new global::Reactive.Bindings.ReactivePropertySlim<global::ServiceToolUart.Models.ValueSearchEntity>(null, global::Reactive.Bindings.ReactivePropertyMode.Default, null);
 
 
     /// <summary>
