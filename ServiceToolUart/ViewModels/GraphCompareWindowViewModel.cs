@@ -8,7 +8,7 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
 
     private global::ServiceToolUart.Entity.IndicationItem[] IndoorCompareTA;
 
-    private global::ServiceToolUart.TemperatureUnits currentTemperature;
+    private global::ServiceToolUart.TemperatureUnits currentTemperatureUnit;
 
     private int[] selectOrder;
 
@@ -156,21 +156,21 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
         // Must run before UpdateDataList, because it sets MinimumTAGraph, which UpdateData uses as
         // the lower edge of the TA bars.
         UpdateRange();
-        global::System.Collections.Generic.List<global::ServiceToolUart.Entity.IndicationItem> items = Parameter.Indications.GetEntityByName("GraphIndoorCompareCapacity").Items;
-        global::System.Collections.Generic.List<global::ServiceToolUart.Entity.IndicationItem> items2 = Parameter.Indications.GetEntityByName("GraphIndoorCompareTA").Items;
+        global::System.Collections.Generic.List<global::ServiceToolUart.Entity.IndicationItem> capacityItems = Parameter.Indications.GetEntityByName("GraphIndoorCompareCapacity").Items;
+        global::System.Collections.Generic.List<global::ServiceToolUart.Entity.IndicationItem> taItems = Parameter.Indications.GetEntityByName("GraphIndoorCompareTA").Items;
         // Row 0 holds the heading item, and its Name becomes the localization key suffix.
         // FirstOrDefault returns null when no row 0 exists, and reading Name then throws.
-        CapacityGraphTitle.Value = global::ServiceToolUart.L10n.Localize("GraphIndoorCompare_" + global::System.Linq.Enumerable.FirstOrDefault(items, (global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex == 0).Name) ?? string.Empty;
-        TAGraphTitle.Value = global::ServiceToolUart.L10n.Localize("GraphIndoorCompare_" + global::System.Linq.Enumerable.FirstOrDefault(items2, (global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex == 0).Name) ?? string.Empty;
+        CapacityGraphTitle.Value = global::ServiceToolUart.L10n.Localize("GraphIndoorCompare_" + global::System.Linq.Enumerable.FirstOrDefault(capacityItems, (global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex == 0).Name) ?? string.Empty;
+        TAGraphTitle.Value = global::ServiceToolUart.L10n.Localize("GraphIndoorCompare_" + global::System.Linq.Enumerable.FirstOrDefault(taItems, (global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex == 0).Name) ?? string.Empty;
         // Rows above 0 are the data rows. Rows are kept here whatever their order, so
         // SetInitialData builds entries for all of them.
-        global::ServiceToolUart.Entity.IndicationItem[] item = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(items, (global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex > 0));
-        global::ServiceToolUart.Entity.IndicationItem[] item2 = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(items2, (global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex > 0));
+        global::ServiceToolUart.Entity.IndicationItem[] capacityRows = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(capacityItems, (global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex > 0));
+        global::ServiceToolUart.Entity.IndicationItem[] taRows = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(taItems, (global::ServiceToolUart.Entity.IndicationItem x) => x.RowIndex > 0));
         // Only items whose order is a selected series are read from the unit on each refresh.
-        IndoorCompareCapacity = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(item, (global::ServiceToolUart.Entity.IndicationItem x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order)));
-        IndoorCompareTA = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(item2, (global::ServiceToolUart.Entity.IndicationItem x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order)));
-        CapacityDataList.Value = SetInitialData(item);
-        TADataList.Value = SetInitialData(item2);
+        IndoorCompareCapacity = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(capacityRows, (global::ServiceToolUart.Entity.IndicationItem x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order)));
+        IndoorCompareTA = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Where(taRows, (global::ServiceToolUart.Entity.IndicationItem x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order)));
+        CapacityDataList.Value = SetInitialData(capacityRows);
+        TADataList.Value = SetInitialData(taRows);
         // DummyDataList points at the same array as CapacityDataList, not a copy.
         DummyDataList.Value = CapacityDataList.Value;
         // Fills values once right away, before the first RecordNo notification arrives.
@@ -202,12 +202,12 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
         {
             // The key always exists, because the Where above keeps only orders found in
             // selectOrder.
-            int num = orderDictionary[data.Order];
+            int slot = orderDictionary[data.Order];
             series.Series.Add(new global::Infragistics.Controls.Charts.StackedFragmentSeries
             {
                 // Must match the slot used by SetFragmentValue in UpdateData, or the fragment
                 // binds to an empty member.
-                ValueMemberPath = $"FragmentValue{num}",
+                ValueMemberPath = $"FragmentValue{slot}",
                 Brush = GetBrush((data.Order - 1) % 20),
                 MarkerType = global::Infragistics.Controls.Charts.MarkerType.None
             });
@@ -224,10 +224,10 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
         {
             global::ServiceToolUart.Extensions.EnumerableExtensions.Iterate(global::System.Linq.Enumerable.Where(TADataList.Value, (global::ServiceToolUart.Models.GraphCompareData x) => global::System.Linq.Enumerable.Contains(selectOrder, x.Order)), delegate (global::ServiceToolUart.Models.GraphCompareData data)
         {
-            int num = orderDictionary[data.Order];
+            int slot = orderDictionary[data.Order];
             series.Series.Add(new global::Infragistics.Controls.Charts.StackedFragmentSeries
             {
-                ValueMemberPath = $"FragmentValue{num}",
+                ValueMemberPath = $"FragmentValue{slot}",
                 Brush = GetBrush((data.Order - 1) % 20),
                 MarkerType = global::Infragistics.Controls.Charts.MarkerType.None
             });
@@ -245,12 +245,12 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
         {
             rangeCollection = new global::ServiceToolUart.Models.RangeCollection().Read();
         }
-        else if (Parameter.TemperatureUnit == currentTemperature)
+        else if (Parameter.TemperatureUnit == currentTemperatureUnit)
         {
             return;
         }
-        currentTemperature = Parameter.TemperatureUnit;
-        global::System.Collections.Generic.IEnumerable<global::ServiceToolUart.Models.RangeEntity> temperatureCollection = rangeCollection.GetTemperatureCollection("GraphCompareWindow", currentTemperature);
+        currentTemperatureUnit = Parameter.TemperatureUnit;
+        global::System.Collections.Generic.IEnumerable<global::ServiceToolUart.Models.RangeEntity> temperatureCollection = rangeCollection.GetTemperatureCollection("GraphCompareWindow", currentTemperatureUnit);
         // The cast throws if GetTemperatureCollection returns an IEnumerable that is not a List.
         Ranges.Value = (global::System.Collections.Generic.List<global::ServiceToolUart.Models.RangeEntity>)temperatureCollection;
         // Without a default range, the TA maximum and minimum keep their previous values.
@@ -351,12 +351,12 @@ public sealed class GraphCompareWindowViewModel : global::ServiceToolUart.ViewMo
             {
                 return;
             }
-            global::System.ReadOnlySpan<object> readOnlySpan = Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter);
+            global::System.ReadOnlySpan<object> values = Parameter.Analyzer.Analyze(x.Address, x.Type, x.SubParameter);
             // The label uses the entry's format, while the numeric value below uses the item's
             // format, so the two strings can differ.
-            graphCompareData.Label = string.Format(null, graphCompareData.CompositedFormat, readOnlySpan);
+            graphCompareData.Label = string.Format(null, graphCompareData.CompositedFormat, values);
             graphCompareData.FragmentLow = minimum;
-            if (double.TryParse(string.Format(null, x.CompositedFormat, readOnlySpan), out var result))
+            if (double.TryParse(string.Format(null, x.CompositedFormat, values), out var result))
             {
                 // A NaN value always compares unequal, so the IsNaN check makes the first valid
                 // reading always get written.
