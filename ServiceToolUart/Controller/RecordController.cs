@@ -541,7 +541,7 @@ namespace ServiceToolUart.Controller
 
             TimeSpan span = DateTime.Now.Subtract(_lastSaveTime);
             // インターバルが1分以上の場合は分単位で判定する
-            if ((int)this.RecordEntity.Interval >= 60000)
+            if (this.RecordEntity.Interval >= Interval.OneMinute)
             {
                 // Integer division truncates: an interval of 90000 ms becomes 1 minute, and 1500
                 // ms becomes 1 second. Intervals under 1000 ms become 0, so every new frame is

@@ -85,12 +85,12 @@ namespace ServiceToolUart.Entity
       : Key.Equals(other.Key) && Motion.Equals(other.Motion) && Images.Equals(other.Images) && Designs.Equals(other.Designs);
 
     /// <summary>
-    /// Null members and a zero Motion contribute 0 so the hash does not throw.
+    /// Null members and a Motion of None contribute 0 so the hash does not throw.
     /// </summary>
     public override int GetHashCode() =>
       31 ^
       (Key == null ? 0 : Key.GetHashCode()) ^
-      ((int)Motion == 0 ? 0 : Motion.GetHashCode()) ^
+      (Motion == Motion.None ? 0 : Motion.GetHashCode()) ^
       (Images == null ? 0 : Images.GetHashCode()) ^
       (Designs == null ? 0 : Designs.GetHashCode());
 

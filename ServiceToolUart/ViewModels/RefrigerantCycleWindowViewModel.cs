@@ -188,9 +188,9 @@ namespace ServiceToolUart.ViewModels
             // 1, order 2.
             int target = (int)(p.Y - OutdoorMarginTop) / OutdoorHeight, selectOrder = target + 1;
             if (MaximumOutdoorCount <= target) return; // 範囲外への選択は不可
-            // The unit must be shown (visibility value 0) and must be connected, in both forms,
+            // The unit must be shown (Visibility.Visible) and must be connected, in both forms,
             // before it can be selected.
-            if (OutdoorIndicationList.Value.Any(x => (byte)x.Visibility.Value == 0 && x.Indication.Order == selectOrder) is false) return;
+            if (OutdoorIndicationList.Value.Any(x => x.Visibility.Value == Visibility.Visible && x.Indication.Order == selectOrder) is false) return;
             if (Parameter.UnitStatus.Outdoors[target].Connect is false) return;
             if (!Parameter.UnitStatus.GetOutdoorConnect(target)) return;
             Parameter.SelectedOutdoorOrder.Value = selectOrder;
