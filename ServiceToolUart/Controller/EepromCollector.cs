@@ -90,8 +90,7 @@ public class EepromCollector : AbstractCollector
             OnProcessStateChange(ProcessState.Start);
             var cycles = WaitCycleFrames();
 
-            // If _uart is not a QueuingController, this cast throws and the run ends as Error.
-            var preserver = new SendDataPreserver(SerialSetting.CommunicationFormat, ((QueuingController)_uart).SendDataQueue, _scrutineer.BufferPool);
+            var preserver = new SendDataPreserver(SerialSetting.CommunicationFormat, _uart.SendDataQueue, _scrutineer.BufferPool);
             var bytes = new List<byte>();
 
             // Receiver

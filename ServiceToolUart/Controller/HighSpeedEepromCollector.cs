@@ -92,7 +92,7 @@ namespace ServiceToolUart.Controller
                 // サイクルデータ受信
                 var cycleDatas = WaitCycleFrames();
                 // 送信データ
-                var sendDataPreserver = new SendDataPreserver(SerialSetting.CommunicationFormat, ((QueuingController)_uart).SendDataQueue, _scrutineer.BufferPool);
+                var sendDataPreserver = new SendDataPreserver(SerialSetting.CommunicationFormat, _uart.SendDataQueue, _scrutineer.BufferPool);
                 // 吸い出しEEPROMデータ
                 List<byte> eepromData = new();
                 // 高速モード受信
