@@ -63,7 +63,7 @@ public class CombineController : AbstractController
                 currentFinalDate = entity.FinalDate;
 
                 // Example: with 4 sources, after the second one progress is (2 / 4) * 100 = 50.
-                var progress = Convert.ToInt32(((double)(index + 1) / (double)Sources.Count) * 100);
+                var progress = Convert.ToInt32(((double)(index + 1) / Sources.Count) * 100);
                 OnProgressChange(progress);
             }
 

@@ -85,7 +85,7 @@ public class CompressController : AbstractController , IDisposable
                 }
 
                 //経過通知---------
-                int progress = Convert.ToInt32(((double)(index + 1) / (double)sourceFile.Count) * 100);
+                int progress = Convert.ToInt32(((double)(index + 1) / sourceFile.Count) * 100);
                 OnProgressChange(progress);
             }
 

@@ -95,7 +95,7 @@ namespace ServiceToolUart.Manager
 
                 // Progress uses Length - 1 as divisor, so a one-frame buffer divides by zero and
                 // reports via double infinity.
-                base.OnProgressChange(Convert.ToInt32((double)(index) / (double)(buffer.Length - 1) * 100));
+                base.OnProgressChange(Convert.ToInt32((double)(index) / (buffer.Length - 1) * 100));
             }
 
             if (this.IsExtract)

@@ -65,8 +65,8 @@ public sealed class LayoutImageModel : NotificationObject, IMotionActionModel
 
         _margin = new Thickness
         {
-            Left = (double)ImageEntity.Bounds.X,
-            Top = (double)ImageEntity.Bounds.Y,
+            Left = ImageEntity.Bounds.X,
+            Top = ImageEntity.Bounds.Y,
         };
         // Raised before any view has bound, so this has no effect on later bindings.
         RaisePropertyChanged(nameof(Margin));
@@ -91,8 +91,8 @@ public sealed class LayoutImageModel : NotificationObject, IMotionActionModel
         if (ImageEntity.Bounds.X == int.Parse(value[0]) && ImageEntity.Bounds.Y == int.Parse(value[1])) return;
         ImageEntity.Bounds.X = int.Parse(value[0]);
         ImageEntity.Bounds.Y = int.Parse(value[1]);
-        _margin.Left = (double)ImageEntity.Bounds.X;
-        _margin.Top = (double)ImageEntity.Bounds.Y;
+        _margin.Left = ImageEntity.Bounds.X;
+        _margin.Top = ImageEntity.Bounds.Y;
         // Thickness is a struct held in a field, so editing it here changes the stored margin. The
         // view learns of it only through the queued key.
         _updatePropertyKeys.TryAdd(nameof(Margin), true);
@@ -115,8 +115,8 @@ public sealed class LayoutImageModel : NotificationObject, IMotionActionModel
         if (ImageEntity.Path.IsKeyword(imagePath) && ImageEntity.Bounds.Rectangle == rectangle) return;
         ImageEntity.Path = imagePath;
         ImageEntity.Bounds.Rectangle = rectangle;
-        _margin.Left = (double)ImageEntity.Bounds.X;
-        _margin.Top = (double)ImageEntity.Bounds.Y;
+        _margin.Left = ImageEntity.Bounds.X;
+        _margin.Top = ImageEntity.Bounds.Y;
         _updatePropertyKeys.TryAdd(nameof(ImagePath), true);
         _updatePropertyKeys.TryAdd(nameof(Margin), true);
     }

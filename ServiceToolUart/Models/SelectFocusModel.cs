@@ -30,7 +30,7 @@ public class SelectFocusModel : NotificationObject
     /// </summary>
     public SelectFocusModel(int Left, int Top, double Height, double Width)
     {
-        Margin.Value = new Thickness { Left = (double)Left, Top = (double)Top };
+        Margin.Value = new Thickness { Left = Left, Top = Top };
         this.Height.Value = Height;
         this.Width.Value = Width;
     }

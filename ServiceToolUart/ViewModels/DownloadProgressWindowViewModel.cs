@@ -197,8 +197,8 @@ namespace ServiceToolUart.ViewModels
                     string.Format(
                         null, 
                         CompositeFormatStatus, 
-                        (long) e.FileLength, 
-                        (long) e.FileSize, 
+                        e.FileLength, 
+                        e.FileSize, 
                         (double) e.Percentage);
             }
         }
