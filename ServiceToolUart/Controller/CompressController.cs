@@ -260,7 +260,7 @@ public class CompressStateChangedEventArgs : EventArgs
         
     public Exception? Exception { get; }
 
-    public CompressStateChangedEventArgs(ProcessState state) : this(state, string.Empty, string.Empty, (Exception?)null)
+    public CompressStateChangedEventArgs(ProcessState state) : this(state, string.Empty, string.Empty, null)
     {
     }
 
@@ -269,7 +269,7 @@ public class CompressStateChangedEventArgs : EventArgs
         
     }
 
-    public CompressStateChangedEventArgs(ProcessState state, String source, String destination) : this(state, source, destination, (Exception?)null)
+    public CompressStateChangedEventArgs(ProcessState state, String source, String destination) : this(state, source, destination, null)
     {
     }
 

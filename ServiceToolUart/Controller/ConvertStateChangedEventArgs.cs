@@ -12,7 +12,7 @@ public class ConvertStateChangedEventArgs : ProcessStateChangedEventArgs
 
     public String Destination { get; } = string.Empty;
 
-    public ConvertStateChangedEventArgs(ProcessState state) : this(state, string.Empty, string.Empty, (Exception?)null)
+    public ConvertStateChangedEventArgs(ProcessState state) : this(state, string.Empty, string.Empty, null)
     {
     }
 
@@ -21,7 +21,7 @@ public class ConvertStateChangedEventArgs : ProcessStateChangedEventArgs
 
     }
 
-    public ConvertStateChangedEventArgs(ProcessState state, String source, String destination) : this(state, source, destination, (Exception?)null)
+    public ConvertStateChangedEventArgs(ProcessState state, String source, String destination) : this(state, source, destination, null)
     {
     }
 

@@ -27,9 +27,9 @@ namespace ServiceToolUart.Converters
             // Any value other than Collapsed or Visible maps to the hidden box.
             return value switch
             {
-                Visibility.Collapsed => (object)CollapsedBox,
-                Visibility.Visible => (object)VisibleBox,
-                _ => (object)HiddenBox,
+                Visibility.Collapsed => CollapsedBox,
+                Visibility.Visible => VisibleBox,
+                _ => HiddenBox,
             };
         }
     }

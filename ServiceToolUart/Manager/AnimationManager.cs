@@ -44,7 +44,7 @@ namespace ServiceToolUart.Manager
             {
                 // Each entity may expand into several, and the collection is rebuilt from the
                 // expanded list before sorting.
-                var animations = ((AnimationCollection)this._collection).SelectMany(entity => entity.Inflate()).ToArray();
+                var animations = this._collection.SelectMany(entity => entity.Inflate()).ToArray();
                 this._collection.Clear();
                 this._collection.AddRange(animations);
             }

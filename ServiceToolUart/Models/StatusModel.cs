@@ -278,7 +278,7 @@ namespace ServiceToolUart.Models
                 PowerUnits.Horsepower => Properties.Resources.MasterWindowMenu_Message_HP,
                 PowerUnits.Ton => Properties.Resources.MasterWindowMenu_Message_Ton,
                 PowerUnits.KBtu => Properties.Resources.MasterWindowMenu_Message_KBtu,
-                _ => (string?)Properties.Resources.MasterWindowMenu_Message_HP,
+                _ => Properties.Resources.MasterWindowMenu_Message_HP,
             };
         }
         #endregion
