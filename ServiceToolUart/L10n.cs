@@ -13,8 +13,7 @@ namespace ServiceToolUart
         {
             try
             {
-                var preference = Preference.Language;
-                return preference;
+                return Preference.Language;
             }
             catch
             {

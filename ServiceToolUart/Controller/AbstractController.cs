@@ -65,8 +65,7 @@ namespace ServiceToolUart.Controller
         {
             // Runs on the thread pool; WorkerThread is not set, so Stop has no effect on this run,
             // and exceptions stay unobserved in the discarded task.
-            Action executeDlgt = this.Execute;
-            _ = Task.Run(executeDlgt.Invoke);
+            _ = Task.Run(this.Execute);
         }
 
         #endregion

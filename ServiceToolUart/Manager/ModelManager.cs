@@ -18,8 +18,7 @@ public class ModelManager
     public Model Read(string filePath)
     {
         var loader = new GenericXmlSerializer<Model>();
-        var model = loader.ReadObject(filePath);
-        return model;
+        return loader.ReadObject(filePath);
     }
 
     /// <summary>
@@ -108,7 +107,6 @@ public class ModelManager
             return null;
         }
 
-        OutdoorModel outdoor = model.OutdoorModels.FirstOrDefault(m => m.SystemType == systemType);
-        return outdoor;
+        return model.OutdoorModels.FirstOrDefault(m => m.SystemType == systemType);
     }
 }
