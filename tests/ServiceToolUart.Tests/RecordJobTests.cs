@@ -216,6 +216,8 @@ public sealed class RecordJobTests : IDisposable
             lock (shown) shown.Clear();
             editor.ShowActionDialog();
             Assert.True(SpinWait.SpinUntil(() => { lock (shown) return shown.Count == 2; }, 5000));
+            // The busy dots end (blank, or never shown for a quick read) before the next selection.
+            Assert.True(SpinWait.SpinUntil(() => editor.RunningText.Value is null or "   ", 5000));
             return editor.Comment.Value;
         }
         editor.FilePath.Value = path;
