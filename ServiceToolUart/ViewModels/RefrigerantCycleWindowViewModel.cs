@@ -73,16 +73,16 @@ namespace ServiceToolUart.ViewModels
                 return;
             }
             // Subscriptions and the model are created once; later calls only redraw and restore
-            // focus.
+            // focus. The model comes first: the subscription draws the current record at once.
             if (CycleModel is null)
             {
+                CycleModel ??= new(Parameter);
                 RecordNo.Subscribe(_ =>
                 {
                     // Redraw on record change only while the analyze tab is shown.
                     if (Parameter.CurrentTabPage is TabPageIndex.AnalyzeTab) DrawValue();
                 }).AddTo(CompositeDisposable);
 
-                CycleModel ??= new(Parameter);
                 OutdoorIndicationList = CycleModel.OutdoorIndications.ToReactiveProperty();
                 IndoorIndicationList = CycleModel.IndoorIndications.ToReactiveProperty();
 
