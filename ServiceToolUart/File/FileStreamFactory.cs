@@ -81,8 +81,8 @@ namespace ServiceToolUart.File
         }
 
         /// <summary>
-        /// Stream overload: the stream passed in is wrapped as it is. Only DDCustom and SWRT get
-        /// format, so DD5 keeps its default Format here. SWRT2k has no case and returns null.
+        /// Stream overload: the stream passed in is wrapped as it is. DD5, DDCustom and SWRT get
+        /// format. SWRT2k has no case and returns null.
         /// </summary>
         public AbstractFileStream GetFileStream(FileType fileType, int fileVersion, CommunicationFormat format, Stream baseStream)
         {
@@ -94,7 +94,7 @@ namespace ServiceToolUart.File
                     fileStream = new Dd4FileStream(baseStream);
                     break;
                 case FileType.DD5:
-                    fileStream = new Dd5FileStream(baseStream);
+                    fileStream = new Dd5FileStream(baseStream) { Format = format };
                     break;
                 case FileType.DDCustom:
                     fileStream = new DdCustomFileStream(baseStream) { FileVersion = fileVersion, Format = format };

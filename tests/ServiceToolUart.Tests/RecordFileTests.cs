@@ -11,11 +11,13 @@ public sealed class RecordFileTests : IDisposable
 
     public void Dispose() => Directory.Delete(_dir, true);
 
-    string Write(FileType type, string extension, params FrameBuffer[] frames)
+    string Write(FileType type, string extension, params FrameBuffer[] frames) => Write(type, extension, CommunicationFormat.Serial, frames);
+
+    string Write(FileType type, string extension, CommunicationFormat format, params FrameBuffer[] frames)
     {
         var path = Path.Combine(_dir, "record" + extension);
-        var header = new FileHeaderFactory().GetFileHeader(type, SystemType.Multi, CommunicationFormat.Serial);
-        using var stream = (DataFileStream)new FileStreamFactory().GetFileStream(type, 0, CommunicationFormat.Serial, path, FileMode.Create, FileAccess.ReadWrite);
+        var header = new FileHeaderFactory().GetFileHeader(type, SystemType.Multi, format);
+        using var stream = (DataFileStream)new FileStreamFactory().GetFileStream(type, 0, format, path, FileMode.Create, FileAccess.ReadWrite);
         stream.Write(header);
         foreach (var frame in frames) stream.Write(frame);
         return path;
@@ -53,6 +55,19 @@ public sealed class RecordFileTests : IDisposable
         Assert.Equal(new[] { T0, T0.AddSeconds(1) }, frames.Select(f => f.Time));
         Assert.Equal(Frame(0)[..16], frames[0].Value[..16].ToArray());
         Assert.Equal(Frame(1)[..16], frames[1].Value[..16].ToArray());
+    }
+
+    // A DD5 stream handed in (as the table manager hands in a memory stream) is read in the format
+    // given: a processor-board frame is a record of its own whatever its second byte.
+    [Fact]
+    public void Dd5StreamHandedInIsReadInItsFormat()
+    {
+        byte[] frame = [5, 1, 3, 4];
+        var path = Write(FileType.DD5, ".dd5", CommunicationFormat.ToProcessorBoard, new FrameBuffer(T0, frame), new FrameBuffer(T0.AddSeconds(1), frame));
+
+        using var list = new LazyFrameList((DataFileStream)new FileStreamFactory().GetFileStream(FileType.DD5, 0, CommunicationFormat.ToProcessorBoard, new MemoryStream(System.IO.File.ReadAllBytes(path))));
+
+        Assert.Equal(new[] { T0, T0.AddSeconds(1) }, list.Select(f => f.Time));
     }
 
     // A DD4/HWS record is one cycle: its outdoor frames and indoor blocks, each at its command * 128.
