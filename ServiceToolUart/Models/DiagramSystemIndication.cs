@@ -74,10 +74,8 @@ namespace ServiceToolUart.Models
             set
             {
                 this._permission = value;
-                // Changing this only raises a notification. The cached _visibility is recomputed
-                // only by SetVisible, so a new permission takes effect on the next SetVisible
-                // call.
-                this.RaisePropertyChanged(nameof(Visibility));
+                // The shown state is recomputed with the new permission, and notified.
+                this.SetVisible(this._visible);
             }
         }
 
