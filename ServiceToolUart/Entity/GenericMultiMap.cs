@@ -128,21 +128,16 @@ public class GenericMultiMap<T, U> : IDictionary<T, List<U>>
     }
 
     /// <summary>
-    /// Pairs from enumeration position arrayIndex onward are written from array[0]. For example,
-    /// arrayIndex 2 over 5 pairs fills array[0] to array[2].
+    /// Every pair is written from array[arrayIndex] onward. For example, arrayIndex 2 over 5 pairs
+    /// fills array[2] to array[6].
     /// </summary>
     public void CopyTo(KeyValuePair<T, List<U>>[] array, int arrayIndex)
     {
-        var index = 0;
-        var position = -1;
+        var index = arrayIndex;
         foreach (var pair in _map)
         {
-            position++;
-            if (arrayIndex <= position)
-            {
-                array[index] = pair;
-                index++;
-            }
+            array[index] = pair;
+            index++;
         }
     }
 

@@ -104,6 +104,20 @@ public class LiveViewTests
         Assert.Equal(shipped.Select(t => (t.Bit, t.Length, Encoding.ASCII.GetString([.. t.Data]))), read.Select(t => (t.Bit, t.Length, Encoding.ASCII.GetString([.. t.Data]))));
     }
 
+    // The multi-map the binary table stream groups tables in copies its pairs at the offset asked for.
+    [Fact]
+    public void MultiMapCopiesItsPairsAtTheOffsetGiven()
+    {
+        var map = new GenericMultiMap<int, string>();
+        map.Add(1, "a");
+        map.Add(2, "b");
+        var array = new KeyValuePair<int, List<string>>[3];
+
+        map.CopyTo(array, 1);
+
+        Assert.Equal([0, 1, 2], array.Select(p => p.Key));
+    }
+
     [Fact]
     public void CheckCodeListLoadsFromTheLanguagePath()
     {
