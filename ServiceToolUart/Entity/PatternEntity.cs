@@ -126,11 +126,10 @@ namespace ServiceToolUart.Entity
 
     private object CloneableClone()
     {
-      // Target is not copied, so the clone keeps an empty Target and will not equal its source
-      // when Target is set.
       var result = new PatternEntity()
       {
         Pattern = Pattern,
+        Target = Target,
         Key = Key,
         Value = Value,
         Group = Group,

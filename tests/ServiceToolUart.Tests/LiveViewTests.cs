@@ -118,6 +118,15 @@ public class LiveViewTests
         Assert.Equal([0, 1, 2], array.Select(p => p.Key));
     }
 
+    // A command's patterns cloned keep every value the analyzer reads, Target among them.
+    [Fact]
+    public void ClonedPatternEqualsItsSource()
+    {
+        var pattern = new PatternEntity("k") { Target = "SPL", Value = "{0}" };
+
+        Assert.Equal(pattern, pattern.Clone());
+    }
+
     [Fact]
     public void CheckCodeListLoadsFromTheLanguagePath()
     {
